@@ -1,0 +1,40 @@
+public enum Audios
+{
+	anniu = 1,
+	bgm_pg = 10,
+	bgm_outside = 11,
+	clue = 20,
+	combo1 = 30,
+	combo2 = 31,
+	combo3 = 32,
+	combo4 = 33,
+	extra_word = 40,
+	guoguan = 50,
+	hint = 60,
+	/// <summary>
+	/// huaci_1 to huaci_11 run consecutively from 70 to 80, so huaci_n is 69 + n; huaci_5 is 74.
+	/// </summary>
+	huaci_1 = 70,
+	huaci_2 = 71,
+	huaci_3 = 72,
+	huaci_4 = 73,
+	huaci_5 = 74,
+	huaci_6 = 75,
+	huaci_7 = 76,
+	huaci_8 = 77,
+	huaci_9 = 78,
+	huaci_10 = 79,
+	huaci_11 = 80,
+	huaci_zhengque = 90,
+	huaci_cuowu = 100,
+	jiaobiao_01 = 110,
+	jiaobiao_02 = 120,
+	jinbi = 130,
+	shuffle1 = 140,
+	shuffle2 = 141,
+	tanchuang = 150,
+	start_level = 160,
+	jiesuan_taiyang = 170,
+	transit_screen = 180,
+    logo_anim = 190
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// Has no members, so it holds no state and offers no methods.
+/// </summary>
+public class Player {
+}

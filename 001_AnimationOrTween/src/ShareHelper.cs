@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no members, so it holds no state and offers no methods.
+/// </summary>
+public class ShareHelper  {
+}

@@ -1,0 +1,86 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class TestIEnumerator : MonoBehaviour {
+	public bool ifShow;
+	int count;
+	TestOtherIEnumerator Other;
+	IEnumerator fuck(){
+		// Count is taken before the first yield, so the value logged a second later is the one
+		// held at start: three quick presses log 0, 1 and 2.
+		int tmp = count ++;
+		int other = tmp;
+		yield return new WaitForSeconds(1);
+		Debug.Log("this is IEnumerator : " +other);
+
+	}
+
+
+	IEnumerator fuck2(int a){
+	
+		yield return new WaitForSeconds(1);
+		Debug.Log("this is int IEnumerator : " +a);
+	}
+
+
+	void Awake(){
+		Other = new TestOtherIEnumerator();
+	}
+	void OnGUI(){
+		if (ifShow) {
+			if (GUILayout.Button("StartCoroutine")) {
+				StartCoroutine (fuck());
+			}
+
+			if (GUILayout.Button("StopCoroutine")) {
+				StopCoroutine (fuck ());
+			}
+
+			if (GUILayout.Button("StopAllCoroutines")) {
+				StopAllCoroutines ();
+			}
+
+
+			if (GUILayout.Button("StartCoroutine2")) {
+				StartCoroutine (fuck2 (2));
+			}
+
+			if (GUILayout.Button("StopCoroutine2Error")) {
+				StopCoroutine (fuck2 (1));
+			}
+
+			if (GUILayout.Button("StopCoroutine2Right")) {
+				StopCoroutine (fuck2 (2));
+			}
+
+			if (GUILayout.Button("StartCoroutine and StopAllCoroutines")) {
+				// The coroutine runs up to its first yield before being stopped.
+				StartCoroutine (fuck());
+				StopAllCoroutines ();
+			}
+
+			if (GUILayout.Button("StartOtherCoroutine")) {
+				// Started on this behaviour, so this object's StopAllCoroutines halts it too.
+				StartCoroutine (Other.fuck());
+			}
+
+			if (GUILayout.Button("StartOtherCoroutine and StopAllCoroutines")) {
+				StartCoroutine (Other.fuck());
+				StopAllCoroutines ();
+			}
+
+
+		}
+	}
+}
+
+public class TestOtherIEnumerator {
+	int count;
+	public IEnumerator fuck(){
+		int tmp = count ++;
+		int other = tmp;
+		yield return new WaitForSeconds(1);
+		Debug.Log("this is Other's IEnumerator : " +other);
+	}
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class TestRecursion : MonoBehaviour {
+	public bool if_show;
+	int i;
+	float start_time;
+	public int re_time = 10;
+	int count;
+	int next;
+	void OnGUI(){
+		if (if_show) {
+			if (GUILayout.Button ("Test Max Recursion Count")) {
+				start_time = Time.realtimeSinceStartup;
+				TestRe ();
+			}
+		}
+	}
+
+	void TestRe(){
+		count++;
+		if (count > next) {
+			next += 40000;
+		}
+		// This is the only exit: it stops after re_time seconds unless the stack overflows first.
+		if( Time.realtimeSinceStartup - start_time> re_time){
+			return;
+		}
+		TestRe ();
+	}
+
+}

@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+using SelbeRix.Word.WordJourney;
+
+namespace SelbeRix.Word.Building
+{
+    internal interface IWordMapBuilder
+    {
+        /// <summary>
+        /// Takes the target word, its placements, blocked tiles and contents as parallel inputs,
+        /// and the grid size and origin that frame them.
+        /// </summary>
+        void PlaceWords(int columns, int rows, int originX, int originY, string word, List<int[]> placements, List<int[]> blockedTiles, List<ContentInfo> contents, List<int> wordIndices);
+
+        void SetPosition(float x, float y, int index);
+
+        List<int[]> WordPlacements { get; }
+
+        List<int[]> BlockedTiles { get; }
+
+        List<int[]> ReservedTiles { get; }
+
+        MapInfo Map { get; }
+
+        /// <summary>
+        /// Checks a placement given as unit ids; the overload below checks one given as tiles.
+        /// </summary>
+        bool CanPlaceWord(int[] unitIds);
+
+        bool CanPlaceWord(TileInfo[] tiles);
+
+        bool ContainsWord(int[] unitIds);
+
+        bool ContainsWord(TileInfo[] tiles);
+
+        List<ContentInfo[]> GetAllContents();
+
+        List<ContentInfo[]> GetContents(string word);
+
+        List<ContentInfo[]> GetContents();
+
+        int GetWordIndex(string word);
+
+        int GetWordLength(string word);
+
+        void Clear();
+
+        bool IsComplete();
+
+        List<TileInfo> GetTiles();
+
+        void Reset();
+
+        /// <summary>
+        /// The policy decides shape and placement; when none is found, no tiles are added.
+        /// </summary>
+        void AddContent(TileInfo tile, int[] unitIds, IAddContentPolicy policy, bool isReverse);
+
+        bool IsTileUsed(TileInfo tile);
+
+        MapAnalyticsData GetAnalytics();
+
+        List<List<int[]>> GetTileGroups();
+
+        List<StepInfo> GetSteps();
+    }
+}
