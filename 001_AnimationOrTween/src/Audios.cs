@@ -36,5 +36,6 @@ public enum Audios
 	start_level = 160,
 	jiesuan_taiyang = 170,
 	transit_screen = 180,
-    logo_anim = 190
+    logo_anim = 190,
+    add_move = 200
 }

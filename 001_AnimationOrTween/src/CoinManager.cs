@@ -70,7 +70,7 @@ public class CoinManager : MonoBehaviour, INotificationObserver
             UpdateList();
             if (mgrs  == null)
                 return null;
-            for (int i = mgrs.Count - 1;i>=0;i++)
+            for (int i = mgrs.Count - 1;i>=0;i--)
             {
                 if (mgrs[i] != null) 
                     return mgrs[i];
@@ -91,7 +91,7 @@ public class CoinManager : MonoBehaviour, INotificationObserver
             case "msg_goldcoin_count_changed":
                 coinText.text = Singleton<ItemDataMgr>.Instance.Coin.ToString();
                 break;
-            case NotiMsgName4GameView.msg_update_coin_text:
+            case GameEventType.Msg_UpdateCoinTextByNum:
                 // Moves the label one step toward the real balance; the body gives the steps left.
                 // The label must hold an integer for int.Parse.
                 var curInt = int.Parse(coinText.text);
@@ -114,7 +114,7 @@ public class CoinManager : MonoBehaviour, INotificationObserver
     {
         var result = new List<string>();
         result.Add("msg_goldcoin_count_changed");
-        result.Add(NotiMsgName4GameView.msg_update_coin_text);
+        result.Add(GameEventType.Msg_UpdateCoinTextByNum);
         return result;
     }
     public void OnDisable()

@@ -8,8 +8,6 @@ using SelbeRix.Common;
 using SelbeRix.Facebook;
 using SelbeRix.UI;
 using SelbeRix.Utils;
-using Mopsicus.EasyShare;
-using TdLib;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -94,8 +92,8 @@ public class DailyRewardDialog : BaseView
             {
                 // Each unpicked card gets a fresh CanvasGroup to fade it; this assumes the cards
                 // have none yet.
-                CanvasGroup cvg = selections[i].gameObject.AddComponent<CanvasGroup>();
-                cvg.DOFade(0, 0.5f);
+                CanvasGroup cardCvg = selections[i].gameObject.AddComponent<CanvasGroup>();
+                cardCvg.DOFade(0, 0.5f);
             }
         }
 

@@ -29,14 +29,14 @@ public class DialogAnim : MonoBehaviour, IDialogAnim {
 	public const float enterTime = 0.2f;
 	public const float exitTime = 0.1f;
 
-    private SelbeRix.UI.BaseView view;
+    private BaseView view;
 
 	public void Enter() {
 		if (!useEnter)
 			return;
         // Cached so the exit callback can reuse it. Exit looks the view up itself if Enter was
         // skipped.
-        view = GetComponent<SelbeRix.UI.BaseView>();
+        view = GetComponent<BaseView>();
         if(rect != null)
         {
             if(animType == AnimType.ScaleOnly || animType == AnimType.Both)

@@ -7,8 +7,6 @@ using SelbeRix.Common;
 using SelbeRix.Facebook;
 using SelbeRix.UI;
 using SelbeRix.Utils;
-using Mopsicus.EasyShare;
-using TdLib;
 using UnityEngine;
 using UnityEngine.UI;
 

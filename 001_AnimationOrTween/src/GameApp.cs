@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using SelbeRix.Utils;
 using SelbeRix.Backdoor;
-using SelbeRix.External;
 using SelbeRix.Notification;
 using SelbeRix.Ads;
 using SelbeRix.App;

@@ -145,11 +145,11 @@ public class GameCombo : MonoBehaviour, INotificationObserver
         showComboEncourageTip();
 
         //sound
-        Audios index = Audios.great;
-        // Steps through the Audios enum from great, one entry per extra answer, and stays at
-        // amazing. This relies on the enum order from great to amazing.
+        Audios index = Audios.combo1;
+        // Steps through the Audios enum from combo1, one entry per extra answer, and stays at
+        // combo4. This relies on the enum order from combo1 to combo4.
         index = index + _continuousRightAnswerCount - 2;
-        index = index > Audios.amazing ? Audios.amazing : index;
+        index = index > Audios.combo4 ? Audios.combo4 : index;
         AudioUtils.PlaySound(index.ToString());
     }
 

@@ -145,7 +145,7 @@ public class GameController : MonoBehaviour, INotificationObserver
             if (content != null)
             {
                 // 注意ListContent和二维数组map方向的区别
-                char new_char_value = WordHelp.GetCharByUnitId(content.UnitId);
+                char new_char_value = WordHelper.GetCharByUnitId(content.UnitId);
                 if (new_char_value != '-')
                 {
                     CharButton character_button = GetCharacterButton(coordinate);
@@ -490,7 +490,7 @@ public class GameController : MonoBehaviour, INotificationObserver
         foreach (var content in CurLevelInfo.Maps)
         {
             Vec2 coordinate = new Vec2(content.X, content.Y);
-            if (content == null || WordHelp.GetCharByUnitId(content.UnitId) == '-')
+            if (content == null || WordHelper.GetCharByUnitId(content.UnitId) == '-')
                 continue;
             CharButton char_button = GetCharacterButton(coordinate);
             char_button.SetTweenComplete();
@@ -1087,12 +1087,12 @@ public class GameController : MonoBehaviour, INotificationObserver
     }
 
     /// <summary>
-    /// Only HiWord mode shows a summary. The pack reward is offered only when this is the last
+    /// Only Normal mode shows a summary. The pack reward is offered only when this is the last
     /// level of a pack and was not passed before.
     /// </summary>
     public IEnumerator OnWin()
     {
-        if (GameApp.Mode == GameMode.HiWord)
+        if (GameApp.Mode == GameMode.Normal)
         {
             var isPassedBefore = Singleton<LevelDataMgr>.Instance.CheckLevelPassedBefore();
             var isLastLevelOfPack = Singleton<LevelDataMgr>.Instance.CheckLastLevelOfPack();
@@ -1315,7 +1315,7 @@ public class GameController : MonoBehaviour, INotificationObserver
                 case 1:
                     //触发第一关教学
                     Singleton<GTADataMgr>.Instance.OnFinishedTeach(TeachStepID.ForceSlideLetters);
-                    teachController.TeachingModeEntrance();
+                    teachController.TeachingModeEntrance(0f);
                     break;
                 case 2:
                     if (Singleton<EventDataMgr>.Instance.IsTeachTriggeredForceClue == false)
@@ -1388,7 +1388,7 @@ public class GameController : MonoBehaviour, INotificationObserver
         // The sound is picked by offset from the first click sound in the Audios enum. Those
         // entries must stay in order, one per step, with enough of them for the longest line a
         // board allows.
-        AudioUtils.PlaySound(((Audios)((int)Audios.tongge + index)).ToString());
+        AudioUtils.PlaySound(((Audios)((int)Audios.huaci_1 + index)).ToString());
     }
 
     void AudioOnErrorAnswer()

@@ -473,7 +473,7 @@ public class GameUI : MonoBehaviour, INotificationObserver
 		else
 		{
 			Hashtable hTable = new Hashtable();
-			hTable.Add("type", DialogCostType.clue);
+			hTable.Add("type", ItemType.clue);
 			
 			// With no clues owned, the dialog decides whether coins or a reward video pay for it.
 			// The clue is revealed only when "result" is true.
@@ -515,7 +515,7 @@ public class GameUI : MonoBehaviour, INotificationObserver
 		{
 			Debugger.LogD("show shuffle cost dialog");
 			Hashtable hTable = new Hashtable();
-			hTable.Add("type", DialogCostType.shuffle);
+			hTable.Add("type", ItemType.shuffle);
 
 			GameViewMgr.Instance.PopupDialogByDef("GoldCoinOrAdCostDialog", hTable, (resultTable) =>
 			{

@@ -119,7 +119,7 @@ public class GameWordTipDebugInfo : MonoBehaviour, INotificationObserver
         keyWordList.Clear();
         foreach (int[] units in Singleton<LevelDataMgr>.Instance.CurLevelInfo.UnusedKeys)
         {
-            string wordStr = WordHelp.GetStringByContentArray(units);
+            string wordStr = WordHelper.GetStringByContentArray(units);
             keyWordList.Add(wordStr);
         }
     }
@@ -135,7 +135,7 @@ public class GameWordTipDebugInfo : MonoBehaviour, INotificationObserver
         {
             foreach (int[] units in usedKeys)
             {
-                string wordStr = WordHelp.GetStringByContentArray(units);
+                string wordStr = WordHelper.GetStringByContentArray(units);
                 keyList.Add(wordStr);
             }
         }
@@ -245,10 +245,10 @@ public class GameWordTipDebugInfo : MonoBehaviour, INotificationObserver
         // Range(0, 9) drops between 0 and 8 leading digits because the int upper bound is
         // exclusive. The result is a varying numeric string.
         string tmpStr = System.Math.Abs(System.DateTime.Now.Ticks).ToString().Substring(UnityEngine.Random.Range(0, 9));
-        hs[msgContentConst.PRESSED_WORD] = tmpStr;
+        hs["pressed_word"] = tmpStr;
 
         Singleton<ExtraWordMgr>.Instance.AddNewExtraWord(tmpStr);
-        NotificationMgr.Instance.SendNotification(NotificationMsgConstant.MSG_ON_ANSWER_CORRECT, hs);
+        NotificationMgr.Instance.SendNotification(GameEventType.Msg_OnAnswerCorrect, hs);
     }
 
     private void TestExtraWord()
@@ -259,7 +259,7 @@ public class GameWordTipDebugInfo : MonoBehaviour, INotificationObserver
             // Iterations in quick succession can read the same Ticks, so the ten strings may
             // repeat.
             string tmpStr = System.Math.Abs(System.DateTime.Now.Ticks).ToString().Substring(UnityEngine.Random.Range(0, 9));
-            hs[msgContentConst.PRESSED_WORD] = tmpStr;
+            hs["pressed_word"] = tmpStr;
 
             Singleton<ExtraWordMgr>.Instance.AddNewExtraWord(tmpStr);
         }

@@ -115,7 +115,7 @@ public class GoldCoinOrAdCostDialog : BaseView
         {
             RambleAdsManager.ShowRewardVideo(_adsTag, (obj) =>
                 {
-                    if (obj == RewardVideoStatus.SHOW_COMPLETED)
+                    if (obj == RewardVideoStatus.Success)
                     {
                         // Hashtable.Add throws on a key that already exists, so each dialog can
                         // record only one result.

@@ -232,9 +232,9 @@ public class HintController : MonoBehaviour, INotificationObserver
     public IList<string> ListNotificationInterests()
     {
         IList<string> notiList = new List<string>();
-        notiList.Add(NotiMsgName4GameView.msg_level_on_load);
-        notiList.Add(NotiMsgName4GameView.msg_shuffle_over);
-        notiList.Add(NotiMsgName4GameView.msg_on_answer_correct);
+        notiList.Add(GameEventType.Msg_LevelOnLoad);
+        notiList.Add(GameEventType.Msg_OnShuffleOver);
+        notiList.Add(GameEventType.Msg_OnAnswerCorrect);
         return notiList;
     }
 
@@ -243,13 +243,13 @@ public class HintController : MonoBehaviour, INotificationObserver
         String notiName = notification.Name;
         switch (notiName)
         {
-            case NotiMsgName4GameView.msg_level_on_load:
+            case GameEventType.Msg_LevelOnLoad:
                 OnReloadInit();
                 break;
-            case NotiMsgName4GameView.msg_shuffle_over:
+            case GameEventType.Msg_OnShuffleOver:
                 OnShuffleOver();
                 break;
-            case NotiMsgName4GameView.msg_on_answer_correct:
+            case GameEventType.Msg_OnAnswerCorrect:
                 OnRightAnswer();
                 break;
             default:

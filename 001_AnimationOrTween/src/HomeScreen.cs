@@ -1,5 +1,6 @@
 using DG.Tweening;
 using et;
+using SelbeRix.UI;
 using SelbeRix.Utils;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,6 @@
 using System;
 using SelbeRix.Common;
+using SelbeRix.Utils;
 using UnityEngine;
 using Debugger = SelbeRix.Utils.Debugger;
 

@@ -5,7 +5,6 @@ using SelbeRix.Word.DB;
 using SelbeRix.Word;
 using SelbeRix.Utils;
 using SelbeRix.App;
-using SelbeRix.Word.Backdoor;
 
 /// <summary>
 /// Singleton holding the saved level progress; the whole record is written as one JSON string under
@@ -611,8 +610,8 @@ public class LevelDataMgr : Singleton<LevelDataMgr>
 		// Forced teaching levels and non-normal loads always start from the designed layout.
 		if (loadType == LoadLevelType.Normal && !DictGameConstMgr.CheckForceTeachLevel(curLevelID) && curLevelID == TopLevelID)
 		{
-			int leveldIDInRecord = WordHelp.GetLeveIDByContent(levelContentInRecord);
-			bool isLevelContentInRecordEmpty = WordHelp.CheckLevelContentEmpty(levelContentInRecord);
+			int leveldIDInRecord = WordHelper.GetLeveIDByContent(levelContentInRecord);
+			bool isLevelContentInRecordEmpty = WordHelper.CheckLevelContentEmpty(levelContentInRecord);
 
 			// 需要判断record中的levelID是不是和currentlevel一致
 			if (curLevelID == leveldIDInRecord && !isLevelContentInRecordEmpty)
@@ -629,7 +628,7 @@ public class LevelDataMgr : Singleton<LevelDataMgr>
 		ContentInfo content = GetContentInfoInfoByVec2(coordinate);
 		if (content != null)
 		{
-			return WordHelp.GetCharByUnitId(content.UnitId);
+			return WordHelper.GetCharByUnitId(content.UnitId);
 		}
 
 		// '-' marks a coordinate with no cell.

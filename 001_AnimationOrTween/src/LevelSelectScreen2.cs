@@ -1,6 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
 using et;
+using SelbeRix.UI;
+using SelbeRix.Utils;
 using UnityEngine;
 using UnityEngine.UI;
 

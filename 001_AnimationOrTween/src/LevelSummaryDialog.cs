@@ -120,7 +120,7 @@ public class LevelSummaryDialog : BaseView
             cgContent.DOFade(0f, 0.3f).OnComplete(() =>
             {
                 GameViewMgr.Instance.PopupDialogByDef(
-                   GameDialog.QuestionareDialog,
+                   GameViewMgr.QuestionareDialog,
                     null, (obj) =>
                     {
                         RunAnimationOnExit();
@@ -247,7 +247,7 @@ public class LevelSummaryDialog : BaseView
         base.RunAnimationOnExit();
         // This tells coin displays to refresh, because the reward may have been added while this
         // dialog was open.
-        NotificationMgr.Instance.SendNotification(NotificationNames.msg_goldcoin_count_changed, null, string.Empty);
+        NotificationMgr.Instance.SendNotification(GameEventType.Msg_GoldCoinCountChanged, null, string.Empty);
 
         DialogAnim dialoganim = GetComponent<DialogAnim>();
         if (dialoganim != null)

@@ -120,7 +120,7 @@ public class NoSolutionDialog : BaseView
         {
             // If coins are short the shop opens and this dialog stays open with its result
             // untouched.
-            GameViewMgr.Instance.PopupDialogByDef(GameDialog.ShopDialog);
+            GameViewMgr.Instance.PopupDialogByDef(GameViewMgr.ShopDialog);
         }
     }
 

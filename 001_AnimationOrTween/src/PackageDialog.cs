@@ -156,7 +156,7 @@ public class PackageDialog : BaseView, INotificationObserver
 
     public void handleNotification(Notification notification)
     {
-        if (notification.Name == NotificationNames.afterIAPSuceessFlyCoin)
+        if (notification.Name == GameEventType.Msg_AfterIAPSuceessFlyCoin)
         {
             RunAnimationOnExit();
         }
@@ -165,7 +165,7 @@ public class PackageDialog : BaseView, INotificationObserver
     public IList<string> ListNotificationInterests()
     {
         List<string> list = new List<string>();
-        list.Add(NotificationNames.afterIAPSuceessFlyCoin);
+        list.Add(GameEventType.Msg_AfterIAPSuceessFlyCoin);
         return list;
     }
 

@@ -237,7 +237,7 @@ public class ParticlesMngr : MonoBehaviour
         });
     }
 
-    public void PlayFlyCoinAnim(Transform startPos, Transform endPos, int coinNum, CurveFlyConfig config, Action callBack, int increment = 50, float internalTime = 0.2f)
+    public void PlayFlyCoinAnim(Transform startPos, Transform endPos, int coinNum, CurveFlyConfig config, Action callBack = null, int increment = 50, float internalTime = 0.2f)
     {
         Vector3 from;
         if (startPos != null)

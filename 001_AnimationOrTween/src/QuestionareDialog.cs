@@ -5,6 +5,7 @@ using UnityEngine.UI;
 using SelbeRix.App;
 using SelbeRix.Analytics.GTA;
 using SelbeRix.Common;
+using SelbeRix.Utils;
 
 /// <summary>
 /// Rated survey. It steps through the questions from "dict_questionare", then pays "feedbackReward"

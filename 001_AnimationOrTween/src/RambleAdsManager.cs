@@ -15,7 +15,7 @@ public static class RambleAdsManager
         return AdsService.IsInterstitialAvailable(adTag);
     }
 
-    public static void ShowInterstitial(string adTag, Action<InterstitialStatus> callback)
+    public static void ShowInterstitial(string adTag, Action<InterstitialStatus> callback = null)
     {
         if (Singleton<EventDataMgr>.Instance.IsNoAds)
         {

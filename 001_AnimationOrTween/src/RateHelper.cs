@@ -1,5 +1,4 @@
 using SelbeRix.Ads;
-using SelbeRix.UIWidgets;
 using UnityEngine;
 using UnityEngine.UI;
 

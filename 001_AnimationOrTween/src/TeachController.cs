@@ -114,7 +114,7 @@ public class TeachController : MonoBehaviour, INotificationObserver
         // after it is fully clear.
         GameUtils.WaitForSecondsDo(0.35f, () => {
             maskLayer.gameObject.SetActive(false);
-            NotificationMgr.Instance.SendNotification(NotiMsgName4GameView.msg_teach_force_slide_over);
+            NotificationMgr.Instance.SendNotification(GameEventType.Msg_Teach_ForceSlideOver);
         });
     }
 
@@ -273,7 +273,7 @@ public class TeachController : MonoBehaviour, INotificationObserver
     public IList<string> ListNotificationInterests()
     {
         IList<string> notiList = new List<string>();
-        notiList.Add(NotiMsgName4GameView.msg_on_answer_correct);
+        notiList.Add(GameEventType.Msg_OnAnswerCorrect);
         return notiList;
     }
 
@@ -282,7 +282,7 @@ public class TeachController : MonoBehaviour, INotificationObserver
         String notiName = notification.Name;
         switch (notiName)
         {
-            case NotiMsgName4GameView.msg_on_answer_correct:
+            case GameEventType.Msg_OnAnswerCorrect:
                 _showTeachContent(false, false);
                 break;
             default:

@@ -55,7 +55,7 @@ namespace JourneyBridge
         /// 红灯，获取当前地图下，多个提示词语列表
         /// </summary>
         /// <returns></returns>
-        public List<ContentInfo[]> hint() {
+        public List<ContentInfo[]> GetAllContents() {
             List<List<int[]>> keyList = GetTileGroups();
 
             //父结点为词语集合，子结点为字母集合

@@ -78,7 +78,7 @@ namespace SelbeRix.Word
         {
             get
             {
-                return levelCore.Map().CurrentMapContentList;
+                return levelCore.Map.CurrentMapContentList;
             }
         }
 
@@ -89,7 +89,7 @@ namespace SelbeRix.Word
         {
             get
             {
-                return levelCore.WordPlacements();
+                return levelCore.WordPlacements;
             }
         }
 
@@ -100,7 +100,7 @@ namespace SelbeRix.Word
         {
             get
             {
-                return levelCore.BlockedTiles();
+                return levelCore.BlockedTiles;
             }
         }
 
@@ -112,7 +112,7 @@ namespace SelbeRix.Word
         {
             get
             {
-                return levelCore.UnusedKeys();
+                return levelCore.UnusedKeyList;
             }
         }
 
@@ -241,7 +241,7 @@ namespace SelbeRix.Word
         /// <returns></returns>
         public List<ContentInfo[]> SuperHint()
         {
-            return levelCore.SuperHint();
+            return levelCore.GetAllContents();
         }
 
 
@@ -313,8 +313,8 @@ namespace SelbeRix.Word
         {
             StringBuilder sb = new StringBuilder();
             sb.Append(Id.ToString());
-            sb.Append("#" + WordJourneyTools.ConvertLevelContentToString(levelCore.Map().CurrentMapContentList));
-            sb.Append("#" + WordJourneyTools.ConvertLevelKeyToString(levelCore.Map().UnusedKeyList));
+            sb.Append("#" + WordJourneyTools.ConvertLevelContentToString(levelCore.Map.CurrentMapContentList));
+            sb.Append("#" + WordJourneyTools.ConvertLevelKeyToString(levelCore.Map.UnusedKeyList));
             return sb.ToString();
         }
 
@@ -326,8 +326,7 @@ namespace SelbeRix.Word
         /// <returns></returns>
         public bool IsCanAddContent(TileInfo targetTile)
         {
-            // Always returns false, whatever tile is given.
-            return false;
+            return levelCore.IsTileUsed(targetTile);
         }
 
         /// <summary>
@@ -348,7 +347,7 @@ namespace SelbeRix.Word
         public void MapTrim()
         {
 
-            levelCore.MapTrim();
+            levelCore.trimMap();
 
         }
 

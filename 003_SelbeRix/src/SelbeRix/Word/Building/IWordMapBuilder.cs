@@ -17,7 +17,7 @@ namespace SelbeRix.Word.Building
 
         List<int[]> BlockedTiles { get; }
 
-        List<int[]> ReservedTiles { get; }
+        List<int[]> UnusedKeyList { get; }
 
         MapInfo Map { get; }
 
@@ -48,7 +48,7 @@ namespace SelbeRix.Word.Building
 
         List<TileInfo> GetTiles();
 
-        void Reset();
+        void trimMap();
 
         /// <summary>
         /// The policy decides shape and placement; when none is found, no tiles are added.

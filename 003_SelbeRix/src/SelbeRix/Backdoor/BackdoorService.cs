@@ -1,0 +1,71 @@
+using System.Collections.Generic;
+
+namespace SelbeRix.Backdoor
+{
+    /// <summary>A debug command as typed in the cheat dialog: its name and its value, if any.</summary>
+    public class BackdoorCommand
+    {
+        public string Command;
+        public string InputValue;
+    }
+
+    public interface IBackdoorListener
+    {
+        void Call(BackdoorCommand callCommand);
+    }
+
+    /// <summary>
+    /// Hands each debug command to every registered listener, in the order they registered.
+    /// </summary>
+    public static class BackdoorService
+    {
+        private static readonly List<IBackdoorListener> s_listeners = new List<IBackdoorListener>();
+        private static readonly List<string> s_commands = new List<string>();
+
+        /// <summary>
+        /// The game loads the key before it adds and calls the stored backdoor code. What the key
+        /// unlocked is not known, so it is kept as this flag and gates nothing.
+        /// </summary>
+        public static bool IsKeyLoaded { get; private set; }
+
+        /// <summary>The commands added, oldest first.</summary>
+        public static IReadOnlyList<string> Commands { get { return s_commands; } }
+
+        public static void AddCommandListener(IBackdoorListener listener)
+        {
+            s_listeners.Add(listener);
+        }
+
+        public static void RemoveCommandListener(IBackdoorListener listener)
+        {
+            s_listeners.Remove(listener);
+        }
+
+        public static void LoadKey()
+        {
+            IsKeyLoaded = true;
+        }
+
+        public static void AddCommand(string command)
+        {
+            s_commands.Add(command);
+        }
+
+        /// <summary>
+        /// Listeners may register, unregister or call again while this runs. A listener whose object
+        /// was destroyed without its OnDestroy (EngineLoop.Reset) is passed over.
+        /// </summary>
+        public static void Call(BackdoorCommand callCommand)
+        {
+            foreach (IBackdoorListener listener in s_listeners.ToArray())
+            {
+                UnityEngine.Object obj = listener as UnityEngine.Object;
+                if (!ReferenceEquals(obj, null) && obj == null)
+                {
+                    continue;
+                }
+                listener.Call(callCommand);
+            }
+        }
+    }
+}

@@ -1,0 +1,244 @@
+// The host's part (Unity's player): registers the scenes "Launch" and "MainNew" (the objects those
+// scenes hold, in Scenes/*.scene, the prefab data format), loads "Launch", runs frames on the
+// simulated clock, and carries out the player's commands. `show` is the stand-in renderer.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class GameHost
+{
+    const float FrameTime = 1f / 30f;
+    readonly TextWriter _out;
+
+    public GameHost(TextWriter output) { _out = output; }
+
+    public void Start()
+    {
+        // The game's script assembly is loaded up front, as Unity does, so the scenes find its types.
+        AppDomain.CurrentDomain.Load(typeof(GameApp).Assembly.GetName());
+        foreach (string scene in new[] { "Launch", "MainNew" })
+        {
+            string file = Path.Combine(AppContext.BaseDirectory, "Scenes", scene);
+            EngineLoop.RegisterScene(scene, () =>
+            {
+                GameObject go = UnityEngine.Object.Instantiate(PrefabLoader.Load(file));
+                go.name = scene;
+            });
+        }
+        SceneManager.LoadScene("Launch");
+        EngineLoop.Step(FrameTime);
+    }
+
+    /// <summary>Runs one command line; false on quit.</summary>
+    public bool Execute(string line)
+    {
+        string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0 || words[0].StartsWith("#"))
+            return true;
+        string rest = line.Trim().Substring(words[0].Length).Trim();
+        switch (words[0])
+        {
+            case "wait":
+                EngineLoop.Run(float.Parse(words[1], CultureInfo.InvariantCulture), FrameTime);
+                break;
+            case "show":
+                Show();
+                break;
+            case "click":
+                Click(rest);
+                break;
+            case "swipe":
+                Swipe(words.Skip(1).ToArray());
+                break;
+            case "key":
+                if (words.Length > 1 && words[1] == "escape")
+                    Input.SimulateKeyDown(KeyCode.Escape);
+                EngineLoop.Step(FrameTime);
+                break;
+            case "pause":
+                EngineLoop.SetPaused(true);
+                break;
+            case "resume":
+                EngineLoop.SetPaused(false);
+                EngineLoop.Step(FrameTime);
+                break;
+            case "add":
+                Add(rest);
+                break;
+            case "quit":
+                return false;
+            default:
+                _out.WriteLine("? unknown command: " + words[0]);
+                break;
+        }
+        return !EngineLoop.QuitRequested;
+    }
+
+    /// <summary>The active object of that name: in the top dialog first, then the screen, then anywhere.</summary>
+    public GameObject Find(string name)
+    {
+        foreach (Transform root in Roots())
+        {
+            Transform found = FindActive(root, name);
+            if (found != null)
+                return found.gameObject;
+        }
+        return null;
+    }
+
+    void Click(string name)
+    {
+        GameObject go = Find(name);
+        if (go != null)
+            UIInput.Click(go);
+        else
+            GUIInput.RequestClick(name);
+        EngineLoop.Step(FrameTime);
+        if (go == null && !GUIInput.LastFrameLabels.Contains(name))
+            _out.WriteLine("? nothing to click named " + name);
+    }
+
+    /// <summary>Press on the first cell, drag over the rest, release. A cell is "x,y" (a letter's
+    /// coordinate as `show` prints it) or an object's name.</summary>
+    void Swipe(string[] cells)
+    {
+        GameObject[] targets = cells.Select(FindCell).ToArray();
+        if (targets.Length == 0 || targets.Any(t => t == null))
+        {
+            _out.WriteLine("? no such cell in: " + string.Join(" ", cells));
+            return;
+        }
+        UIInput.Press(targets[0], Vector2.zero);
+        EngineLoop.Step(FrameTime);
+        for (int i = 1; i < targets.Length; i++)
+        {
+            UIInput.Drag(targets[i], Vector2.zero);
+            EngineLoop.Step(FrameTime);
+        }
+        UIInput.Release(targets[targets.Length - 1], Vector2.zero);
+        EngineLoop.Step(FrameTime);
+    }
+
+    GameObject FindCell(string cell)
+    {
+        string[] xy = cell.Split(',');
+        if (xy.Length == 2 && int.TryParse(xy[0], out int x) && int.TryParse(xy[1], out int y))
+        {
+            CharButton button = UnityEngine.Object.FindObjectsOfType<CharButton>()
+                .FirstOrDefault(b => b.gameObject.activeInHierarchy && b.real_coordinate.x == x && b.real_coordinate.y == y);
+            return button != null ? button.triggerArea.gameObject : null;
+        }
+        return Find(cell);
+    }
+
+    void Add(string typeName)
+    {
+        Type type = typeof(GameApp).Assembly.GetTypes().Concat(typeof(GameObject).Assembly.GetTypes())
+            .FirstOrDefault(t => t.Name == typeName || t.FullName == typeName);
+        if (type == null || !typeof(Component).IsAssignableFrom(type))
+        {
+            _out.WriteLine("? no component type " + typeName);
+            return;
+        }
+        new GameObject(type.Name).AddComponent(type);
+        EngineLoop.Step(FrameTime);
+    }
+
+    /// <summary>The open dialogs (top first) and the screen, or the scene's roots before the game's
+    /// views exist; then the other roots (debug components, messages).</summary>
+    IEnumerable<Transform> Roots()
+    {
+        var views = new List<Transform>();
+        GameViewMgr mgr = UnityEngine.Object.FindObjectOfType<GameViewMgr>();
+        if (mgr != null)
+        {
+            if (mgr.m_dialogParent != null)
+                for (int i = mgr.m_dialogParent.childCount - 1; i >= 0; i--)
+                    views.Add(mgr.m_dialogParent.GetChild(i));
+            if (mgr.CurrentScreen != null)
+                views.Add(mgr.CurrentScreen.transform);
+        }
+        var roots = EngineLoop.SceneObjects.Where(g => g.transform.parent == null).Select(g => g.transform);
+        return views.Concat(roots.Where(r => !views.Any(v => v.IsChildOf(r))));
+    }
+
+    static Transform FindActive(Transform t, string name)
+    {
+        if (!t.gameObject.activeInHierarchy)
+            return null;
+        if (t.name == name)
+            return t;
+        for (int i = 0; i < t.childCount; i++)
+        {
+            Transform found = FindActive(t.GetChild(i), name);
+            if (found != null)
+                return found;
+        }
+        return null;
+    }
+
+    void Show()
+    {
+        GameViewMgr mgr = UnityEngine.Object.FindObjectOfType<GameViewMgr>();
+        if (mgr != null)
+        {
+            for (int i = 0; i < mgr.m_dialogParent.childCount; i++)
+                Print(mgr.m_dialogParent.GetChild(i), "dialog ");
+            if (mgr.CurrentScreen != null)
+                Print(mgr.CurrentScreen.transform, "screen ");
+            if (ParticlesMngr.instance != null && ParticlesMngr.instance.messageText != null)
+                Print(ParticlesMngr.instance.messageBody != null ? ParticlesMngr.instance.messageBody : ParticlesMngr.instance.messageText.transform, "message ");
+        }
+        foreach (GameObject go in EngineLoop.SceneObjects.Where(g => g.transform.parent == null && (mgr == null || g.name != mgr.transform.root.name)))
+            if (mgr == null || go.GetComponents<MonoBehaviour>().Any(HasOnGUI))
+                Print(go.transform, "");
+        if (GUIInput.LastFrameLabels.Count > 0)
+            _out.WriteLine("gui: " + string.Join(" | ", GUIInput.LastFrameLabels.Select(l => "[" + l + "]")));
+    }
+
+    static bool HasOnGUI(MonoBehaviour b)
+    {
+        return b != null && b.GetType().GetMethod("OnGUI", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null;
+    }
+
+    void Print(Transform t, string prefix, int depth = 0)
+    {
+        if (!t.gameObject.activeInHierarchy)
+            return;
+        string line = new string(' ', depth * 2) + prefix + t.name + Describe(t.gameObject);
+        _out.WriteLine(line);
+        for (int i = 0; i < t.childCount; i++)
+            Print(t.GetChild(i), "", depth + 1);
+    }
+
+    static string Describe(GameObject go)
+    {
+        var parts = new List<string>();
+        CharButton cell = go.GetComponent<CharButton>();
+        if (cell != null)
+            parts.Add("(" + cell.real_coordinate.x + "," + cell.real_coordinate.y + ")");
+        Text text = go.GetComponent<Text>();
+        if (text != null && text.enabled && !string.IsNullOrEmpty(text.text))
+            parts.Add("\"" + text.text.Replace("\n", "\\n") + "\"");
+        Image image = go.GetComponent<Image>();
+        if (image != null && image.enabled && image.sprite != null && !string.IsNullOrEmpty(image.sprite.name))
+            parts.Add("sprite=" + image.sprite.name);
+        Toggle toggle = go.GetComponent<Toggle>();
+        if (toggle != null)
+            parts.Add(toggle.isOn ? "[on]" : "[off]");
+        Button button = go.GetComponent<Button>();
+        if (button != null && !button.interactable)
+            parts.Add("(disabled)");
+        CanvasGroup group = go.GetComponent<CanvasGroup>();
+        if (group != null && group.alpha < 1f)
+            parts.Add("alpha=" + group.alpha.ToString("0.##", CultureInfo.InvariantCulture));
+        return parts.Count == 0 ? "" : " " + string.Join(" ", parts);
+    }
+}
