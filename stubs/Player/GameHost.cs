@@ -212,6 +212,13 @@ public class GameHost
     {
         if (!t.gameObject.activeInHierarchy)
             return;
+        CharButton cell = t.GetComponent<CharButton>();
+        if (cell != null)
+        {
+            // A letter on the board: one line, its cell and its letter.
+            _out.WriteLine(new string(' ', depth * 2) + "(" + cell.real_coordinate.x + "," + cell.real_coordinate.y + ") " + cell.character);
+            return;
+        }
         string line = new string(' ', depth * 2) + prefix + t.name + Describe(t.gameObject);
         _out.WriteLine(line);
         for (int i = 0; i < t.childCount; i++)
@@ -221,15 +228,14 @@ public class GameHost
     static string Describe(GameObject go)
     {
         var parts = new List<string>();
-        CharButton cell = go.GetComponent<CharButton>();
-        if (cell != null)
-            parts.Add("(" + cell.real_coordinate.x + "," + cell.real_coordinate.y + ")");
         Text text = go.GetComponent<Text>();
         if (text != null && text.enabled && !string.IsNullOrEmpty(text.text))
             parts.Add("\"" + text.text.Replace("\n", "\\n") + "\"");
         Image image = go.GetComponent<Image>();
         if (image != null && image.enabled && image.sprite != null && !string.IsNullOrEmpty(image.sprite.name))
             parts.Add("sprite=" + image.sprite.name);
+        if (image != null && image.color.a < 1f)
+            parts.Add("alpha=" + image.color.a.ToString("0.##", CultureInfo.InvariantCulture));
         Toggle toggle = go.GetComponent<Toggle>();
         if (toggle != null)
             parts.Add(toggle.isOn ? "[on]" : "[off]");
