@@ -21,5 +21,6 @@ public class CountDownTime : MonoBehaviour
     {
         leftTime = timeSpan;
         text.text = timeSpan.ToString("hh\\:mm\\:ss");
+        InvokeRepeating("CountDown", 1f, 1f);
     }
 }

@@ -103,6 +103,17 @@ public class GameController : MonoBehaviour, INotificationObserver
         StopAllCoroutines();
         SetGrid2D(new Vec2(CurLevelInfo.MapX, CurLevelInfo.MapY));
         InitCharacterButtons(loadLevelResultType);
+        // The answer panel shows the words found so far (a resumed board keeps them).
+        foreach (Transform item in answerObj.transform)
+            Destroy(item.gameObject);
+        foreach (string word in Singleton<LevelDataMgr>.Instance.GetAllFoundWord())
+            AddAnswerWord(word);
+    }
+
+    void AddAnswerWord(string word)
+    {
+        GameObject item = Instantiate(Singleton<PrefabMgr>.Instance.loadItemPrefab("AnswerWordItem"), answerObj.transform);
+        item.GetComponent<AnswerWordItem>().Content = word;
     }
 
     void SetGrid2D(Vec2 map_size)
@@ -720,6 +731,7 @@ public class GameController : MonoBehaviour, INotificationObserver
         // vertical and then horizontal.
         Singleton<LevelDataMgr>.Instance.UseKey(removedContentList.ToArray(), moveVerticalList, moveHorizonalList);
         Singleton<LevelDataMgr>.Instance.FoundNewWord(pressedWord);
+        AddAnswerWord(pressedWord);
         // Must run before RemovePressdButton, because ReleaseCharacterButton resets WithReward and
         // ButtonID.
         List<int> rewardCellIdList = GetRightAnswerReward();
@@ -981,9 +993,11 @@ public class GameController : MonoBehaviour, INotificationObserver
         // 通知结束
         NotificationMgr.Instance.SendNotification("msg_shuffle_over", null, string.Empty);
 
-        // Waits until the appear tween has had time to play before input is allowed again and the
-        // board is checked for a stuck state.
-        await Task.Delay(TimeSpan.FromSeconds(0.5f));
+        // Waits, on the game clock, until the appear tween has had time to play before input is
+        // allowed again and the board is checked for a stuck state.
+        float appearOver = Time.time + 0.5f;
+        while (Time.time < appearOver)
+            await Task.Yield();
         GameViewMgr.Instance.CurrentScreen.RemoveFocusBlock();
 
         if (hintController.CheckGameStuck())

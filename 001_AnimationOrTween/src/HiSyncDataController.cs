@@ -52,15 +52,15 @@ public abstract class HiSyncDataController
                     if (key == userId)
                     {
                         string serverVal = jsonData["response"][key][fieldName].Value;
-                        // Below zero means the server value goes into the server-update set; above
-                        // zero means the local save takes it; zero changes nothing.
+                        // Below zero means the local value goes into the server-update set; above
+                        // zero means the local save takes the server value; zero changes nothing.
                         int compareResult = CompareFieldData(fieldName, serverVal);
 
                         if (compareResult < 0)
                         {
                             // Add throws on a duplicate key, so the field list must hold each name
                             // once.
-                            dicServerUpdateFields.Add(fieldName, serverVal);
+                            dicServerUpdateFields.Add(fieldName, GetLocalFieldData(fieldName));
                         }
 
                         if (compareResult > 0)
@@ -97,6 +97,9 @@ public abstract class HiSyncDataController
     //each field class need to define their own compare method;
     //given fieldName, user's archieve data and the server val
     public abstract int CompareFieldData(string field,string serverVal);
+
+    //the user's archive value of a field, sent up when it is the newer one
+    public abstract string GetLocalFieldData(string field);
 
     public abstract string GetUserIdInEditor();
 }

@@ -8,8 +8,8 @@ using UnityEngine;
 using UnityEngine.UI;
 /// <summary>
 /// Level-complete dialog. The "result" handed to the caller on exit is the last value of
-/// _summaryState: NextLevel by default, Back after the reward button has been shown or after the
-/// final level of the whole game.
+/// _summaryState: NextLevel by default, Back after the reward button has been shown, after the back
+/// button or after the final level of the whole game.
 /// </summary>
 public class LevelSummaryDialog : BaseView
 {
@@ -217,6 +217,7 @@ public class LevelSummaryDialog : BaseView
 
     public void On_ButtonBackToLevelSelect_Click(GameObject go)
     {
+        _summaryState = LevelSummaryState.Back;
         RambleAdsManager.ShowInterstitial(AdTags.onPassLv.ToString());
         RunAnimationOnExit();
     }

@@ -47,6 +47,11 @@ public class RambleSyncDataController : HiSyncDataController
         return 0;
     }
 
+    public override string GetLocalFieldData(string field)
+    {
+        return field == topLevelKey ? LevelDataMgr.Instance.TopLevelID.ToString() : null;
+    }
+
     public void SyncData()
     {
         if (FacebookService.IsLoggedIn())

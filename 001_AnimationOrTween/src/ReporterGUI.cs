@@ -1,10 +1,11 @@
 using UnityEngine;
 
+[RequireComponent(typeof(Reporter))]
 public class ReporterGUI : MonoBehaviour {
     private Reporter reporter;
 
     /// <summary>
-    /// Reporter must be on this same GameObject, or every OnGUI call throws.
+    /// The Reporter on this same GameObject (RequireComponent adds it).
     /// </summary>
     void Awake() {
         reporter = gameObject.GetComponent<Reporter>();

@@ -16,6 +16,8 @@ public class GameHost
 {
     const float FrameTime = 1f / 30f;
     readonly TextWriter _out;
+    readonly List<GameObject> _added = new List<GameObject>();
+    bool _paused;
 
     public GameHost(TextWriter output) { _out = output; }
 
@@ -46,7 +48,11 @@ public class GameHost
         switch (words[0])
         {
             case "wait":
-                EngineLoop.Run(float.Parse(words[1], CultureInfo.InvariantCulture), FrameTime);
+                // In the background no frames run; the time away passes on the wall clock, as the game measures it.
+                if (_paused)
+                    System.Threading.Thread.Sleep(TimeSpan.FromSeconds(float.Parse(words[1], CultureInfo.InvariantCulture)));
+                else
+                    EngineLoop.Run(float.Parse(words[1], CultureInfo.InvariantCulture), FrameTime);
                 break;
             case "show":
                 Show();
@@ -63,14 +69,24 @@ public class GameHost
                 EngineLoop.Step(FrameTime);
                 break;
             case "pause":
+                _paused = true;
                 EngineLoop.SetPaused(true);
                 break;
             case "resume":
+                _paused = false;
                 EngineLoop.SetPaused(false);
                 EngineLoop.Step(FrameTime);
                 break;
             case "add":
                 Add(rest);
+                break;
+            case "type":
+                InputField field = words.Length > 1 && Find(words[1]) != null ? Find(words[1]).GetComponent<InputField>() : null;
+                if (field != null)
+                    field.text = rest.Substring(words[1].Length).Trim();
+                else
+                    _out.WriteLine("? no input field named " + (words.Length > 1 ? words[1] : ""));
+                EngineLoop.Step(FrameTime);
                 break;
             case "quit":
                 return false;
@@ -101,7 +117,7 @@ public class GameHost
         else
             GUIInput.RequestClick(name);
         EngineLoop.Step(FrameTime);
-        if (go == null && !GUIInput.LastFrameLabels.Contains(name))
+        if (ReferenceEquals(go, null) && !GUIInput.LastFrameLabels.Contains(name))
             _out.WriteLine("? nothing to click named " + name);
     }
 
@@ -147,7 +163,12 @@ public class GameHost
             _out.WriteLine("? no component type " + typeName);
             return;
         }
-        new GameObject(type.Name).AddComponent(type);
+        // As in a scene: the inspector's references (blank placeholders when unset) are there before Awake.
+        var go = new GameObject(type.Name);
+        go.SetActive(false);
+        PrefabLoader.AddPlaceholders(go.AddComponent(type));
+        go.SetActive(true);
+        _added.Add(go);
         EngineLoop.Step(FrameTime);
     }
 
@@ -193,11 +214,12 @@ public class GameHost
                 Print(mgr.m_dialogParent.GetChild(i), "dialog ");
             if (mgr.CurrentScreen != null)
                 Print(mgr.CurrentScreen.transform, "screen ");
-            if (ParticlesMngr.instance != null && ParticlesMngr.instance.messageText != null)
+            // The message bar is on screen while it is raised above its rest position.
+            if (ParticlesMngr.instance != null && ParticlesMngr.instance.messageText != null && ParticlesMngr.instance.messageBody.anchoredPosition.y > 0f)
                 Print(ParticlesMngr.instance.messageBody != null ? ParticlesMngr.instance.messageBody : ParticlesMngr.instance.messageText.transform, "message ");
         }
         foreach (GameObject go in EngineLoop.SceneObjects.Where(g => g.transform.parent == null && (mgr == null || g.name != mgr.transform.root.name)))
-            if (mgr == null || go.GetComponents<MonoBehaviour>().Any(HasOnGUI))
+            if (mgr == null || _added.Contains(go) || go.GetComponents<MonoBehaviour>().Any(HasOnGUI))
                 Print(go.transform, "");
         if (GUIInput.LastFrameLabels.Count > 0)
             _out.WriteLine("gui: " + string.Join(" | ", GUIInput.LastFrameLabels.Select(l => "[" + l + "]")));
@@ -216,7 +238,8 @@ public class GameHost
         if (cell != null)
         {
             // A letter on the board: one line, its cell and its letter.
-            _out.WriteLine(new string(' ', depth * 2) + "(" + cell.real_coordinate.x + "," + cell.real_coordinate.y + ") " + cell.character);
+            _out.WriteLine(new string(' ', depth * 2) + "(" + cell.real_coordinate.x + "," + cell.real_coordinate.y + ") " + cell.character
+                + (cell.state == CharButton.State.Hinted ? " hinted" : "") + (cell.WithReward ? " reward" : ""));
             return;
         }
         string line = new string(' ', depth * 2) + prefix + t.name + Describe(t.gameObject);

@@ -87,6 +87,7 @@ namespace SelbeRix.IAP
             {
                 s_delegate.OnQueryInventoryBegin();
                 s_delegate.OnQueryInventoryEnd(0);
+                s_delegate.OnRestoreArrived(new RestoreData());
             }
         }
 

@@ -46,8 +46,17 @@ namespace SelbeRix.Notification
         public static void Init(ILocalNotifyDelegate notifyDelegate)
         {
             s_delegate = notifyDelegate;
-            // The switch is kept across runs, as the OS keeps it; the delegate gives the first value.
-            SetEnable(PlayerPrefs.GetInt(EnabledKey, notifyDelegate.LocalNotifyEnabled));
+            // Set on the first frame, not here: the game loads the texts the notifications show after Init.
+            Object.DontDestroyOnLoad(new GameObject("LocalNotifyServices", typeof(FirstFrame)));
+        }
+
+        private class FirstFrame : MonoBehaviour
+        {
+            private void Start()
+            {
+                // The switch is kept across runs, as the OS keeps it; the delegate gives the first value.
+                SetEnable(PlayerPrefs.GetInt(EnabledKey, s_delegate.LocalNotifyEnabled));
+            }
         }
 
         /// <summary>Above zero schedules the delegate's notifications afresh; else clears them all.</summary>

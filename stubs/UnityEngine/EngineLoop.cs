@@ -39,6 +39,15 @@ namespace UnityEngine
 
         class InvokeEntry { public MonoBehaviour Owner; public string Method; public double Due; public float Repeat; }
 
+        // Unity's main-thread SynchronizationContext: an await begun in a frame resumes in a later frame, on the engine's
+        // thread. Reset starts a new one, so a continuation of an earlier run never reaches the next.
+        sealed class FrameContext : System.Threading.SynchronizationContext
+        {
+            internal readonly System.Collections.Concurrent.ConcurrentQueue<Action> Posted = new System.Collections.Concurrent.ConcurrentQueue<Action>();
+            public override void Post(System.Threading.SendOrPostCallback d, object state) { Posted.Enqueue(() => d(state)); }
+        }
+        static FrameContext s_Context = new FrameContext();
+
         public static string ResourcesRoot { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
 
         /// <summary>Live scene objects (not assets), in creation order.</summary>
@@ -79,11 +88,14 @@ namespace UnityEngine
             PlayerPrefs.Reload();
             Resources.ClearCache();
             Camera.s_Fallback = null;
+            s_Context = new FrameContext();
         }
 
-        /// <summary>One frame: time, Start, Update, coroutines, Invoke timers, LateUpdate, OnGUI, end of frame, destroys, scene load.</summary>
+        /// <summary>One frame: time, Start, Update, await continuations, coroutines, Invoke timers, LateUpdate, OnGUI, end of frame, destroys, scene load.</summary>
         public static void Step(float dt = 1f / 30f)
         {
+            var outerContext = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(s_Context);
             Input.BeginFrame();
             Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
@@ -94,6 +106,11 @@ namespace UnityEngine
 
             RunStarts();
             CallAll("Update");
+            for (int n = s_Context.Posted.Count; n > 0 && s_Context.Posted.TryDequeue(out Action posted); n--)
+            {
+                try { posted(); }
+                catch (Exception ex) { Debug.LogException(ex); }
+            }
             ResumeCoroutines(false);
             RunInvokes();
             CallAll("LateUpdate");
@@ -104,6 +121,7 @@ namespace UnityEngine
             ProcessDestroys();
             LoadPendingScene();
             Input.EndFrame();
+            System.Threading.SynchronizationContext.SetSynchronizationContext(outerContext);
         }
 
         /// <summary>Runs frames of dt until `seconds` of simulated time have passed.</summary>

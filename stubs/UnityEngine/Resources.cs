@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): Resources (prefabs, text files, blank art placeholders), TextAsset, ScriptableObject.
+// Stand-in for the Unity engine (UnityEngine): Resources (prefabs, ScriptableObject assets, text files, blank art placeholders), TextAsset, ScriptableObject.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -46,7 +46,7 @@ namespace UnityEngine
         public static Object Load(string path) { return Load(path, typeof(Object)); }
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
-        /// <summary>Prefabs through PrefabLoader, text files as TextAsset, art and audio as blank placeholders named after the file.</summary>
+        /// <summary>Prefabs through PrefabLoader, ScriptableObject assets (.asset) through PrefabLoader.LoadAsset, text files as TextAsset, art and audio as blank placeholders named after the file.</summary>
         public static Object Load(string path, Type systemTypeInstance)
         {
             Type type = systemTypeInstance ?? typeof(Object);
@@ -71,6 +71,11 @@ namespace UnityEngine
                 GameObject go = PrefabLoader.Load(path);
                 if (go != null) go.name = Path.GetFileName(path);
                 return go;
+            }
+            if ((type == typeof(Object) || typeof(ScriptableObject).IsAssignableFrom(type)) && File.Exists(file + ".asset"))
+            {
+                var asset = PrefabLoader.LoadAsset(path);
+                return type.IsInstanceOfType(asset) ? asset : null;
             }
             if (type == typeof(Object) || type == typeof(TextAsset))
             {

@@ -104,6 +104,26 @@ namespace UnityEngine
             return go;
         }
 
+        /// <summary>A ScriptableObject asset, <path>.asset: JSON like a prefab's component entry, {"type": ..., "fields": {...}};
+        /// reference fields it leaves unset get blank placeholders.</summary>
+        internal static ScriptableObject LoadAsset(string resourcePath)
+        {
+            var options = new JsonDocumentOptions { AllowTrailingCommas = true, CommentHandling = JsonCommentHandling.Skip };
+            using (var doc = JsonDocument.Parse(File.ReadAllText(Path.Combine(EngineLoop.ResourcesRoot, resourcePath + ".asset")), options))
+            using (EngineLoop.AssetScope())
+            {
+                Type t = FindType(Str(doc.RootElement, "type"));
+                if (t == null || !typeof(ScriptableObject).IsAssignableFrom(t)) { Debug.LogError("Asset " + resourcePath + ": no ScriptableObject type " + Str(doc.RootElement, "type")); return null; }
+                var asset = ScriptableObject.CreateInstance(t);
+                asset.name = Path.GetFileName(resourcePath);
+                var set = new HashSet<string>();
+                if (doc.RootElement.TryGetProperty("fields", out var fields))
+                    foreach (var f in fields.EnumerateObject()) { SetMember(asset, f.Name, f.Value, null); set.Add(f.Name); }
+                AddPlaceholders(asset, set);
+                return asset;
+            }
+        }
+
         // A nested or referenced prefab is named as under Resources/Prefabs ("Items/X"), or by its full Resources path.
         static GameObject LoadPrefab(string path)
         {
@@ -115,7 +135,7 @@ namespace UnityEngine
             return e.ValueKind == JsonValueKind.Object && e.TryGetProperty(key, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : null;
         }
 
-        // Component types by full or short name; the game's assembly first, then the engine's.
+        // Component (and ScriptableObject) types by full or short name; the game's assembly first, then the engine's.
         static Type FindType(string name)
         {
             if (name == null) return null;
@@ -125,7 +145,7 @@ namespace UnityEngine
                 var all = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic)
                     .OrderBy(a => a.GetName().Name == "Assembly-CSharp" ? 0 : a == typeof(Object).Assembly ? 1 : 2)
                     .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException ex) { return ex.Types.Where(x => x != null).ToArray(); } })
-                    .Where(x => typeof(Component).IsAssignableFrom(x) && !x.IsAbstract);
+                    .Where(x => (typeof(Component).IsAssignableFrom(x) || typeof(ScriptableObject).IsAssignableFrom(x)) && !x.IsAbstract);
                 t = all.FirstOrDefault(x => x.FullName == name) ?? all.FirstOrDefault(x => x.Name == name);
                 if (t != null) s_Types[name] = t;
                 return t;
@@ -232,8 +252,11 @@ namespace UnityEngine
             return ev;
         }
 
-        // Blank stand-ins for the Object references a game component's file left unset.
-        static void AddPlaceholders(Component comp, HashSet<string> set)
+        /// <summary>Blank stand-ins for a game component's unset Object references (a component dropped in a scene).</summary>
+        public static void AddPlaceholders(Component comp) { AddPlaceholders(comp, new HashSet<string>()); }
+
+        // Blank stand-ins for the Object references a game component's (or asset's) file left unset.
+        static void AddPlaceholders(Object comp, HashSet<string> set)
         {
             for (Type t = comp.GetType(); t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
                 foreach (var f in t.GetFields(Inst | BindingFlags.DeclaredOnly))
@@ -246,12 +269,12 @@ namespace UnityEngine
                 }
         }
 
-        static Object Placeholder(Component owner, string name, Type t)
+        static Object Placeholder(Object owner, string name, Type t)
         {
             if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
             {
                 var go = new GameObject(name);
-                go.transform.SetParent(owner.transform, false);
+                if (owner is Component oc) go.transform.SetParent(oc.transform, false);
                 go.SetActive(false);
                 if (t == typeof(GameObject)) return go;
                 return typeof(Transform).IsAssignableFrom(t) ? go.transform : go.AddComponent(t);

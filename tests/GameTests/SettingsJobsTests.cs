@@ -1,0 +1,163 @@
+using System;
+using System.IO;
+using System.Linq;
+using SelbeRix.Facebook;
+using SelbeRix.Notification;
+using SelbeRix.Utils;
+using Xunit;
+
+/// <summary>
+/// Jobs 13 to 15 (settings and the cheat dialog, Facebook connect, local notifications) through the
+/// player's commands, then the direction of the progress sync they rest on.
+/// </summary>
+[Collection("engine")]
+public class SettingsJobsTests
+{
+    /// <summary>What the game and the stand-ins log (the console) while the commands run.</summary>
+    private static string Logged(GameSession game, params string[] commands)
+    {
+        TextWriter console = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            game.Run(commands);
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return log.ToString();
+    }
+
+    private static void WriteCloudTopLevel(string dataDir, int topLevel)
+    {
+        Directory.CreateDirectory(dataDir);
+        File.WriteAllText(Path.Combine(dataDir, "fb_cloud.json"),
+            "{\"response\":{\"" + FacebookService.LocalUserId + "\":{\"topLevel\":\"" + topLevel + "\"}}}");
+    }
+
+    private static int Coins
+    {
+        get { return Singleton<ItemDataMgr>.Instance.Coin; }
+    }
+
+    [Fact]
+    public void SoundMusicAndNotificationSwitchesAreKeptAcrossARestartAndApplied()
+    {
+        GameSession first = GameSession.Start();
+        first.Run("wait 5", "click btn_Setting", "wait 1", "click toggleSound", "click toggleMusic", "click toggleNotify");
+        Assert.Empty(LocalNotifyServices.Notifications);
+
+        GameSession again = GameSession.Start(first.DataDir);
+        again.Run("wait 5");
+        Assert.True(AudioUtils.IsSoundMute);
+        Assert.True(AudioUtils.IsMusicMute);
+        Assert.Empty(LocalNotifyServices.Notifications);
+        string settings = again.Run("click btn_Setting", "wait 1", "show");
+        Assert.Contains("toggleSound [off]", settings);
+        Assert.Contains("toggleMusic [off]", settings);
+        Assert.Contains("toggleNotify [off]", settings);
+    }
+
+    [Fact]
+    public void FeedbackPaysItsRewardOnceThenRateUsSupportAndHomeAnswer()
+    {
+        GameSession game = GameSession.Start();
+        game.Run("wait 5");
+        int coins = Coins;
+
+        string end = game.Run("click btn_Setting", "wait 1", "click btnFeedBack", "wait 1", "click btnStart", "wait 0.5",
+            "click Option1", "wait 1", "click Option2", "wait 1", "click Option3", "wait 3", "show");
+        Assert.Contains("Reward \"+50\"", end);
+        Assert.Equal(coins + 50, Coins);
+        Assert.Contains("[gta] feedback {event_string_1=1,2,3, event_string_2=0}", Logged(game, "click btnLaterEnd", "wait 1"));
+
+        string settings = game.Run("click btn_Setting", "wait 1", "show");
+        Assert.Contains("btnRateUs", settings);
+        Assert.DoesNotContain("btnFeedBack", settings);
+        Assert.Contains("[support] ShowSupport", Logged(game, "click btnSupport"));
+        Assert.Contains("[rate] RateApp", Logged(game, "click btnRateUs", "wait 1"));
+        Assert.Equal(coins + 50, Coins);
+
+        Assert.Contains("screen HomeScreen", game.Run("click btn_Setting", "wait 1", "click btnHome", "wait 3", "show"));
+    }
+
+    [Fact]
+    public void CheatDialogCommandsActAndCloseIt()
+    {
+        GameSession game = GameSession.Start();
+        game.Run("wait 5", "click btn_Setting", "wait 1");
+        int coins = Coins;
+
+        Assert.Contains("dialog CheatDialog", game.Run("click btnCheat", "wait 1.5", "show"));
+        string closed = game.Run("type InputCommand addcoin", "type InputValue 250", "click btnOk", "wait 0.5", "show");
+        Assert.DoesNotContain("CheatDialog", closed);
+        Assert.Equal(coins + 250, Coins);
+
+        game.Run("click btnCheat", "wait 1.5", "type InputCommand quickstuck", "click btnOk");
+        Assert.True(Singleton<LevelDataMgr>.Instance.CheatIsQuickStuck);
+
+        game.Run("click btnCheat", "wait 1.5");
+        Assert.Contains("HeyzapAds.ShowMediationTestSuite", Logged(game, "type InputCommand hzadtest", "click btnOk"));
+
+        game.Run("click btnCheat", "wait 1.5");
+        Assert.Contains("UnAvailable Command", Logged(game, "type InputCommand nosuchcommand", "click btnOk"));
+        Assert.Contains("dialog CheatDialog", game.Show());
+    }
+
+    [Fact]
+    public void FacebookConnectPaysTheGiftHidesTheButtonsAndInvitesAnswer()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        WriteCloudTopLevel(dir, 9);
+        GameSession game = GameSession.Start(dir);
+        game.Run("wait 5");
+        int coins = Coins;
+
+        string connected = game.Run("click btn_Setting", "wait 1", "click btnConnectFb", "wait 1", "show");
+        Assert.Contains("dialog FaceBookConnectedDialog", connected);
+        Assert.Contains("GiftNum \"100\"", connected);
+        Assert.Contains("FaceBookConnected \"CONNECTED\"", connected);
+        Assert.DoesNotContain("btnConnectFb", connected);
+        Assert.Equal(coins + 100, Coins);
+        Assert.Equal(9, Singleton<LevelDataMgr>.Instance.TopLevelID);
+        Assert.True(Singleton<EventDataMgr>.Instance.IsFBConnect);
+
+        Assert.DoesNotContain("FaceBookConnectedDialog", game.Run("click btnClaim", "wait 3", "show"));
+        Assert.Contains("InviteFriends \"\" \"\" to : sent", Logged(game, "click btnInviteFriends"));
+        Assert.DoesNotContain("btn_FaceBook", game.Run("click btnHome", "wait 3", "show"));
+    }
+
+    [Fact]
+    public void TheFiveRemindersCarryTheirTextsAndTheSettingsSwitchClearsAndRestoresThem()
+    {
+        GameSession game = GameSession.Start();
+        game.Run("wait 5");
+        Assert.Equal(5, LocalNotifyServices.Notifications.Count);
+        Assert.All(LocalNotifyServices.Notifications, n => Assert.Equal("Word Journey", n.Title));
+        Assert.All(LocalNotifyServices.Notifications, n => Assert.Equal("Your next puzzle is waiting", n.Description));
+
+        game.Run("click btn_Setting", "wait 1", "click toggleNotify");
+        Assert.Empty(LocalNotifyServices.Notifications);
+        game.Run("click toggleNotify");
+        Assert.Equal(new[] { 1, 2, 3, 4, 5 }, LocalNotifyServices.Notifications.Select(n => n.Id));
+    }
+
+    [Theory]
+    [InlineData(1, 9, 9)] // the cloud's higher top level comes down
+    [InlineData(5, 3, 5)] // a higher local one goes up
+    public void TheSyncKeepsTheHigherTopLevelOnBothSides(int local, int cloud, int both)
+    {
+        GameSession game = GameSession.Start();
+        game.Run("wait 5");
+        Singleton<LevelDataMgr>.Instance.TopLevelID = local;
+        WriteCloudTopLevel(game.DataDir, cloud);
+
+        FacebookService.LogIn(null);
+        GameApp.Instance.syncDataMgr.CompareAndSyncData();
+
+        Assert.Equal(both, Singleton<LevelDataMgr>.Instance.TopLevelID);
+        Assert.Contains("\"topLevel\":\"" + both + "\"", File.ReadAllText(Path.Combine(game.DataDir, "fb_cloud.json")));
+    }
+}
