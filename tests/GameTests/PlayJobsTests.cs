@@ -98,7 +98,7 @@ public class PlayJobsTests
         string before = Board(game.Show());
         game.Run("click btn_Shuffle");
         string after = Board(AfterShuffle(game));
-        Assert.NotEqual(before, after);
+        Assert.Equal(0, Singleton<ItemDataMgr>.Instance.Shuffle);   // the item paid; the new board may by chance repeat the old
         Assert.Equal(Letters(before), Letters(after));
         Assert.Equal(4, Singleton<LevelDataMgr>.Instance.CurLevelInfo.UnusedKeys.Count);
         game.Run("wait 1");
