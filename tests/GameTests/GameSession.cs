@@ -50,6 +50,33 @@ public sealed class GameSession
         return Run("show");
     }
 
+    /// <summary>What the game and the stand-ins log (the console) while the commands run.</summary>
+    public string Logged(params string[] commands)
+    {
+        TextWriter console = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            Run(commands);
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return log.ToString();
+    }
+
+    /// <summary>A returning player: a first start saves its progress, the top level is set through
+    /// LevelDataMgr, and the player starts again over that save.</summary>
+    public static GameSession Returning(int topLevel)
+    {
+        GameSession first = Start();
+        first.Run("wait 5");
+        Singleton<LevelDataMgr>.Instance.TopLevelID = topLevel;
+        return Start(first.DataDir);
+    }
+
     /// <summary>The plain C# singletons a new process would not have yet.</summary>
     private static void ResetGameStatics()
     {
@@ -62,5 +89,6 @@ public sealed class GameSession
                 .GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
         typeof(NotificationMgr).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        RambleAdsManager.lastShowIntersTime = DateTime.MinValue;
     }
 }

@@ -11,10 +11,7 @@ public class PlayJobsTests
     /// <summary>A returning player whose top level is `level`, on its board (home screen, Play).</summary>
     static GameSession AtLevel(int level)
     {
-        GameSession first = GameSession.Start();
-        first.Run("wait 5");
-        Singleton<LevelDataMgr>.Instance.TopLevelID = level;
-        GameSession game = GameSession.Start(first.DataDir);
+        GameSession game = GameSession.Returning(level);
         game.Run("wait 3", "click btn_Play", "wait 4");
         return game;
     }

@@ -10,11 +10,9 @@ public class SelectShopJobsTests
     /// <summary>A returning player whose top level is set through LevelDataMgr.</summary>
     private static GameSession Returning(int topLevel, int dailyRewardTimes = 0)
     {
-        GameSession first = GameSession.Start();
-        first.Run("wait 5");
-        Singleton<LevelDataMgr>.Instance.TopLevelID = topLevel;
+        GameSession game = GameSession.Returning(topLevel);
         Singleton<EventDataMgr>.Instance.DailyRewardTimes = dailyRewardTimes;
-        return GameSession.Start(first.DataDir);
+        return game;
     }
 
     private static int Coins

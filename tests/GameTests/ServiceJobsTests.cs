@@ -25,23 +25,6 @@ public class ServiceJobsTests
         return GameSession.Start(dir);
     }
 
-    /// <summary>What the game and the stand-ins log (the console) while the commands run.</summary>
-    private static string Logged(GameSession game, params string[] commands)
-    {
-        TextWriter console = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        try
-        {
-            game.Run(commands);
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        return log.ToString();
-    }
-
     private static bool Shows(string adTag)
     {
         bool shown = false;
@@ -59,20 +42,20 @@ public class ServiceJobsTests
     {
         GameSession game = StartWithAdParams("{\"focusPop\":\"1\",\"passLvPop\":\"1\",\"restartPop\":\"1\",\"firstPopAdLv\":\"1\",\"adCDInSec\":\"600\"}");
         game.Run("wait 5");
-        Assert.DoesNotContain("ShowInterstitial", Logged(game, "pause", "resume"));
+        Assert.DoesNotContain("ShowInterstitial", game.Logged("pause", "resume"));
 
-        string passed = Logged(game, "swipe 1,2 2,2 3,2 4,2", "wait 3", "swipe 1,5 1,4 1,3 1,2 1,1", "wait 3",
+        string passed = game.Logged("swipe 1,2 2,2 3,2 4,2", "wait 3", "swipe 1,5 1,4 1,3 1,2 1,1", "wait 3",
             "swipe 6,1 5,1 4,1 3,1 2,1", "wait 5", "click ButtonNextLevel", "wait 3");
         Assert.Contains("ShowInterstitial onPassLv: closed", passed);
-        Assert.DoesNotContain("ShowInterstitial", Logged(game, "pause", "resume"));
+        Assert.DoesNotContain("ShowInterstitial", game.Logged("pause", "resume"));
 
         RambleAdsManager.ClearAdCDNow();
-        Assert.Contains("ShowInterstitial onAppFocus: closed", Logged(game, "pause", "resume"));
+        Assert.Contains("ShowInterstitial onAppFocus: closed", game.Logged("pause", "resume"));
 
         // A stuck board (as GameController or the debug panel reports it), restarted.
         RambleAdsManager.ClearAdCDNow();
         NotificationMgr.Instance.SendNotification("msg_game_got_stuck");
-        Assert.Contains("ShowInterstitial onRestartLv: closed", Logged(game, "wait 2", "click ButtonRestart", "wait 2"));
+        Assert.Contains("ShowInterstitial onRestartLv: closed", game.Logged("wait 2", "click ButtonRestart", "wait 2"));
     }
 
     [Fact]

@@ -13,23 +13,6 @@ using Xunit;
 [Collection("engine")]
 public class SettingsJobsTests
 {
-    /// <summary>What the game and the stand-ins log (the console) while the commands run.</summary>
-    private static string Logged(GameSession game, params string[] commands)
-    {
-        TextWriter console = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        try
-        {
-            game.Run(commands);
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        return log.ToString();
-    }
-
     private static void WriteCloudTopLevel(string dataDir, int topLevel)
     {
         Directory.CreateDirectory(dataDir);
@@ -71,13 +54,13 @@ public class SettingsJobsTests
             "click Option1", "wait 1", "click Option2", "wait 1", "click Option3", "wait 3", "show");
         Assert.Contains("Reward \"+50\"", end);
         Assert.Equal(coins + 50, Coins);
-        Assert.Contains("[gta] feedback {event_string_1=1,2,3, event_string_2=0}", Logged(game, "click btnLaterEnd", "wait 1"));
+        Assert.Contains("[gta] feedback {event_string_1=1,2,3, event_string_2=0}", game.Logged("click btnLaterEnd", "wait 1"));
 
         string settings = game.Run("click btn_Setting", "wait 1", "show");
         Assert.Contains("btnRateUs", settings);
         Assert.DoesNotContain("btnFeedBack", settings);
-        Assert.Contains("[support] ShowSupport", Logged(game, "click btnSupport"));
-        Assert.Contains("[rate] RateApp", Logged(game, "click btnRateUs", "wait 1"));
+        Assert.Contains("[support] ShowSupport", game.Logged("click btnSupport"));
+        Assert.Contains("[rate] RateApp", game.Logged("click btnRateUs", "wait 1"));
         Assert.Equal(coins + 50, Coins);
 
         Assert.Contains("screen HomeScreen", game.Run("click btn_Setting", "wait 1", "click btnHome", "wait 3", "show"));
@@ -99,10 +82,10 @@ public class SettingsJobsTests
         Assert.True(Singleton<LevelDataMgr>.Instance.CheatIsQuickStuck);
 
         game.Run("click btnCheat", "wait 1.5");
-        Assert.Contains("HeyzapAds.ShowMediationTestSuite", Logged(game, "type InputCommand hzadtest", "click btnOk"));
+        Assert.Contains("HeyzapAds.ShowMediationTestSuite", game.Logged("type InputCommand hzadtest", "click btnOk"));
 
         game.Run("click btnCheat", "wait 1.5");
-        Assert.Contains("UnAvailable Command", Logged(game, "type InputCommand nosuchcommand", "click btnOk"));
+        Assert.Contains("UnAvailable Command", game.Logged("type InputCommand nosuchcommand", "click btnOk"));
         Assert.Contains("dialog CheatDialog", game.Show());
     }
 
@@ -125,7 +108,7 @@ public class SettingsJobsTests
         Assert.True(Singleton<EventDataMgr>.Instance.IsFBConnect);
 
         Assert.DoesNotContain("FaceBookConnectedDialog", game.Run("click btnClaim", "wait 3", "show"));
-        Assert.Contains("InviteFriends \"\" \"\" to : sent", Logged(game, "click btnInviteFriends"));
+        Assert.Contains("InviteFriends \"\" \"\" to : sent", game.Logged("click btnInviteFriends"));
         Assert.DoesNotContain("btn_FaceBook", game.Run("click btnHome", "wait 3", "show"));
     }
 

@@ -326,7 +326,8 @@ namespace SelbeRix.Word
         /// <returns></returns>
         public bool IsCanAddContent(TileInfo targetTile)
         {
-            return levelCore.IsTileUsed(targetTile);
+            // Always returns false, whatever tile is given.
+            return false;
         }
 
         /// <summary>
