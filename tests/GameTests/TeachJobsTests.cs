@@ -8,17 +8,11 @@ using Xunit;
 [Collection("engine")]
 public class TeachJobsTests
 {
-    /// <summary>Levels 1 and 2 passed through the game's own calls, then a restart and Play: level 3
-    /// on its first play, its hint and shuffle teach dialog closed.</summary>
+    /// <summary>A returning player at top level 3 presses Play: level 3 on its first play, its hint
+    /// and shuffle teach dialog closed.</summary>
     static GameSession AtLevel3()
     {
-        GameSession first = GameSession.Start();
-        first.Run("wait 5");
-        LevelDataMgr levels = Singleton<LevelDataMgr>.Instance;
-        levels.PassCurrentLevel();
-        levels.CurrentLevelID = 2;
-        levels.PassCurrentLevel();
-        GameSession game = GameSession.Start(first.DataDir);
+        GameSession game = GameSession.Returning(3);
         game.Run("wait 5", "click btn_Play", "wait 5", "click ButtonOk", "wait 3");
         return game;
     }
