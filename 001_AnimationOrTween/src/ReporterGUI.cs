@@ -1,11 +1,10 @@
 using UnityEngine;
 
-[RequireComponent(typeof(Reporter))]
 public class ReporterGUI : MonoBehaviour {
     private Reporter reporter;
 
     /// <summary>
-    /// The Reporter on this same GameObject (RequireComponent adds it).
+    /// Reporter must be on this same GameObject, or every OnGUI call throws.
     /// </summary>
     void Awake() {
         reporter = gameObject.GetComponent<Reporter>();

@@ -18,7 +18,7 @@ namespace SelbeRix.UI
         bool _cancelled = false;
         float _beginTime = 0;
 
-        public UnityEvent onCanceled = new UnityEvent();
+        public UnityEvent onCanceled;
 
         public bool IsCancelled()
         {

@@ -73,6 +73,11 @@ public class GameHost
                 EngineLoop.SetPaused(true);
                 break;
             case "resume":
+                if (!_paused)
+                {
+                    _out.WriteLine("? not paused");
+                    break;
+                }
                 _paused = false;
                 EngineLoop.SetPaused(false);
                 EngineLoop.Step(FrameTime);
@@ -112,7 +117,9 @@ public class GameHost
     void Click(string name)
     {
         GameObject go = Find(name);
-        if (go != null)
+        if (go != null && UIInput.CoveredBy(go) != null)
+            _out.WriteLine("? covered: " + name);
+        else if (go != null)
             UIInput.Click(go);
         else
             GUIInput.RequestClick(name);
@@ -154,19 +161,25 @@ public class GameHost
         return Find(cell);
     }
 
-    void Add(string typeName)
+    /// <summary>"TYPE [TYPE ...] [FIELDS]": those components, in that order, on one new object; FIELDS (a JSON
+    /// object in the prefab data format's "fields" form) set on each that has the field, before Awake.</summary>
+    void Add(string args)
     {
-        Type type = typeof(GameApp).Assembly.GetTypes().Concat(typeof(GameObject).Assembly.GetTypes())
-            .FirstOrDefault(t => t.Name == typeName || t.FullName == typeName);
-        if (type == null || !typeof(Component).IsAssignableFrom(type))
+        int brace = args.IndexOf('{');
+        string fields = brace < 0 ? "{}" : args.Substring(brace);
+        string[] names = (brace < 0 ? args : args.Substring(0, brace)).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        Type[] allTypes = typeof(GameApp).Assembly.GetTypes().Concat(typeof(GameObject).Assembly.GetTypes()).ToArray();
+        Type[] types = names.Select(n => allTypes.FirstOrDefault(t => (t.Name == n || t.FullName == n) && typeof(Component).IsAssignableFrom(t))).ToArray();
+        if (names.Length == 0 || types.Contains(null))
         {
-            _out.WriteLine("? no component type " + typeName);
+            _out.WriteLine("? no component type " + string.Join(" ", names.Where((n, i) => types[i] == null)));
             return;
         }
-        // As in a scene: the inspector's references (blank placeholders when unset) are there before Awake.
-        var go = new GameObject(type.Name);
+        // As in a scene: the inspector's values and references (blank placeholders when unset) are there before Awake.
+        var go = new GameObject(types[0].Name);
         go.SetActive(false);
-        PrefabLoader.AddPlaceholders(go.AddComponent(type));
+        foreach (Component comp in types.Select(go.AddComponent).ToArray())
+            PrefabLoader.SetFields(comp, fields);
         go.SetActive(true);
         _added.Add(go);
         EngineLoop.Step(FrameTime);

@@ -58,6 +58,7 @@ namespace UnityEngine
                     if (rt != null && GetComponent(rt) == null) AddComponent(rt);
             var c = (Component)Activator.CreateInstance(componentType, true);
             c.m_GameObject = this;
+            ObjectCopier.CreateSerializableFields(c);
             m_Components.Add(c);
             if (!m_IsAsset) EngineLoop.RefreshComponent(c);
             return c;

@@ -193,6 +193,19 @@ namespace UnityEngine
             }
         }
 
+        // Unity's serializer gives a game component's fields of a [Serializable] class (a UnityEvent, ...) an instance.
+        public static void CreateSerializableFields(Component c)
+        {
+            foreach (var f in FieldsOf(c.GetType()))
+            {
+                Type t = f.FieldType;
+                if (f.DeclaringType.Assembly == Engine || f.GetValue(c) != null || !t.IsClass || t.IsAbstract || typeof(Object).IsAssignableFrom(t)
+                    || !t.IsDefined(typeof(SerializableAttribute), false) || (t.Namespace != null && t.Namespace.StartsWith("System"))) continue;
+                try { f.SetValue(c, Activator.CreateInstance(t, true)); }
+                catch (MissingMethodException) { }
+            }
+        }
+
         static bool Serializable(Type t, bool engine)
         {
             return engine || t.Assembly == Engine || t.IsDefined(typeof(SerializableAttribute), false);

@@ -9,12 +9,11 @@ public class DebugComponentsTests
     public void SortChildren1LaysGridOnesChildrenIntoItsCellsRowByRow()
     {
         GameSession game = GameSession.Start();
-        game.Run("wait 5", "add TestGrid2D");
+        game.Run("wait 5", "add TestGrid2D {\"ifShow\": true}");
         TestGrid2D test = Object.FindObjectOfType<TestGrid2D>();
 
-        // The inspector's part: the panel shown, and grid1 an active grid holding six tweened children.
+        // The inspector's part: grid1 an active grid holding six tweened children.
         // Start caches grid1's children, and the blank grid `add` gave had none, so it runs again over them.
-        test.ifShow = true;
         test.grid1.gameObject.SetActive(true);
         for (int i = 0; i < 6; i++)
             new GameObject("Child" + i, typeof(Tween2DPosition)).transform.SetParent(test.grid1.transform, false);

@@ -105,6 +105,7 @@ public class PlayJobsTests
         string stuck = game.Run("click btn_More", "wait 3", "click Level1", "wait 4", "swipe 6,1 5,1 4,1 3,1 2,1", "wait 3", "show");
         Assert.Contains("dialog NoSolutionDialog", stuck);
         Assert.Contains("TextShuffleCost \"20\"", stuck);
+        Assert.DoesNotContain("Words need at least 3 letters", game.Run("swipe 1,1 2,1", "wait 0.5", "show"));   // the dialog covers the board
         game.Run("click ButtonSpendCoin");
         string reshuffled = AfterShuffle(game);
         Assert.Contains("CoinText \"999980\"", reshuffled);

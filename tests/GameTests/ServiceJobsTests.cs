@@ -45,7 +45,7 @@ public class ServiceJobsTests
         Assert.DoesNotContain("ShowInterstitial", game.Logged("pause", "resume"));
 
         string passed = game.Logged("swipe 1,2 2,2 3,2 4,2", "wait 3", "swipe 1,5 1,4 1,3 1,2 1,1", "wait 3",
-            "swipe 6,1 5,1 4,1 3,1 2,1", "wait 5", "click ButtonNextLevel", "wait 3");
+            "swipe 6,1 5,1 4,1 3,1 2,1", "wait 5", "click ButtonOk", "wait 1", "click ButtonNextLevel", "wait 3");
         Assert.Contains("ShowInterstitial onPassLv: closed", passed);
         Assert.DoesNotContain("ShowInterstitial", game.Logged("pause", "resume"));
 
@@ -55,7 +55,7 @@ public class ServiceJobsTests
         // A stuck board (as GameController or the debug panel reports it), restarted.
         RambleAdsManager.ClearAdCDNow();
         NotificationMgr.Instance.SendNotification("msg_game_got_stuck");
-        Assert.Contains("ShowInterstitial onRestartLv: closed", game.Logged("wait 2", "click ButtonRestart", "wait 2"));
+        Assert.Contains("ShowInterstitial onRestartLv: closed", game.Logged("wait 2", "click ButtonOk", "wait 1", "click ButtonRestart", "wait 2"));
     }
 
     [Fact]

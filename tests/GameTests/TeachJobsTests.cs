@@ -97,6 +97,8 @@ public class TeachJobsTests
         string start = game.Run("wait 5", "show");
         Assert.Contains("TeachHand", start);
         Assert.Contains("\"Swipe the letters to make a word\"", start);
+        // HORSE lies under the tutorial's mask while it offers BEAR: the swipe doesn't reach it.
+        Assert.Contains("(6,1) H", game.Run("swipe 6,1 5,1 4,1 3,1 2,1", "wait 1", "show"));
         string level1 = game.Run(Level1);
         Assert.Contains("\"Words can go down too\"", level1);
         Assert.Contains("\"Find the last word to clear the board\"", level1);

@@ -252,8 +252,20 @@ namespace UnityEngine
             return ev;
         }
 
-        /// <summary>Blank stand-ins for a game component's unset Object references (a component dropped in a scene).</summary>
-        public static void AddPlaceholders(Component comp) { AddPlaceholders(comp, new HashSet<string>()); }
+        /// <summary>A component dropped in a scene: the fields of `fields` (a JSON object, as a prefab's "fields") that it
+        /// has, then blank stand-ins for its unset Object references.</summary>
+        public static void SetFields(Component comp, string fields)
+        {
+            var set = new HashSet<string>();
+            using (var doc = JsonDocument.Parse(fields))
+                foreach (var f in doc.RootElement.EnumerateObject())
+                {
+                    try { SetMember(comp, f.Name, f.Value, comp.gameObject); set.Add(f.Name); }
+                    catch (MissingMemberException) { }
+                    catch (Exception e) { Debug.LogError(comp.GetType().Name + "." + f.Name + ": " + e.Message); }
+                }
+            AddPlaceholders(comp, set);
+        }
 
         // Blank stand-ins for the Object references a game component's (or asset's) file left unset.
         static void AddPlaceholders(Object comp, HashSet<string> set)

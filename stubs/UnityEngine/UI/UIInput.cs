@@ -1,6 +1,7 @@
 // Stand-in for Unity's UI (UnityEngine.UI / EventSystems / Events): UIInput, the host's pointer (what the EventSystem and input module do for a tap or a swipe).
 using System;
 using System.Linq;
+using UnityEngine.UI;
 
 namespace UnityEngine.EventSystems
 {
@@ -11,7 +12,7 @@ namespace UnityEngine.EventSystems
     /// OnPointerExit. Each event goes to the handlers on the first object up the parent chain that has one (enabled
     /// ones), as ExecuteEvents.ExecuteHierarchy does. An object with no handler of its own stands for the topmost
     /// active child that has one (a tap on a letter hits its trigger area). An object that is inactive, or under a
-    /// CanvasGroup that doesn't block raycasts, is not hit.
+    /// CanvasGroup that doesn't block raycasts, or covered (see CoveredBy), is not hit.
     /// </summary>
     public static class UIInput
     {
@@ -96,9 +97,33 @@ namespace UnityEngine.EventSystems
             s_Over = null;
         }
 
+        /// <summary>The object of the active, raycast-target Graphic stretched over the whole screen (anchors 0,0 to
+        /// 1,1, no offsets) that is drawn after go: in a later sibling of go or of one of its ancestors. Else null.</summary>
+        public static GameObject CoveredBy(GameObject go)
+        {
+            for (var t = go.transform; t.parent != null; t = t.parent)
+                for (int i = t.GetSiblingIndex() + 1; i < t.parent.childCount; i++)
+                {
+                    Graphic cover = t.parent.GetChild(i).GetComponentsInChildren<Graphic>().FirstOrDefault(Covers);
+                    if (cover != null) return cover.gameObject;
+                }
+            return null;
+        }
+
+        static bool Covers(Graphic g)
+        {
+            RectTransform r = g.rectTransform;
+            return g.isActiveAndEnabled && g.raycastTarget && InGroupThatBlocks(g.gameObject) && r.anchorMin == Vector2.zero
+                && r.anchorMax == Vector2.one && r.offsetMin == Vector2.zero && r.offsetMax == Vector2.zero;
+        }
+
         static bool Hittable(GameObject go)
         {
-            if (go == null || !go.activeInHierarchy) return false;
+            return go != null && go.activeInHierarchy && InGroupThatBlocks(go) && CoveredBy(go) == null;
+        }
+
+        static bool InGroupThatBlocks(GameObject go)
+        {
             for (var t = go.transform; t != null; t = t.parent)
                 foreach (var g in t.GetComponents<CanvasGroup>())
                 {
