@@ -125,11 +125,6 @@ public class RambleBackDoor : MonoBehaviour,IBackdoorListener
             NativeAlertDialog.OpenAlertDialog("设置成功", "设置成功", "Ok");
             NotificationMgr.Instance.SendNotification("msg_cheat_command_over");
             view.RunAnimationOnExit();
-            // A plain BaseView (the cheat dialog) has no exit of its own that removes it.
-            if (view.GetType() == typeof(BaseView))
-            {
-                GameViewMgr.Instance.RemoveDialog(view);
-            }
         }
         else
         {

@@ -78,11 +78,11 @@ public class SettingsJobsTests
         Assert.DoesNotContain("CheatDialog", closed);
         Assert.Equal(coins + 250, Coins);
 
-        game.Run("click btnCheat", "wait 1.5", "type InputCommand quickstuck", "click btnOk");
+        game.Run("click btnCheat", "wait 1.5", "type InputCommand quickstuck", "click btnOk", "wait 0.5");
         Assert.True(Singleton<LevelDataMgr>.Instance.CheatIsQuickStuck);
 
         game.Run("click btnCheat", "wait 1.5");
-        Assert.Contains("HeyzapAds.ShowMediationTestSuite", game.Logged("type InputCommand hzadtest", "click btnOk"));
+        Assert.Contains("HeyzapAds.ShowMediationTestSuite", game.Logged("type InputCommand hzadtest", "click btnOk", "wait 0.5"));
 
         game.Run("click btnCheat", "wait 1.5");
         Assert.Contains("UnAvailable Command", game.Logged("type InputCommand nosuchcommand", "click btnOk"));
