@@ -278,6 +278,11 @@ public class GameViewMgr : MonoBehaviour, INotificationObserver
 
     public void OnAndroidBackKeyUp()
     {
+        BaseView topview = GetTopDialog();
+        if (topview != null && topview.IsResponseToBackKey())
+        {
+            topview.RunAnimationOnExit();
+        }
     }
     #region 通知回调
     public IList<string> ListNotificationInterests()
