@@ -87,6 +87,13 @@ public class SettingsJobsTests
         game.Run("click btnCheat", "wait 1.5");
         Assert.Contains("UnAvailable Command", game.Logged("type InputCommand nosuchcommand", "click btnOk"));
         Assert.Contains("dialog CheatDialog", game.Show());
+
+        // The back key closes the cheat dialog and the settings, not the stuck dialog that the debug panel opens.
+        string stuck = game.Run("key escape", "wait 0.5", "key escape", "wait 0.5", "click btnQuickStuck", "wait 1", "key escape", "wait 0.5", "show");
+        Assert.DoesNotContain("CheatDialog", stuck);
+        Assert.DoesNotContain("SettingDialog", stuck);
+        Assert.Contains("dialog NoSolutionDialog\n", stuck);
+        Assert.Contains("TextTips \"<color=red>HORSE </color><color=red>TIGER </color><color=red>BEAR </color>\"", stuck);
     }
 
     [Fact]
