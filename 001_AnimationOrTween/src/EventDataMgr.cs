@@ -54,6 +54,8 @@ public class EventDataMgr : Singleton<EventDataMgr>
         {
             ResetEventData();
         }
+        AudioUtils.SetSoundMute(!IsSfxOn, "game");
+        AudioUtils.SetMusicMute(!IsBgmOn, "game");
     }
 
     public void ResetEventData()

@@ -119,9 +119,6 @@ public class GameApp : MonoBehaviour
         Singleton<ItemDataMgr>.Instance.InitData();
         Singleton<ExtraWordMgr>.Instance.InitData();
         Singleton<EventDataMgr>.Instance.InitData();
-        // The saved sound and music switches hold from the start, not only once the settings panel opens.
-        AudioUtils.SetSoundMute(!Singleton<EventDataMgr>.Instance.IsSfxOn, "game");
-        AudioUtils.SetMusicMute(!Singleton<EventDataMgr>.Instance.IsBgmOn, "game");
 
     }
 

@@ -3,7 +3,7 @@ using System.IO;
 using System.Linq;
 using SelbeRix.Facebook;
 using SelbeRix.Notification;
-using SelbeRix.Utils;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -34,8 +34,9 @@ public class SettingsJobsTests
 
         GameSession again = GameSession.Start(first.DataDir);
         again.Run("wait 5");
-        Assert.True(AudioUtils.IsSoundMute);
-        Assert.True(AudioUtils.IsMusicMute);
+        AudioSource[] sources = UnityEngine.Object.FindObjectsOfType<AudioSource>();
+        Assert.Contains(sources, source => source.isPlaying);
+        Assert.All(sources, source => Assert.True(source.mute));
         Assert.Empty(LocalNotifyServices.Notifications);
         string settings = again.Run("click btn_Setting", "wait 1", "show");
         Assert.Contains("toggleSound [off]", settings);

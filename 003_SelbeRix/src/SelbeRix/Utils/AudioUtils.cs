@@ -15,13 +15,9 @@ namespace SelbeRix.Utils
         private static AudioSource s_music;
         private static AudioSource s_sound;
         private static AudioSource s_longSound;
-        private static readonly HashSet<string> s_musicMuteGroups = new HashSet<string>();
-        private static readonly HashSet<string> s_soundMuteGroups = new HashSet<string>();
 
         public static float MusicVolume { get; private set; } = 1f;
         public static float SoundVolume { get; private set; } = 1f;
-        public static bool IsMusicMute { get { return s_musicMuteGroups.Count > 0; } }
-        public static bool IsSoundMute { get { return s_soundMuteGroups.Count > 0; } }
 
         public static void PlayMusic(string name, bool loop)
         {
@@ -70,12 +66,14 @@ namespace SelbeRix.Utils
 
         public static void SetMusicMute(bool mute, string group)
         {
-            SetGroupMute(s_musicMuteGroups, mute, group);
+            EnsureSources();
+            SetGroupMute(s_host.musicMuteGroups, mute, group);
         }
 
         public static void SetSoundMute(bool mute, string group)
         {
-            SetGroupMute(s_soundMuteGroups, mute, group);
+            EnsureSources();
+            SetGroupMute(s_host.soundMuteGroups, mute, group);
         }
 
         private static void SetGroupMute(HashSet<string> groups, bool mute, string group)
@@ -108,11 +106,11 @@ namespace SelbeRix.Utils
                 return;
             }
             s_music.volume = MusicVolume;
-            s_music.mute = IsMusicMute;
+            s_music.mute = s_host.musicMuteGroups.Count > 0;
             s_sound.volume = SoundVolume;
-            s_sound.mute = IsSoundMute;
+            s_sound.mute = s_host.soundMuteGroups.Count > 0;
             s_longSound.volume = SoundVolume;
-            s_longSound.mute = IsSoundMute;
+            s_longSound.mute = s_host.soundMuteGroups.Count > 0;
         }
 
         /// <summary>Makes the sources again once their object is gone (a new engine run).</summary>
@@ -132,8 +130,10 @@ namespace SelbeRix.Utils
         }
     }
 
-    /// <summary>Runs AudioUtils' fades on the sources' object.</summary>
+    /// <summary>Runs AudioUtils' fades on the sources' object and keeps their mutes.</summary>
     internal class AudioUtilsHost : MonoBehaviour
     {
+        public readonly HashSet<string> musicMuteGroups = new HashSet<string>();
+        public readonly HashSet<string> soundMuteGroups = new HashSet<string>();
     }
 }
