@@ -3,7 +3,7 @@ using System.IO;
 using System.Linq;
 using SelbeRix.Facebook;
 using SelbeRix.Notification;
-using SelbeRix.Utils;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -34,8 +34,9 @@ public class SettingsJobsTests
 
         GameSession again = GameSession.Start(first.DataDir);
         again.Run("wait 5");
-        Assert.True(AudioUtils.IsSoundMute);
-        Assert.True(AudioUtils.IsMusicMute);
+        AudioSource[] sources = UnityEngine.Object.FindObjectsOfType<AudioSource>();
+        Assert.Contains(sources, source => source.isPlaying);
+        Assert.All(sources, source => Assert.True(source.mute));
         Assert.Empty(LocalNotifyServices.Notifications);
         string settings = again.Run("click btn_Setting", "wait 1", "show");
         Assert.Contains("toggleSound [off]", settings);
@@ -78,15 +79,22 @@ public class SettingsJobsTests
         Assert.DoesNotContain("CheatDialog", closed);
         Assert.Equal(coins + 250, Coins);
 
-        game.Run("click btnCheat", "wait 1.5", "type InputCommand quickstuck", "click btnOk");
+        game.Run("click btnCheat", "wait 1.5", "type InputCommand quickstuck", "click btnOk", "wait 0.5");
         Assert.True(Singleton<LevelDataMgr>.Instance.CheatIsQuickStuck);
 
         game.Run("click btnCheat", "wait 1.5");
-        Assert.Contains("HeyzapAds.ShowMediationTestSuite", game.Logged("type InputCommand hzadtest", "click btnOk"));
+        Assert.Contains("HeyzapAds.ShowMediationTestSuite", game.Logged("type InputCommand hzadtest", "click btnOk", "wait 0.5"));
 
         game.Run("click btnCheat", "wait 1.5");
         Assert.Contains("UnAvailable Command", game.Logged("type InputCommand nosuchcommand", "click btnOk"));
         Assert.Contains("dialog CheatDialog", game.Show());
+
+        // The back key closes the cheat dialog and the settings, not the stuck dialog that the debug panel opens.
+        string stuck = game.Run("key escape", "wait 0.5", "key escape", "wait 0.5", "click btnQuickStuck", "wait 1", "key escape", "wait 0.5", "show");
+        Assert.DoesNotContain("CheatDialog", stuck);
+        Assert.DoesNotContain("SettingDialog", stuck);
+        Assert.Contains("dialog NoSolutionDialog\n", stuck);
+        Assert.Contains("TextTips \"<color=red>HORSE </color><color=red>TIGER </color><color=red>BEAR </color>\"", stuck);
     }
 
     [Fact]
