@@ -9,7 +9,7 @@ namespace UnityEngine
         static readonly List<string> s_Requested = new List<string>();
         static List<string> s_Building = new List<string>();
 
-        /// <summary>Texts of every Label/Button/TextField/Toggle drawn during the last OnGUI pass.</summary>
+        /// <summary>Texts of every Label/Button drawn during the last OnGUI pass.</summary>
         public static List<string> LastFrameLabels { get; private set; } = new List<string>();
 
         /// <summary>The next OnGUI pass's button with this text returns true, once.</summary>
@@ -37,35 +37,15 @@ namespace UnityEngine
     public static class GUI
     {
         public static Color color { get; set; } = Color.white;
-        public static Color backgroundColor { get; set; } = Color.white;
-        public static bool enabled { get; set; } = true;
-        public static bool Button(Rect position, string text) { return GUIInput.Clicked(text); }
-        public static void Label(Rect position, string text) { GUIInput.Record(text); }
     }
 
     public static class GUILayout
     {
         public static bool Button(string text, params GUILayoutOption[] options) { return GUIInput.Clicked(text); }
         public static void Label(string text, params GUILayoutOption[] options) { GUIInput.Record(text); }
-        public static string TextField(string text, params GUILayoutOption[] options) { GUIInput.Record(text); return text; }
-        public static bool Toggle(bool value, string text, params GUILayoutOption[] options)
-        {
-            return GUIInput.Clicked(text) ? !value : value;
-        }
         public static void BeginVertical(params GUILayoutOption[] options) { }
         public static void EndVertical() { }
-        public static void BeginHorizontal(params GUILayoutOption[] options) { }
-        public static void EndHorizontal() { }
-        public static void BeginArea(Rect screenRect) { }
-        public static void EndArea() { }
-        public static Vector2 BeginScrollView(Vector2 scrollPosition, params GUILayoutOption[] options) { return scrollPosition; }
-        public static void EndScrollView() { }
-        public static void Space(float pixels) { }
-        public static void FlexibleSpace() { }
         public static GUILayoutOption Width(float width) { return new GUILayoutOption("Width", width); }
         public static GUILayoutOption Height(float height) { return new GUILayoutOption("Height", height); }
-        public static GUILayoutOption MinWidth(float width) { return new GUILayoutOption("MinWidth", width); }
-        public static GUILayoutOption MinHeight(float height) { return new GUILayoutOption("MinHeight", height); }
-        public static GUILayoutOption ExpandWidth(bool expand) { return new GUILayoutOption("ExpandWidth", expand ? 1 : 0); }
     }
 }
