@@ -13,7 +13,6 @@ namespace UnityEngine
         internal static double s_Time, s_Unscaled, s_Realtime;
         public static float time { get { return (float)s_Time; } }
         public static float deltaTime { get; internal set; }
-        public static float unscaledTime { get { return (float)s_Unscaled; } }
         public static float unscaledDeltaTime { get; internal set; }
         public static float realtimeSinceStartup { get { return (float)s_Realtime; } }
         public static float smoothDeltaTime { get { return deltaTime; } }

@@ -38,10 +38,6 @@ namespace UnityEngine
             FromJsonOverwrite(json, ref obj);
             return obj;
         }
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            FromJsonOverwrite(json, ref objectToOverwrite);
-        }
         static void FromJsonOverwrite(string json, ref object obj)
         {
             if (string.IsNullOrEmpty(json)) return;

@@ -10,8 +10,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly byte[] m_Bytes;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { m_Bytes = Encoding.UTF8.GetBytes(text ?? ""); }
         internal TextAsset(byte[] bytes) { m_Bytes = bytes; }
         public string text
         {
@@ -21,8 +19,6 @@ namespace UnityEngine
                 return Encoding.UTF8.GetString(m_Bytes, skip, m_Bytes.Length - skip);
             }
         }
-        public byte[] bytes { get { return m_Bytes; } }
-        public override string ToString() { return text; }
     }
 
     public class ScriptableObject : Object
@@ -33,7 +29,6 @@ namespace UnityEngine
             so.name = "";
             return so;
         }
-        public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
     }
 
     public static class Resources
@@ -90,7 +85,6 @@ namespace UnityEngine
         }
 
         public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
-        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
         public static Object[] LoadAll(string path, Type systemTypeInstance)
         {
             string dir = Path.Combine(EngineLoop.ResourcesRoot, path);
@@ -112,10 +106,6 @@ namespace UnityEngine
             var op = new AsyncOperation();
             op.Complete();
             return op;
-        }
-        public static void UnloadAsset(Object assetToUnload)
-        {
-            foreach (var k in s_Cache.Where(p => p.Value == (object)assetToUnload).Select(p => p.Key).ToArray()) s_Cache.Remove(k);
         }
     }
 }
