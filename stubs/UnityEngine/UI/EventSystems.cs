@@ -21,30 +21,22 @@ namespace UnityEngine.EventSystems
             get { return s_Current; }
             set { s_Current = value; }
         }
-        public GameObject currentSelectedGameObject { get; private set; }
-        public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
-        public bool IsPointerOverGameObject() { return UIInput.PointerOver != null; }
-        public bool IsPointerOverGameObject(int pointerId) { return UIInput.PointerOver != null; }
         protected override void OnEnable() { s_Current = this; }
     }
 
     public class BaseEventData
     {
         public BaseEventData(EventSystem eventSystem) { }
-        public bool used { get; private set; }
-        public void Use() { used = true; }
     }
 
     public struct RaycastResult
     {
         public GameObject gameObject;
         public Vector2 screenPosition;
-        public bool isValid { get { return gameObject != null; } }
     }
 
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left = 0, Right = 1, Middle = 2 }
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
         public Vector2 position;
         public Vector2 delta;
@@ -54,11 +46,9 @@ namespace UnityEngine.EventSystems
         public GameObject pointerDrag;
         public RaycastResult pointerCurrentRaycast;
         public RaycastResult pointerPressRaycast;
-        public InputButton button;
         public int clickCount;
         public bool eligibleForClick;
         public bool dragging;
-        public int pointerId;
     }
 
     public interface IEventSystemHandler { }

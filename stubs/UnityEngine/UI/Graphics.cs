@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum TextAnchor { MiddleCenter = 4 }
     public enum SpriteMeshType { FullRect = 0, Tight = 1 }
 
     public struct UIVertex
@@ -28,28 +28,20 @@ namespace UnityEngine.UI
         readonly List<UIVertex> m_Verts = new List<UIVertex>();
         readonly List<int> m_Indices = new List<int>();
 
-        public int currentVertCount { get { return m_Verts.Count; } }
         public void Clear() { m_Verts.Clear(); m_Indices.Clear(); }
         public void AddVert(Vector3 position, Color32 color, Vector2 uv0) { m_Verts.Add(new UIVertex { position = position, color = color, uv0 = uv0 }); }
-        public void AddVert(UIVertex v) { m_Verts.Add(v); }
         public void AddTriangle(int idx0, int idx1, int idx2) { m_Indices.Add(idx0); m_Indices.Add(idx1); m_Indices.Add(idx2); }
-        public void PopulateUIVertex(ref UIVertex vertex, int i) { vertex = m_Verts[i]; }
     }
 
     public abstract class Graphic : UIBehaviour
     {
         [SerializeField] Color m_Color = Color.white;
-        [SerializeField] Material m_Material;
         public bool raycastTarget = true;
 
         public virtual Color color { get { return m_Color; } set { m_Color = value; } }
-        public virtual Material material { get { return m_Material; } set { m_Material = value; } }
         public virtual Texture mainTexture { get { return null; } }
         public RectTransform rectTransform { get { return transform as RectTransform; } }
-        public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
 
-        public virtual void SetAllDirty() { }
-        public virtual void SetVerticesDirty() { }
         public virtual void SetMaterialDirty() { }
         public virtual void SetNativeSize() { }
         public Rect GetPixelAdjustedRect() { return rectTransform.rect; }
@@ -60,20 +52,11 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic, ILayoutElement
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
-        public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
-
         [SerializeField] Sprite m_Sprite;
         Sprite m_OverrideSprite;
-        public Type type;
-        public FillMethod fillMethod = FillMethod.Radial360;
-        public float fillAmount = 1f;
-        public int fillOrigin;
-        public bool preserveAspect;
 
         public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
         public Sprite overrideSprite { get { return m_OverrideSprite != null ? m_OverrideSprite : m_Sprite; } set { m_OverrideSprite = value; } }
-        public override Texture mainTexture { get { return overrideSprite != null ? overrideSprite.texture : null; } }
         public float preferredWidth { get { return overrideSprite != null ? overrideSprite.rect.width : 0; } }
         public float preferredHeight { get { return overrideSprite != null ? overrideSprite.rect.height : 0; } }
         public override void SetNativeSize()
@@ -87,9 +70,6 @@ namespace UnityEngine.UI
     {
         [SerializeField] string m_Text = "";
         public int fontSize = 14;
-        public TextAnchor alignment;
-        public bool supportRichText = true;
-        public bool resizeTextForBestFit;
 
         public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
         public float preferredWidth

@@ -5,11 +5,8 @@ namespace UnityEngine.UI
 {
     public class LayoutElement : UIBehaviour, ILayoutElement
     {
-        public bool ignoreLayout;
-        public float minWidth = -1, minHeight = -1;
         public float preferredWidth { get; set; } = -1;
         public float preferredHeight { get; set; } = -1;
-        public float flexibleWidth = -1, flexibleHeight = -1;
     }
 
     public abstract class LayoutGroup : UIBehaviour

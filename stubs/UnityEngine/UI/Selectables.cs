@@ -58,7 +58,6 @@ namespace UnityEngine.UI
                 onValueChanged.Invoke(value);
             }
         }
-        public void SetIsOnWithoutNotify(bool value) { m_IsOn = value; }
 
         public virtual void OnPointerClick(PointerEventData eventData)
         {
@@ -73,7 +72,6 @@ namespace UnityEngine.UI
 
         [SerializeField] string m_Text = "";
         public int characterLimit;
-        public Graphic placeholder;
         public OnChangeEvent onValueChanged = new OnChangeEvent();
         public SubmitEvent onEndEdit = new SubmitEvent();
 
@@ -99,7 +97,7 @@ namespace UnityEngine.UI
     // Dragging moves the content by the pointer's delta on the enabled axes; normalized positions are kept as set.
     public class ScrollRect : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
     {
-        public enum MovementType { Unrestricted, Elastic, Clamped }
+        public enum MovementType { Elastic = 1, Clamped }
         [Serializable] public class ScrollRectEvent : UnityEvent<Vector2> { }
 
         public RectTransform content;
@@ -108,7 +106,6 @@ namespace UnityEngine.UI
         public bool horizontal = true;
         public bool vertical = true;
         public MovementType movementType = MovementType.Elastic;
-        public bool inertia = true;
         public float decelerationRate = 0.135f;
         public Vector2 velocity;
         public ScrollRectEvent onValueChanged = new ScrollRectEvent();
@@ -119,11 +116,6 @@ namespace UnityEngine.UI
             get { return m_NormalizedPosition; }
             set { if (m_NormalizedPosition == value) return; m_NormalizedPosition = value; onValueChanged.Invoke(value); }
         }
-        public float horizontalNormalizedPosition
-        {
-            get { return m_NormalizedPosition.x; }
-            set { normalizedPosition = new Vector2(value, m_NormalizedPosition.y); }
-        }
         public float verticalNormalizedPosition
         {
             get { return m_NormalizedPosition.y; }
@@ -133,7 +125,6 @@ namespace UnityEngine.UI
                 if (verticalScrollbar != null) verticalScrollbar.value = value;
             }
         }
-        public void StopMovement() { velocity = Vector2.zero; }
 
         public virtual void OnBeginDrag(PointerEventData eventData) { velocity = Vector2.zero; }
         public virtual void OnDrag(PointerEventData eventData)
