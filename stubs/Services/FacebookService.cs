@@ -20,8 +20,6 @@ namespace Facebook.Unity
 
     public interface IAppRequestResult
     {
-        string RequestID { get; }
-        IEnumerable<string> To { get; }
     }
 }
 

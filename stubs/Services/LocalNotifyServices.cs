@@ -15,9 +15,7 @@ namespace SelbeRix.Notification
     public interface ILocalNotifyDelegate
     {
         int LocalNotifyEnabled { get; }
-        int[] AllNotifyId { get; }
         void AddAllNotifications();
-        void OpenViaNotify(string notifySource, bool isResume);
     }
 
     public class LocalNotification
