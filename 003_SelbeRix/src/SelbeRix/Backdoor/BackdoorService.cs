@@ -22,15 +22,6 @@ namespace SelbeRix.Backdoor
         private static readonly List<IBackdoorListener> s_listeners = new List<IBackdoorListener>();
         private static readonly List<string> s_commands = new List<string>();
 
-        /// <summary>
-        /// The game loads the key before it adds and calls the stored backdoor code. What the key
-        /// unlocked is not known, so it is kept as this flag and gates nothing.
-        /// </summary>
-        public static bool IsKeyLoaded { get; private set; }
-
-        /// <summary>The commands added, oldest first.</summary>
-        public static IReadOnlyList<string> Commands { get { return s_commands; } }
-
         public static void AddCommandListener(IBackdoorListener listener)
         {
             s_listeners.Add(listener);
@@ -43,7 +34,6 @@ namespace SelbeRix.Backdoor
 
         public static void LoadKey()
         {
-            IsKeyLoaded = true;
         }
 
         public static void AddCommand(string command)

@@ -16,15 +16,8 @@ namespace SelbeRix.Utils
         private static readonly Dictionary<string, Dictionary<string, string>> s_categories =
             new Dictionary<string, Dictionary<string, string>>();
 
-        /// <summary>
-        /// Set by the game for release builds. The save files' scheme is not known, so values are
-        /// stored as they are whatever the flag says.
-        /// </summary>
-        public static bool IsEncrypt { get; private set; }
-
         public static void SetEncrypt(bool encrypt)
         {
-            IsEncrypt = encrypt;
         }
 
         public static string GetString(string category, string key, string defaultValue = "")

@@ -19,8 +19,8 @@ namespace SelbeRix.Word.DB
         /// </summary>
         public static LevelInfo GetLevelInfo(int id)
         {
-            // Read through Resources each time, which caches the text, so a changed Resources root
-            // is seen.
+            // Read through Resources each time, which caches the text: a changed Resources root is
+            // seen once the engine's state is reset.
             List<LevelInfoJson> levelList = JsonUtility.FromJson<LevelList>(Resources.Load<TextAsset>(LEVEL_LIST).text).levelList;
             LevelInfoJson levelJson = levelList.Find(level => level.Id == id);
             if (levelJson == null)
