@@ -67,9 +67,11 @@ namespace UnityEngine
         }
         internal static bool InAssetScope { get { return s_AssetDepth > 0; } }
 
-        /// <summary>Destroys every object at once (no callbacks), time to 0, reloads PlayerPrefs, clears the Resources cache.</summary>
+        /// <summary>Destroys every object at once (OnDisable and OnDestroy, as Destroy does), time to 0, reloads PlayerPrefs, clears the Resources cache.</summary>
         public static void Reset()
         {
+            foreach (var go in s_Objects.ToArray())
+                if (!go.m_Destroyed) DestroyNow(go);
             foreach (var go in s_Objects)
             {
                 go.m_Destroyed = true;

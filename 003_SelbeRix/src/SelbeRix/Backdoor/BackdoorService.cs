@@ -42,18 +42,12 @@ namespace SelbeRix.Backdoor
         }
 
         /// <summary>
-        /// Listeners may register, unregister or call again while this runs. A listener whose object
-        /// was destroyed without its OnDestroy (EngineLoop.Reset) is passed over.
+        /// Listeners may register, unregister or call again while this runs.
         /// </summary>
         public static void Call(BackdoorCommand callCommand)
         {
             foreach (IBackdoorListener listener in s_listeners.ToArray())
             {
-                UnityEngine.Object obj = listener as UnityEngine.Object;
-                if (!ReferenceEquals(obj, null) && obj == null)
-                {
-                    continue;
-                }
                 listener.Call(callCommand);
             }
         }
