@@ -13,7 +13,6 @@ namespace UnityEngine
         internal static double s_Time, s_Unscaled, s_Realtime;
         public static float time { get { return (float)s_Time; } }
         public static float deltaTime { get; internal set; }
-        public static float unscaledTime { get { return (float)s_Unscaled; } }
         public static float unscaledDeltaTime { get; internal set; }
         public static float realtimeSinceStartup { get { return (float)s_Realtime; } }
         public static float smoothDeltaTime { get { return deltaTime; } }
@@ -68,9 +67,11 @@ namespace UnityEngine
         }
         internal static bool InAssetScope { get { return s_AssetDepth > 0; } }
 
-        /// <summary>Destroys every object at once (no callbacks), time to 0, reloads PlayerPrefs, clears the Resources cache.</summary>
+        /// <summary>Destroys every object at once (OnDisable and OnDestroy, as Destroy does), time to 0, reloads PlayerPrefs, clears the Resources cache.</summary>
         public static void Reset()
         {
+            foreach (var go in s_Objects.ToArray())
+                if (!go.m_Destroyed) DestroyNow(go);
             foreach (var go in s_Objects)
             {
                 go.m_Destroyed = true;
