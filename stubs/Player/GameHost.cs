@@ -99,7 +99,7 @@ public class GameHost
                 _out.WriteLine("? unknown command: " + words[0]);
                 break;
         }
-        return !EngineLoop.QuitRequested;
+        return true;
     }
 
     /// <summary>The active object of that name: in the top dialog first, then the screen, then anywhere.</summary>

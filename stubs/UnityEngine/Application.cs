@@ -22,8 +22,6 @@ namespace UnityEngine
         }
         public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
         public static int targetFrameRate { get; set; } = -1;
-        /// <summary>Calls OnApplicationQuit on live components; EngineLoop.QuitRequested turns true.</summary>
-        public static void Quit() { EngineLoop.Quit(); }
     }
 
     public static class Screen

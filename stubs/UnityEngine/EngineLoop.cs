@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     public static class Time
     {
-        internal static double s_Time, s_Unscaled, s_Realtime;
+        internal static double s_Time, s_Realtime;
         public static float time { get { return (float)s_Time; } }
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
@@ -34,7 +34,6 @@ namespace UnityEngine
         static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
         static int s_AssetDepth;
         static string s_PendingScene;
-        internal static string s_ActiveScene = "";
 
         class InvokeEntry { public MonoBehaviour Owner; public string Method; public double Due; public float Repeat; }
 
@@ -51,9 +50,6 @@ namespace UnityEngine
 
         /// <summary>Live scene objects (not assets), in creation order.</summary>
         public static IEnumerable<GameObject> SceneObjects { get { return s_Objects.Where(g => !g.m_Destroyed).ToArray(); } }
-
-        /// <summary>True once Application.Quit was called.</summary>
-        public static bool QuitRequested { get; internal set; }
 
         /// <summary>SceneManager.LoadScene(name) destroys the roots not kept by DontDestroyOnLoad, then calls build.</summary>
         public static void RegisterScene(string name, Action build) { s_Scenes[name] = build; }
@@ -79,11 +75,10 @@ namespace UnityEngine
             }
             s_Objects.Clear(); s_Behaviours.Clear(); s_Coroutines.Clear(); s_Invokes.Clear();
             s_DestroyQueue.Clear(); s_DelayedDestroys.Clear();
-            s_PendingScene = null; s_ActiveScene = ""; s_AssetDepth = 0;
-            Time.s_Time = Time.s_Unscaled = Time.s_Realtime = 0;
+            s_PendingScene = null; s_AssetDepth = 0;
+            Time.s_Time = Time.s_Realtime = 0;
             Time.deltaTime = Time.unscaledDeltaTime = 0f;
             Time.frameCount = 0; Time.timeScale = 1f;
-            QuitRequested = false;
             Input.ResetState();
             GUIInput.ResetState();
             PlayerPrefs.Reload();
@@ -101,7 +96,6 @@ namespace UnityEngine
             Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
             Time.s_Time += Time.deltaTime;
-            Time.s_Unscaled += dt;
             Time.s_Realtime += dt;
             Time.frameCount++;
 
@@ -129,7 +123,7 @@ namespace UnityEngine
         public static void Run(float seconds, float dt = 1f / 30f)
         {
             int frames = (int)Math.Ceiling(seconds / dt - 1e-4);
-            for (int i = 0; i < frames && !QuitRequested; i++) Step(dt);
+            for (int i = 0; i < frames; i++) Step(dt);
         }
 
         /// <summary>App to background (true) and back (false): OnApplicationPause and OnApplicationFocus on every live component.</summary>
@@ -139,12 +133,6 @@ namespace UnityEngine
             string first = paused ? "OnApplicationPause" : "OnApplicationFocus", second = paused ? "OnApplicationFocus" : "OnApplicationPause";
             foreach (var b in live) if (!b.m_Destroyed) Call(b, first, first == "OnApplicationPause" ? paused : !paused);
             foreach (var b in live) if (!b.m_Destroyed) Call(b, second, second == "OnApplicationPause" ? paused : !paused);
-        }
-
-        internal static void Quit()
-        {
-            foreach (var b in s_Behaviours.ToArray()) if (!b.m_Destroyed) Call(b, "OnApplicationQuit");
-            QuitRequested = true;
         }
 
         // ---- objects and lifecycle ----
@@ -199,7 +187,7 @@ namespace UnityEngine
                 {
                     if (mb.m_Started || !mb.m_OnEnabled || mb.m_Destroyed) continue;
                     mb.m_Started = any = true;
-                    if (Call(mb, "Start") is IEnumerator routine) StartCoroutine(mb, routine, "Start");
+                    if (Call(mb, "Start") is IEnumerator routine) StartCoroutine(mb, routine);
                 }
             }
         }
@@ -239,7 +227,7 @@ namespace UnityEngine
         }
 
         // ---- coroutines ----
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null) return null;
             if (owner.m_Destroyed || owner.m_GameObject.m_IsAsset || !owner.m_GameObject.activeInHierarchy)
@@ -247,7 +235,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { m_Owner = owner, m_Root = routine, m_MethodName = name };
+            var co = new Coroutine { m_Owner = owner, m_Root = routine };
             co.m_Stack.Push(routine);
             s_Coroutines.Add(co);
             Advance(co);
@@ -404,7 +392,6 @@ namespace UnityEngine
             s_PendingScene = null;
             foreach (var go in s_Objects.ToArray())
                 if (!go.m_Destroyed && go.transform.parent == null && !go.m_KeepOnLoad) DestroyNow(go);
-            s_ActiveScene = name;
             if (s_Scenes.TryGetValue(name, out var build)) build();
             else Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been registered.");
         }

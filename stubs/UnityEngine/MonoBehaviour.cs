@@ -10,7 +10,7 @@ namespace UnityEngine
         public static void print(object message) { Debug.Log(message); }
 
         // ---- coroutines ----
-        public Coroutine StartCoroutine(IEnumerator routine) { return EngineLoop.StartCoroutine(this, routine, null); }
+        public Coroutine StartCoroutine(IEnumerator routine) { return EngineLoop.StartCoroutine(this, routine); }
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.m_Done = true; }
         public void StopCoroutine(IEnumerator routine) { EngineLoop.StopCoroutines(this, c => c.m_Root == routine); }
         public void StopAllCoroutines() { EngineLoop.StopCoroutines(this, c => true); }

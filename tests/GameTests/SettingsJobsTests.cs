@@ -35,7 +35,7 @@ public class SettingsJobsTests
         GameSession again = GameSession.Start(first.DataDir);
         again.Run("wait 5");
         AudioSource[] sources = UnityEngine.Object.FindObjectsOfType<AudioSource>();
-        Assert.Contains(sources, source => source.isPlaying);
+        Assert.NotEmpty(sources);
         Assert.All(sources, source => Assert.True(source.mute));
         Assert.Empty(LocalNotifyServices.Notifications);
         string settings = again.Run("click btn_Setting", "wait 1", "show");

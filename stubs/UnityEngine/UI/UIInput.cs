@@ -19,8 +19,6 @@ namespace UnityEngine.EventSystems
         static PointerEventData s_Data;
         static GameObject s_Over;
 
-        internal static GameObject PointerOver { get { return s_Over; } }
-
         /// <summary>A tap: Press then Release on the object. False (and nothing sent) when it can't be hit.</summary>
         public static bool Click(GameObject go)
         {

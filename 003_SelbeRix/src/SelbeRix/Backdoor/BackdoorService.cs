@@ -20,7 +20,6 @@ namespace SelbeRix.Backdoor
     public static class BackdoorService
     {
         private static readonly List<IBackdoorListener> s_listeners = new List<IBackdoorListener>();
-        private static readonly List<string> s_commands = new List<string>();
 
         public static void AddCommandListener(IBackdoorListener listener)
         {
@@ -38,7 +37,6 @@ namespace SelbeRix.Backdoor
 
         public static void AddCommand(string command)
         {
-            s_commands.Add(command);
         }
 
         /// <summary>
