@@ -1,5 +1,5 @@
 // Stand-in for the analytics SDK (SelbeRix.Analytics, its GTA tracker SelbeRix.Analytics.GTA):
-// nothing is sent; each event is logged (Debugger, tag "gta") and the last ones are kept in
+// nothing is sent; each event is logged (Debugger, tag "gta") and they are kept in
 // GTAService.Events for a later call or a test to read back.
 using System.Collections.Generic;
 using SelbeRix.Common;
@@ -57,19 +57,13 @@ namespace SelbeRix.Analytics.GTA
 
     public class GTAService : ITrackService
     {
-        public const int MaxKeptEvents = 100;
-
-        /// <summary>The last events logged, oldest first.</summary>
+        /// <summary>The events logged, oldest first.</summary>
         public static readonly List<TrackedEvent> Events = new List<TrackedEvent>();
 
         public void LogEvent(string eventName, Dictionary<ParamKey, string> values)
         {
             var copy = new Dictionary<ParamKey, string>(values);
             Events.Add(new TrackedEvent { Name = eventName, Values = copy });
-            if (Events.Count > MaxKeptEvents)
-            {
-                Events.RemoveAt(0);
-            }
 
             var parts = new List<string>();
             foreach (var pair in copy)
