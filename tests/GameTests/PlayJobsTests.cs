@@ -120,7 +120,7 @@ public class PlayJobsTests
     }
 
     [Fact]
-    public void Job8_WinNextAndBack()
+    public void Job8_WinAndBackToTheLevelSelect()
     {
         GameSession game = AtLevel(6);
         string won = game.Run("swipe 2,5 2,4 2,3 2,2 2,1", "wait 2", "swipe 4,5 4,4 4,3 4,2 4,1", "wait 2",
@@ -129,11 +129,10 @@ public class PlayJobsTests
         Assert.Contains("    ButtonNextLevel", won);
         Assert.Equal(7, Singleton<LevelDataMgr>.Instance.TopLevelID);
 
-        Assert.Contains("\"LEVEL 7\"", game.Run("click ButtonNextLevel", "wait 4", "show"));
-        game.Run("swipe 4,4 4,3 4,2 4,1", "wait 2", "swipe 5,4 5,3 5,2 5,1", "wait 2", "swipe 2,1 3,1 4,1 5,1", "wait 6");
+        // Next is taken in the tutorials' test; here, back to the level select.
         string back = game.Run("click ButtonBackToLevelSelect", "wait 4", "show");
         Assert.Contains("screen LevelSelectScreen2", back);
-        Assert.Matches(@"Level8\n.*\n\s*Current", back);
+        Assert.Matches(@"Level7\n.*\n\s*Current", back);
     }
 
     [Fact]

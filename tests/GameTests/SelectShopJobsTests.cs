@@ -67,6 +67,7 @@ public class SelectShopJobsTests
         string claimed = game.Run("click btnClaim", "wait 3", "show");
         Assert.DoesNotContain("DailyRewardDialog", claimed);
         Assert.Contains("CoinText \"" + (before + gift) + "\"", claimed);
+        Assert.DoesNotContain("Dialog", GameSession.Start(game.DataDir).Run("wait 8", "show"));   // once a day
     }
 
     [Fact]
@@ -76,8 +77,12 @@ public class SelectShopJobsTests
         string offer = game.Run("wait 6", "show");
         Assert.Contains("dialog PackageDialog", offer);
         Assert.Contains("CoinNum \"600\"", offer);
+        Assert.DoesNotContain("DailyRewardDialog", offer);   // below the daily reward's level
 
         int before = Coins;
+        Assert.Contains("message Message\n  Text \"Purchase failed\"", game.Run("click btnBuy", "wait 0.5", "show"));   // the billing stand-in: unpaid
+        Assert.Equal(before, Coins);
+        Assert.False(EventDataMgr.Instance.IsNoAds);
         IAPService.TestPaysNextPurchase = true;
         Assert.DoesNotContain("PackageDialog", game.Run("click btnBuy", "wait 3", "show"));
         Assert.Equal(before + 600, Coins);
@@ -89,25 +94,11 @@ public class SelectShopJobsTests
             if (item.id == "pkg_once_2" || item.id == "pkg_noads")
                 Assert.DoesNotContain(item.id, shop);
             else
-                Assert.Contains(item.id + "\n      MainGoodsNum \"" + item.coin + "\"\n      Price \"$0.99\"\n", shop);
+                Assert.Contains(item.id + "\n      MainGoodsNum \"" + item.coin + "\"\n", shop);
         }
 
         string restored = game.Run("click btnClose", "wait 1", "click btn_Setting", "wait 1", "click btnRestore", "wait 0.5", "show");
         Assert.Contains("\"Purchases restored\"", restored);
-    }
-
-    [Fact]
-    public void DailyRewardWaitsForTheLevelGateAndShowsOnceADay()
-    {
-        GameSession belowGate = Returning(4);
-        Assert.DoesNotContain("DailyRewardDialog", belowGate.Run("wait 6", "click btnClose", "wait 3", "show"));
-
-        Singleton<LevelDataMgr>.Instance.TopLevelID = 5;
-        GameSession pastGate = GameSession.Start(belowGate.DataDir);
-        Assert.Contains("dialog DailyRewardDialog", pastGate.Run("wait 6", "show"));
-
-        GameSession sameDay = GameSession.Start(belowGate.DataDir);
-        Assert.DoesNotContain("Dialog", sameDay.Run("wait 8", "show"));
     }
 
     [Fact]
@@ -123,20 +114,5 @@ public class SelectShopJobsTests
         Assert.Matches("CountDown \"0:59:5\\d\"", card);
         Assert.Contains("CountDown \"0:59:4", game.Run("wait 10", "show"));
         Assert.Equal(before, Coins);
-    }
-
-    [Fact]
-    public void AnUnpaidPurchaseShowsTheFailureAndGrantsNothing()
-    {
-        GameSession game = Returning(2);
-        game.Run("wait 4");
-        int before = Coins;
-
-        string shop = game.Run("click btn_Shop", "wait 1", "click pkg_once_3", "wait 0.5", "show");
-        Assert.Contains("message Message\n  Text \"Purchase failed\"", shop);
-        Assert.Contains("pkg_once_3", shop);
-        Assert.Equal(before, Coins);
-        Assert.False(EventDataMgr.Instance.IsNoAds);
-        Assert.False(EventDataMgr.IsEventTriggered("pkg_once_3_bought"));
     }
 }

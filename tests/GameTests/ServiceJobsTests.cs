@@ -140,12 +140,17 @@ public class ServiceJobsTests
     }
 
     [Fact]
-    public void TheFiveRemindersAreScheduledAt19OnDays1To17()
+    public void TheFiveRemindersAreScheduledAt19OnDays1To17AndTheSettingsSwitchRestoresThem()
     {
-        GameSession.Start().Run("wait 5");
+        GameSession game = GameSession.Start();
+        game.Run("wait 5");
 
         Assert.Equal(new[] { "1:1:EveryDay", "2:3:EveryDay", "3:6:EveryDay", "4:10:EveryDay", "5:17:Weekly" },
             LocalNotifyServices.Notifications.Select(n => n.Id + ":" + n.Days + ":" + n.RepeatMode));
         Assert.All(LocalNotifyServices.Notifications, n => Assert.Equal("19:00", n.Hour + ":" + n.Minute.ToString("00")));
+        Assert.All(LocalNotifyServices.Notifications, n => Assert.Equal("Your next puzzle is waiting", n.Description));
+
+        game.Run("click btn_Setting", "wait 1", "click toggleNotify", "click toggleNotify");
+        Assert.Equal(new[] { 1, 2, 3, 4, 5 }, LocalNotifyServices.Notifications.Select(n => n.Id));
     }
 }

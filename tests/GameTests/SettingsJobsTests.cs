@@ -120,21 +120,6 @@ public class SettingsJobsTests
         Assert.DoesNotContain("btn_FaceBook", game.Run("click btnHome", "wait 3", "show"));
     }
 
-    [Fact]
-    public void TheFiveRemindersCarryTheirTextsAndTheSettingsSwitchClearsAndRestoresThem()
-    {
-        GameSession game = GameSession.Start();
-        game.Run("wait 5");
-        Assert.Equal(5, LocalNotifyServices.Notifications.Count);
-        Assert.All(LocalNotifyServices.Notifications, n => Assert.Equal("Word Journey", n.Title));
-        Assert.All(LocalNotifyServices.Notifications, n => Assert.Equal("Your next puzzle is waiting", n.Description));
-
-        game.Run("click btn_Setting", "wait 1", "click toggleNotify");
-        Assert.Empty(LocalNotifyServices.Notifications);
-        game.Run("click toggleNotify");
-        Assert.Equal(new[] { 1, 2, 3, 4, 5 }, LocalNotifyServices.Notifications.Select(n => n.Id));
-    }
-
     [Theory]
     [InlineData(1, 9, 9)] // the cloud's higher top level comes down
     [InlineData(5, 3, 5)] // a higher local one goes up

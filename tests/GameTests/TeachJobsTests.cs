@@ -26,14 +26,21 @@ public class TeachJobsTests
     }
 
     [Fact]
-    public void Job5_HintRevealsTheNextLettersOfAWordForCoins()
+    public void Job5_HintRevealsTheNextLettersOfAWordPaidByItemElseCoinsElseTheShopOpens()
     {
         GameSession game = AtLevel3();
-        Assert.Contains("CoinText \"1000060\"", game.Show());
+        ItemDataMgr items = Singleton<ItemDataMgr>.Instance;
+        items.AddItem(ItemType.hint, 1, ItemSourceType.FromNone);
+        items.UseItem(ItemType.coin, items.Coin - 30);
 
-        // Level 3's first word is WHITE, (3,5) down to (3,1).
-        string shown = game.Run("click btn_Hint", "wait 1", "click btn_Hint", "wait 1", "show");
-        Assert.Contains("CoinText \"1000000\"", shown);
+        game.Run("click btn_Hint", "wait 1");
+        Assert.Equal(0, items.Hint);
+        Assert.Equal(30, items.Coin);
+        Assert.DoesNotContain("dialog ShopDialog", game.Run("click btn_Hint", "wait 1", "show"));
+        Assert.Equal(0, items.Coin);
+        Assert.Contains("dialog ShopDialog", game.Run("click btn_Hint", "wait 1", "show"));
+
+        // Level 3's first word is WHITE, (3,5) down to (3,1): the two paid hints show its first two letters.
         Assert.Equal(CharButton.State.Hinted, Cell(3, 5).state);
         Assert.Equal(CharButton.State.Hinted, Cell(3, 4).state);
         Assert.NotEqual(CharButton.State.Hinted, Cell(3, 3).state);
@@ -146,28 +153,5 @@ public class TeachJobsTests
         game.Run("wait 3", "swipe 5,3 5,2 5,1");
         Assert.DoesNotContain("SlideHand", game.Run("wait 9", "show"));
         Assert.Contains("SlideHand", game.Run("wait 2", "show"));
-    }
-
-    [Fact]
-    public void HintIsPaidWithAnItemElseCoinsElseTheShopOpens()
-    {
-        GameSession game = AtLevel3();
-        ItemDataMgr items = Singleton<ItemDataMgr>.Instance;
-        HintController hint = UnityEngine.Object.FindObjectOfType<HintController>();
-        items.AddItem(ItemType.hint, 1, ItemSourceType.FromNone);
-        items.UseItem(ItemType.coin, items.Coin - 30);
-
-        hint.UseHint(true);
-        Assert.Equal(0, items.Hint);
-        Assert.Equal(30, items.Coin);
-
-        hint.UseHint(true);
-        Assert.Equal(0, items.Coin);
-        Assert.DoesNotContain("dialog ShopDialog", game.Show());
-
-        hint.UseHint(true);
-        Assert.Contains("dialog ShopDialog", game.Run("wait 1", "show"));
-        Assert.Equal(CharButton.State.Hinted, Cell(3, 4).state);
-        Assert.NotEqual(CharButton.State.Hinted, Cell(3, 3).state);
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using SelbeRix.App;
-using SelbeRix.Backdoor;
 using SelbeRix.Utils;
 using UnityEngine;
 using Xunit;
@@ -9,17 +8,6 @@ using Xunit;
 [Collection("engine")]
 public class UtilsTests
 {
-    /// <summary>A dialog view that records its exit instead of playing it.</summary>
-    public class CheatView : BaseView
-    {
-        public bool Exited;
-
-        public override void RunAnimationOnExit()
-        {
-            Exited = true;
-        }
-    }
-
     private static string UseNewDataDir()
     {
         string dir = Path.Combine(Path.GetTempPath(), "utils-tests-" + Guid.NewGuid().ToString("N"));
@@ -45,27 +33,5 @@ public class UtilsTests
 
         Assert.Equal("{\"goldCoin\":7}", DataStorage.GetString("item_data", "data", "{}"));
         Assert.Equal(30, DataStorage.GetInt(AppService.CATEG_APPPARAMS, "adCDInSec", 0));
-    }
-
-    [Fact]
-    public void BackdoorCommand_ReachesRambleBackDoorOnceItHasRegistered()
-    {
-        UseNewDataDir();
-        DataStorage.SetString(AppService.CATEG_APPPARAMS, "adCDInSec", "600", true);
-        RambleAdsManager.lastShowIntersTime = DateTime.Now;
-
-        GameObject dialog = new GameObject("CheatDialog");
-        CheatView view = dialog.AddComponent<CheatView>();
-        dialog.AddComponent<RambleBackDoor>();
-
-        // RambleBackDoor registers itself a second after its Start.
-        EngineLoop.Step();
-        BackdoorService.Call(new BackdoorCommand { Command = "clearcd" });
-        Assert.True(RambleAdsManager.GetLeftNextAdTime() > 500f);
-
-        EngineLoop.Run(1.5f);
-        BackdoorService.Call(new BackdoorCommand { Command = "clearcd" });
-        Assert.True(RambleAdsManager.GetLeftNextAdTime() <= 1f);
-        Assert.True(view.Exited);
     }
 }

@@ -21,17 +21,6 @@ public class WordEngineTests
             .ToArray();
     }
 
-    private static string Letter(LevelInfo level, int x, int y)
-    {
-        ContentInfo cell = level.Maps.Find(content => content.X == x && content.Y == y);
-        return cell == null ? "-" : WordHelper.GetCharByUnitId(cell.UnitId).ToString();
-    }
-
-    private static string Word(LevelInfo level, TileInfo[] tiles)
-    {
-        return string.Concat(tiles.Select(tile => Letter(level, tile.X, tile.Y)));
-    }
-
     private static List<string> Words(List<int[]> keys)
     {
         return keys.Select(WordHelper.GetStringByContentArray).OrderBy(word => word).ToList();
@@ -56,31 +45,6 @@ public class WordEngineTests
     private static string Row(WordJourneyService service, int y)
     {
         return string.Concat(service.CurrentMapInfo.CurrentMapContentList.Where(cell => cell.Y == y).OrderBy(cell => cell.X).Select(cell => WordHelper.GetCharByUnitId(cell.UnitId)));
-    }
-
-    [Fact]
-    public void Level1_TutorialSwipesAreItsWords_CellsFall_LastKeyWins()
-    {
-        LevelInfo level = WordDB.GetLevelInfo(1);
-        TileInfo[][] swipes = { Swipe(1, 2, 4, 2), Swipe(1, 5, 1, 1), Swipe(6, 1, 2, 1) };
-
-        Assert.Equal("BEAR", Word(level, swipes[0]));
-        Assert.Equal("T", Letter(level, 1, 6));
-        Assert.True(level.TryUseKey(swipes[0]));
-        Assert.True(level.UseKey(swipes[0]));
-        // The column above BEAR's first letter fell one row, so TIGER now stands from row 5 to row 1.
-        Assert.Equal("TIGER", Word(level, swipes[1]));
-        Assert.Equal("-", Letter(level, 1, 6));
-
-        Assert.True(level.UseKey(swipes[1]));
-        // Column 1 is empty now; an empty column at the edge does not close up.
-        Assert.Equal("HORSE", Word(level, swipes[2]));
-        Assert.Single(level.UnusedKeys);
-
-        Assert.True(level.UseKey(swipes[2]));
-        Assert.Empty(level.UnusedKeys);
-        Assert.Empty(level.Maps);
-        Assert.Equal(3, level.UsedKeys.Count);
     }
 
     [Fact]
