@@ -27,8 +27,8 @@ public class BubbleEffect : MonoBehaviour {
     }
 
     public void DoEffect(float dur = 0.3f, float perTime = 0.2f) {
-        // Checks only this object's own active flag, not its parents'.
-        if (gameObject.activeSelf)
+        // A coroutine can only start while the object and its parents are active.
+        if (gameObject.activeInHierarchy)
             StartCoroutine(Effect(dur, perTime));
     }
 

@@ -320,7 +320,7 @@ public class CharButton : MonoRecyclableObject
 	/// </summary>
 	public void OnMoveTween(Vector3 target_pos, float delay = 0.0f)
 	{
-		transform.DOMove(target_pos, MonoSingleton<GameTween>.Instance.character_button_fall_time);
+		transform.DOMove(target_pos, MonoSingleton<GameTween>.Instance.character_button_fall_time).SetDelay(delay);
 	}
 	
 	/// <summary>

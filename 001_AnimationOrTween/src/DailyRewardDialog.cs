@@ -42,6 +42,7 @@ public class DailyRewardDialog : BaseView
     /// True when this roll grants a discount item instead of coins; set once in GiveGift.
     /// </summary>
     bool isProReward = false;
+    bool isGiftSelected = false;
 
     void Start()
     {
@@ -55,7 +56,9 @@ public class DailyRewardDialog : BaseView
 
     public void OnSelectGift(int index)
     {
-        
+        if (isGiftSelected)
+            return;
+        isGiftSelected = true;
         // Turned back on here so the gift image and number are laid out again after their content
         // changes.
         layout.enabled = true;

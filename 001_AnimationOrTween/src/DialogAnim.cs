@@ -63,8 +63,15 @@ public class DialogAnim : MonoBehaviour, IDialogAnim {
 	}
 
 	public void Exit() {
-		if (!useExit)
-			return;
+		if (!useExit || rect == null)
+		{
+			if (view == null)
+				view = GetComponent<BaseView>();
+			if (view != null)
+				view.OnExitAnimationOver();
+			if (!useExit)
+				return;
+		}
         if (canvasGroup != null)
         {
             if (animType == AnimType.FadeOnly || animType == AnimType.Both)

@@ -94,8 +94,8 @@ public class GameUI : MonoBehaviour, INotificationObserver
 
 	/// <summary>
 	/// Idle nudge: the first reminder fires after 20 seconds without a reset. Subtracting 5 rather
-	/// than zeroing puts the counter at 15, so further reminders follow every 5 seconds until
-	/// InitOnLevelLoadOver sets it back to 0.
+	/// than zeroing puts the counter at 15, so further reminders follow every 5 seconds until a
+	/// correct answer or InitOnLevelLoadOver sets it back to 0.
 	/// </summary>
 	void Update()
 	{
@@ -899,6 +899,7 @@ public class GameUI : MonoBehaviour, INotificationObserver
 			case "msg_normal_level_win":
 				break;
 			case "msg_on_answer_correct":
+				_timeSinceLastCorrectAnswer = 0;
 				break;
 			case "msg_levelinitdropover":
 				_processOnDropDownOver();

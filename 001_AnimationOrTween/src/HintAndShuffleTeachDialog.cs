@@ -16,6 +16,7 @@ public class HintAndShuffleTeachDialog : BaseView
 
     private List<Button> _btnList;
     private Transform _btnParentOriginal;
+    private bool _isExiting;
 
     // Use this for initialization
     void Start()
@@ -53,10 +54,12 @@ public class HintAndShuffleTeachDialog : BaseView
         // on exit; the list must not be empty.
         _btnParentOriginal = _btnList[0].transform.parent;
 
-        // The move is delayed 0.5 seconds, and the world positions are kept so the buttons do not
-        // jump on screen.
+        // The move is delayed 0.5 seconds, and skipped once the dialog is closing; the world
+        // positions are kept so the buttons do not jump on screen.
         GameUtils.WaitForSecondsDo(0.5f, () =>
         {
+            if (_isExiting)
+                return;
             foreach (Button btn in _btnList)
             {
                 btn.transform.SetParent(btnParentLayer, true);
@@ -82,6 +85,7 @@ public class HintAndShuffleTeachDialog : BaseView
     override public void RunAnimationOnExit()
     {
         base.RunAnimationOnExit();
+        _isExiting = true;
 
         // Needs ReorderCharButton to have run first, since _btnList is null until then.
         foreach (Button btn in _btnList)

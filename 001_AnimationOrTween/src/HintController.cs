@@ -192,7 +192,6 @@ public class HintController : MonoBehaviour, INotificationObserver
         StartCoroutine(GameEffect.Instance.PlayEffectHint(_hitCharacter.effectLayer, _hitCharacter.GetInnerScale()));
 
         _hintedCharButtonList.Add(_hitCharacter);
-        AudioUtils.PlaySound(Audios.hint.ToString());
 
         HintButtonUpdate();
     }

@@ -773,8 +773,7 @@ public class LevelDataMgr : Singleton<LevelDataMgr>
 	{
 		Task task = Task.Run(() =>
 		{
-			// This only reassigns the local parameter; the caller's list is not filled.
-			hintList = CurLevelInfo.SuperHint();
+			hintList.AddRange(CurLevelInfo.SuperHint());
 		});
 		await task;
 	}

@@ -15,6 +15,7 @@ public class LevelGridRewardTeachDialog : BaseView
 
     private List<CharButton> charButtonList;
     private Transform _btnParentOriginal;
+    private bool _isExiting;
 
     // Use this for initialization
     void Start()
@@ -55,6 +56,8 @@ public class LevelGridRewardTeachDialog : BaseView
 
         GameUtils.WaitForSecondsDo(0.5f, () =>
         {
+            if (_isExiting)
+                return;
             foreach (CharButton btn in charButtonList)
             {
                 btn.transform.SetParent(btnParentLayer, true);
@@ -84,6 +87,7 @@ public class LevelGridRewardTeachDialog : BaseView
     override public void RunAnimationOnExit()
     {
         base.RunAnimationOnExit();
+        _isExiting = true;
 
         
 

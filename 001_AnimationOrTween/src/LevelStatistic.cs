@@ -90,8 +90,8 @@ public class LevelStatistic
         // 0 (pack1) and level 26 gives 1 (pack2). packsAndThemes keys are one-based instead.
         int packsIndex = topLevel / levelPerPack + (topLevel % levelPerPack == 0 ? 0 : 1) - 1;
 
-        // Levels beyond 1000 yield packIndex -1 and null.
-        if(Instance.packs.Count > packsIndex)
+        // Level 0 and levels beyond 1000 yield packIndex -1 and null.
+        if(packsIndex >= 0 && Instance.packs.Count > packsIndex)
         {
             packIndex = packsIndex;
             return Instance.packs[packsIndex];

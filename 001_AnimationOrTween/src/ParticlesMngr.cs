@@ -34,6 +34,7 @@ public class ParticlesMngr : MonoBehaviour
 
     public Sequence sequence;
     private bool isCastingMsg;
+    private Coroutine castingMsgCoroutine;
 
     private void Start()
     {
@@ -120,10 +121,12 @@ public class ParticlesMngr : MonoBehaviour
         {
             particle = particlePools[type].Get();
             AddParticleChild(particle, type);
+            particle.transform.SetParent(parent, false);
+            particle.SetActive(true);
         }
         else
         {
-            GameObject dynamicParticle = Resources.Load<GameObject>(path);
+            GameObject dynamicParticle = Resources.Load<GameObject>(path + type.ToString());
             if (dynamicParticle != null)
             {
                 particle = Instantiate(dynamicParticle, parent, false);
@@ -147,7 +150,7 @@ public class ParticlesMngr : MonoBehaviour
             }
             else
             {
-                GameObject dynamicParticle = Resources.Load<GameObject>(DYNAMIC_PARTICLE_PATH);
+                GameObject dynamicParticle = Resources.Load<GameObject>(DYNAMIC_PARTICLE_PATH + type.ToString());
                 particle = Instantiate(dynamicParticle, parent.transform, false);
             }
         }
@@ -318,7 +321,9 @@ public class ParticlesMngr : MonoBehaviour
             //因为是立即显示，因此从位置0开始进行
             sequence.Restart(true);
             //避免在循环插入定时消失的消息从而导致重复提示的协程
-            StopCoroutine(CheckAndShowMsg());
+            if (castingMsgCoroutine != null)
+                StopCoroutine(castingMsgCoroutine);
+            isCastingMsg = false;
             if (clearOldMsgs)
             {
                 //清楚可能存在于消息队列里的其他消息，因为紧急弹出的消息要求优先级最高
@@ -338,7 +343,7 @@ public class ParticlesMngr : MonoBehaviour
 
         if (!isCastingMsg)
         {
-            StartCoroutine(CheckAndShowMsg());
+            castingMsgCoroutine = StartCoroutine(CheckAndShowMsg());
         }
     }
     public void AddMsg(SimpleMessage msg)
@@ -351,7 +356,7 @@ public class ParticlesMngr : MonoBehaviour
 
         if (!isCastingMsg)
         {
-            StartCoroutine(CheckAndShowMsg());
+            castingMsgCoroutine = StartCoroutine(CheckAndShowMsg());
         }
     }
 

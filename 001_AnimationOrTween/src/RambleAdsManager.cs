@@ -109,7 +109,7 @@ public static class RambleAdsManager
 
     public static bool CanShowAdsNow()
     {
-        return GetLeftNextAdTime() >= 0;
+        return GetLeftNextAdTime() <= 0;
     }
 
     public static void ClearAdCDNow()

@@ -48,9 +48,8 @@ public class RambleBackDoor : MonoBehaviour,IBackdoorListener
             if (int.TryParse(callCommand.InputValue, out iVal))
             {
                 LevelDataMgr.Instance.TopLevelID = iVal;
+                isSucceed = true;
             }
-
-            isSucceed = true;
         }
 
         if (callCommand.Command.ToLower().Equals("clearcd"))
@@ -65,15 +64,16 @@ public class RambleBackDoor : MonoBehaviour,IBackdoorListener
             isSucceed = true;
         }
 
-        if (callCommand.Command.ToLower().Equals("subcoin"))
+        int coinVal = 0;
+        if (callCommand.Command.ToLower().Equals("subcoin") && int.TryParse(callCommand.InputValue, out coinVal))
         {
-            ItemDataMgr.Instance.UseItem(ItemType.coin, int.Parse(callCommand.InputValue));
+            ItemDataMgr.Instance.UseItem(ItemType.coin, coinVal);
             isSucceed = true;
         }
 
-        if (callCommand.Command.ToLower().Equals("addcoin"))
+        if (callCommand.Command.ToLower().Equals("addcoin") && int.TryParse(callCommand.InputValue, out coinVal))
         {
-            ItemDataMgr.Instance.AddItem(ItemType.coin, int.Parse(callCommand.InputValue), ItemSourceType.FromBackDoor);
+            ItemDataMgr.Instance.AddItem(ItemType.coin, coinVal, ItemSourceType.FromBackDoor);
             isSucceed = true;
         }
 

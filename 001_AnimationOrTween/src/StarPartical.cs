@@ -124,6 +124,7 @@ public class StarPartical : MonoRecyclableObject {
         Vector2 insideUnitCircle = UnityEngine.Random.insideUnitCircle;
         tran.position = position + new Vector3(insideUnitCircle.x, insideUnitCircle.y) * area_range;
         velocity = insideUnitCircle * init_speed;
+        velocity_factor = 1;
         tran.eulerAngles = new Vector3(0,0,UnityEngine.Random.Range(0,360));
         tran.sizeDelta = new Vector2(size, size);
 

@@ -6,6 +6,7 @@ public class TestIEnumerator : MonoBehaviour {
 	public bool ifShow;
 	int count;
 	TestOtherIEnumerator Other;
+	IEnumerator running2;
 	IEnumerator fuck(){
 		// Count is taken before the first yield, so the value logged a second later is the one
 		// held at start: three quick presses log 0, 1 and 2.
@@ -43,7 +44,7 @@ public class TestIEnumerator : MonoBehaviour {
 
 
 			if (GUILayout.Button("StartCoroutine2")) {
-				StartCoroutine (fuck2 (2));
+				StartCoroutine (running2 = fuck2 (2));
 			}
 
 			if (GUILayout.Button("StopCoroutine2Error")) {
@@ -51,7 +52,7 @@ public class TestIEnumerator : MonoBehaviour {
 			}
 
 			if (GUILayout.Button("StopCoroutine2Right")) {
-				StopCoroutine (fuck2 (2));
+				StopCoroutine (running2);
 			}
 
 			if (GUILayout.Button("StartCoroutine and StopAllCoroutines")) {

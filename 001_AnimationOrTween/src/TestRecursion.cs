@@ -1,3 +1,4 @@
+using System.Runtime.CompilerServices;
 using UnityEngine;
 
 public class TestRecursion : MonoBehaviour {
@@ -21,8 +22,9 @@ public class TestRecursion : MonoBehaviour {
 		if (count > next) {
 			next += 40000;
 		}
-		// This is the only exit: it stops after re_time seconds unless the stack overflows first.
-		if( Time.realtimeSinceStartup - start_time> re_time){
+		// Stops after re_time seconds or when the stack is nearly full, and logs the depth reached.
+		if( Time.realtimeSinceStartup - start_time> re_time || !RuntimeHelpers.TryEnsureSufficientExecutionStack()){
+			Debug.Log (count);
 			return;
 		}
 		TestRe ();

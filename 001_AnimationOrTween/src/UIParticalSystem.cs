@@ -118,13 +118,13 @@ public class UIParticalSystem : MonoSingleton<UIParticalSystem> {
 
     //粒子持续发射
     public void StartEmit(Vector3 position, float area_range, float interval){
+        EndEmit();
         // Starting at now makes the first star appear on the next frame.
         emit_next_time = Time.time;
-        // A second StartEmit overwrites emit_coroutine, so EndEmit stops only the latest.
-        emit_coroutine = StartCoroutine(Emit(position, area_range));
+        emit_coroutine = StartCoroutine(Emit(position, area_range, interval));
     }
 
-    public IEnumerator Emit(Vector3 position, float area_range){
+    public IEnumerator Emit(Vector3 position, float area_range, float interval){
         while(true){
             yield return null;
 

@@ -126,6 +126,8 @@ public class Vec2Path
         if(i<0 || i>Distance()){
             return null;
         }
+        if (i == 0)
+            return new Vec2(from);
         // Integer division, so the steps are exact for straight or 45° paths. From (6,1) to (2,1),
         // index 1 gives (5,1).
         return from + new Vec2(OffsetVec().x / Distance() * i, OffsetVec().y / Distance() * i);

@@ -32,8 +32,8 @@ public class WordStruct {
     public string[] db_values {
         get {
             // Wraps the word in single quotes and doubles inner ones for SQL, e.g. DON'T becomes
-            // 'DON''T'. Numbers use the current culture's ToString.
-            return new string[]{ frequency_rank.ToString (), "'" + word.Replace ("'", "''") + "'", frequency_value.ToString (), word_length.ToString () };
+            // 'DON''T'. The frequency is written with a dot whatever the culture.
+            return new string[]{ frequency_rank.ToString (), "'" + word.Replace ("'", "''") + "'", frequency_value.ToString (System.Globalization.CultureInfo.InvariantCulture), word_length.ToString () };
         }
     }
 

@@ -52,7 +52,7 @@ namespace DG.Tweening
             return killed;
         }
 
-        /// <summary>One frame: tweens made this frame wait for the next; a tween whose target is destroyed dies silently.</summary>
+        /// <summary>One frame: tweens made this frame wait for the next, a delayed one for its delay; a tween whose target is destroyed dies silently.</summary>
         internal static void Tick(float dt)
         {
             foreach (Tween t in tweens.ToArray())
@@ -63,7 +63,10 @@ namespace DG.Tweening
                     t.killed = true;
                     continue;
                 }
-                t.Goto(t.elapsed + dt);
+                float wait = System.Math.Min(t.delay, dt);
+                t.delay -= wait;
+                if (t.delay > 0f) continue;
+                t.Goto(t.elapsed + dt - wait);
                 if (t.complete && t.autoKill) t.killed = true;
             }
             tweens.RemoveAll(t => t.killed);

@@ -12,7 +12,7 @@ namespace DG.Tweening
     public abstract class Tween
     {
         internal object target;
-        internal float duration, elapsed;
+        internal float duration, elapsed, delay;
         internal int loops = 1;
         internal LoopType loopType;
         internal Ease ease = Ease.OutQuad;
@@ -65,7 +65,7 @@ namespace DG.Tweening
         internal abstract void Startup();
         internal abstract void Apply(float eased);
 
-        /// <summary>Goes back to the start values so the tween plays again (SetDelay is not stood in: the game sets no delay).</summary>
+        /// <summary>Goes back to the start values so the tween plays again (a delay already waited is not waited again).</summary>
         internal virtual void Rewind()
         {
             if (started && !TargetGone) Apply(0f);

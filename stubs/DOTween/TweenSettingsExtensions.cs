@@ -1,4 +1,4 @@
-// Stand-in for DOTween (DG.Tweening): the chained settings SetEase, SetLoops, SetAutoKill, OnComplete and Play.
+// Stand-in for DOTween (DG.Tweening): the chained settings SetEase, SetLoops, SetAutoKill, SetDelay, OnComplete and Play.
 using UnityEngine;
 
 namespace DG.Tweening
@@ -31,6 +31,13 @@ namespace DG.Tweening
         public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion = true) where T : Tween
         {
             t.autoKill = autoKillOnCompletion;
+            return t;
+        }
+
+        /// <summary>The tween starts (takes its start value) once `delay` seconds have passed.</summary>
+        public static T SetDelay<T>(this T t, float delay) where T : Tween
+        {
+            t.delay = delay;
             return t;
         }
 

@@ -1,4 +1,6 @@
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>Job 21: a debug component dropped into the running game with the player's `add`, its OnGUI buttons clicked by label.</summary>
@@ -30,5 +32,32 @@ public class DebugComponentsTests
             Assert.Equal(-200f + 100f * (i % 5), at.x, 3);
             Assert.Equal(-200f + 100f * (i / 5), at.y, 3);
         }
+    }
+
+    [Fact]
+    public void UIParticalSystemEmitsMovingStarsUntilEndEmit()
+    {
+        GameSession game = GameSession.Start();
+        game.Run("wait 5", "add UIParticalSystem {\"gui_test\": true}");
+        UIParticalSystem system = Object.FindObjectOfType<UIParticalSystem>();
+        // The inspector's part: the star prefab and its colours.
+        system.star_prefab = new GameObject("Star", typeof(RectTransform), typeof(Image), typeof(StarPartical));
+        system.star_colors = new[] { Color.white };
+
+        game.Run("click test emit start", "click test emit start", "wait 0.5");
+        StarPartical[] stars = Object.FindObjectsOfType<StarPartical>().Where(star => star.gameObject.activeInHierarchy && star.name != "Star").ToArray();
+        Assert.NotEmpty(stars);
+        Assert.Contains(stars, star => star.transform.position != system.transform.position);
+
+        game.Run("click test emit end", "wait 2");
+        Assert.DoesNotContain(Object.FindObjectsOfType<StarPartical>(), star => star.gameObject.activeInHierarchy && star.name != "Star");
+    }
+
+    [Fact]
+    public void TestRecursionLogsTheDepthItReached()
+    {
+        GameSession game = GameSession.Start();
+        game.Run("wait 5", "add TestRecursion {\"if_show\": true}");
+        Assert.Matches(@"\d{4,}", game.Logged("click Test Max Recursion Count"));
     }
 }

@@ -97,7 +97,10 @@ public class SelectShopJobsTests
                 Assert.Contains(item.id + "\n      MainGoodsNum \"" + item.coin + "\"\n", shop);
         }
 
+        // Closed with its exit animation switched off, the shop goes at once.
+        UnityEngine.Object.FindObjectOfType<ShopDialog>().GetComponent<DialogAnim>().useExit = false;
         string restored = game.Run("click btnClose", "wait 1", "click btn_Setting", "wait 1", "click btnRestore", "wait 0.5", "show");
+        Assert.DoesNotContain("ShopDialog", restored);
         Assert.Contains("\"Purchases restored\"", restored);
     }
 

@@ -130,6 +130,26 @@ public class TeachJobsTests
     }
 
     [Fact]
+    public void Job9_ATeachDialogClosedAtOnceLeavesTheButtonsItLiftsInPlace()
+    {
+        GameSession game = GameSession.Returning(3);
+        game.Run("wait 5", "click btn_Play");
+        for (int i = 0; i < 200 && game.Host.Find("HintAndShuffleTeachDialog") == null; i++)
+            game.Run("wait 0.05");
+        game.Run("click ButtonOk", "wait 2");
+        GameUI ui = UnityEngine.Object.FindObjectOfType<GameUI>();
+        Assert.Equal("BottomRight", ui.btnHint.transform.parent.name);
+        Assert.True(ui.btnShuffle.gameObject.activeInHierarchy);
+
+        game.Run("swipe 3,5 3,4 3,3 3,2 3,1", "wait 2", "swipe 4,5 4,4 4,3 4,2 4,1", "wait 2", "swipe 5,3 5,2 5,1", "wait 5", "click ButtonNextLevel");
+        for (int i = 0; i < 200 && game.Host.Find("LevelGridRewardTeachDialog") == null; i++)
+            game.Run("wait 0.05");
+        game.Run("click ButtonOk", "wait 2");
+        foreach (CharButton button in UnityEngine.Object.FindObjectOfType<GameController>().UsingCharButtonList)
+            Assert.Equal("LowerLayer", button.transform.parent.name);
+    }
+
+    [Fact]
     public void Job9_IdleNudgeOnTheHintIconAndTheSlidingHand()
     {
         GameSession game = AtLevel3();
