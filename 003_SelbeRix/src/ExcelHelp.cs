@@ -158,9 +158,9 @@ public class ExcelHelp
             string levelList = JsonUtility.ToJson(new LevelList() { levelList = levelInfoList, UpdateMessage = string.Format("从{0}点表关卡数据刷新至{1}点表关卡数据", minId, maxId) });
 
             //检查是否存在原始文件，存在则覆盖
-            if (System.IO.File.Exists(Application.dataPath + @"/HiWord/AssetBundle/Pachages/" + excelPath))
+            if (System.IO.File.Exists(Application.dataPath + @"/HiWord/AssetBundle/Pachages/" + excelPath + ".txt"))
             {//存在此文件
-                System.IO.File.Delete(Application.dataPath + @"/HiWord/AssetBundle/Pachages/" + excelPath);
+                System.IO.File.Delete(Application.dataPath + @"/HiWord/AssetBundle/Pachages/" + excelPath + ".txt");
             }
             // WriteAllText replaces any existing file at this path.
             System.IO.File.WriteAllText(Application.dataPath + @"/HiWord/AssetBundle/Pachages/" + excelPath + ".txt", levelList);
@@ -572,7 +572,7 @@ public class ExcelHelp
                 {
                     for (int i = 0; i < count; i++)
                     {
-                        index = random.Next(count);
+                        index = random.Next(lexiconList.Count);
                         bool canAdd = true;
                         int x = 0;
                         // Gives up on this slot after 11 redraws that all hit existing words.
@@ -583,7 +583,7 @@ public class ExcelHelp
                                 canAdd = false;
                                 break;
                             }
-                            index = random.Next(count);
+                            index = random.Next(lexiconList.Count);
                             x++;
                         }
                         //最多进行10次查找，否则放弃添加

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -86,9 +87,8 @@ public class LexiconInfo
     public float TryParseFloat(string Value)
     {
         float value = 0f;
-        // Single.TryParse uses the current culture, so whether "0.5" or "0,5" parses depends on
-        // the machine's locale.
-        if (Single.TryParse(Value, out value))
+        // The lexicon writes frequencies with a dot ("0.5"), whatever the machine's locale.
+        if (Single.TryParse(Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value))
         {
             return value;
         }
@@ -177,7 +177,7 @@ public class LexiconItemInfo
     public float TryParseFloat(string Value)
     {
         float value = 0f;
-        if (Single.TryParse(Value, out value))
+        if (Single.TryParse(Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value))
         {
             return value;
         }

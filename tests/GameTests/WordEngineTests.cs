@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using SelbeRix.Word;
@@ -94,6 +95,21 @@ public class WordEngineTests
         Assert.Equal(3, builders[0].LevelAllWords.Split('|').Length);
         Assert.StartsWith("HEN|", builders[0].LevelAllWords);
         Assert.Contains("90,Farm,5,5,0,20,3,4,3,5,2,HEN," + builders[0].LevelAllWords, ExcelHelp.LevelBuilderConvertToCSV(builders));
+        // Random order (0) draws from every candidate, not only the first ones.
+        LevelBuilderInfo oneRandom = new LevelBuilderInfo(new[] { "90", "Farm", "5", "5", "0", "20", "1", "2", "3", "5", "0", "", "" });
+        Assert.True(Enumerable.Range(0, 20).Select(_ => ExcelHelp.SelectWords(themes[0], oneRandom)[0]).Distinct().Count() > 1);
+        // Frequencies are read with a dot on a comma-decimal device too.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        try
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            Assert.Equal(2.5f, new LexiconInfo(new[] { "FIG", "3", "0", "2.5" }).cocaInAll);
+            Assert.Equal(2.5f, new LexiconItemInfo(new[] { "FIG", "3", "0", "2.5" }).cocaInAll);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
 
         List<LevelInfoJson> levels = new List<LevelInfoJson> { ExcelHelp.CreateLevel(builders[0]) };
         string csv = ExcelHelp.LevelDBConvertToCsv(levels);
@@ -119,6 +135,13 @@ public class WordEngineTests
             LevelAnalytics analytics = new LevelAnalytics(level.GetDataString());
             analytics.Count();
             Assert.True(analytics.NoCanUseKeyPath.Count < analytics.UseKeyPath.Count);
+            // Each path is a whole order of moves from the start: a dead end, or every word once.
+            foreach (List<ContentInfo[]> path in analytics.UseKeyPath)
+            {
+                List<string> words = path.Select(key => WordHelper.GetStringByContentArray(WordJourneyTools.GetUnitIdArray(key))).ToList();
+                Assert.Equal(words.Count, words.Distinct().Count());
+                Assert.True(analytics.NoCanUseKeyPath.Contains(path) || words.Count == level.AllKeys.Count);
+            }
         }
         finally
         {
@@ -229,6 +252,10 @@ public class WordEngineTests
         resumed.Init(saved);
 
         Assert.Equal(saved, resumed.GetDataString());
+        Assert.Equal(saved, ((LevelInfo)level.Clone()).GetDataString());
+        LevelInfo unknown = new LevelInfo();
+        unknown.Init("99" + saved.Substring(saved.IndexOf('#')));
+        Assert.Equal(0, unknown.Id);
         Assert.Equal(new List<string> { "BEAR" }, Words(resumed.UsedKeys));
         Assert.Equal(1, WordHelper.GetLeveIDByContent(saved));
         Assert.False(WordHelper.CheckLevelContentEmpty(saved));

@@ -73,6 +73,8 @@ namespace SelbeRix.Word
             List<ContentInfo[]> keys = nextLevelData.Hint();
             if (keys != null && keys.Count > 0)
             {
+                // The keys used to reach this board, before the first hint's branch adds to currentPath.
+                List<ContentInfo[]> pathBefore = new List<ContentInfo[]>(currentPath);
                 for (int i = 0; i < keys.Count; i++)
                 {
                     if (i == 0)
@@ -84,11 +86,9 @@ namespace SelbeRix.Word
                     else
                     {
                         //备用路径
-                        List<ContentInfo[]> newCurrentPath = new List<ContentInfo[]>();
-                        // Each other hint starts a new path holding only that key; the key is
-                        // added again inside the recursive call, so such paths list their first
-                        // key twice.
-                        newCurrentPath.Add(keys[i]);
+                        // Each other hint starts a new path from the keys used so far; the
+                        // recursive call adds the hint itself.
+                        List<ContentInfo[]> newCurrentPath = new List<ContentInfo[]>(pathBefore);
                         UseKeyPath.Add(newCurrentPath);
                         UsePathKey(keys[i], nextLevelData, newCurrentPath);
                     }

@@ -171,7 +171,8 @@ namespace SelbeRix.Word
                 // three parts throws IndexOutOfRangeException.
                 string[] mapItems = mapStr.Split('#');
                 // Size, theme and the full key list come from the stored level with this id; only
-                // the board and the unused keys come from the string.
+                // the board and the unused keys come from the string. An id with no stored level
+                // loads nothing, as an empty string does.
                 LevelInfo info = WordDB.GetLevelInfo(int.Parse(mapItems[0]));
                 if (info!=null)
                 {
@@ -180,12 +181,10 @@ namespace SelbeRix.Word
                     Id = info.Id;
                     ThemeId = info.ThemeId;
                     ThemeName = info.ThemeName;
+                    var unsedKeys = WordJourneyTools.GetUnusedKeys(mapItems[2]);
+                    var maps = WordJourneyTools.GetMaps(mapItems[1]);
+                    levelCore.PlaceWords(MapX, MapY, Id, ThemeId, ThemeName, info.AllKeys, unsedKeys, maps,info.ReverseIndex);
                 }
-                var unsedKeys = WordJourneyTools.GetUnusedKeys(mapItems[2]);
-                var maps = WordJourneyTools.GetMaps(mapItems[1]);
-                // info is used here outside the null check, so an id with no stored level throws
-                // NullReferenceException.
-                levelCore.PlaceWords(MapX, MapY, Id, ThemeId, ThemeName, info.AllKeys, unsedKeys, maps,info.ReverseIndex);
             }
         }
 
@@ -399,9 +398,8 @@ namespace SelbeRix.Word
             levelInfo.ReverseIndex = this.ReverseIndex;
             levelInfo.levelCore=new JourneyFacade();
             var allkeys = new List<int[]>(this.AllKeys.ToArray());
-            // The copy starts with every key unused, built from AllKeys rather than UnusedKeys, so
-            // keys already used here are not carried over.
-            var unUsedKeys = new List<int[]>(this.AllKeys.ToArray());
+            // The copy keeps this level's unused keys, so keys already used here stay used.
+            var unUsedKeys = new List<int[]>(this.UnusedKeys.ToArray());
             var maps = new List<ContentInfo>();
             for (int i = 0; i < this.Maps.Count; i++)
             {

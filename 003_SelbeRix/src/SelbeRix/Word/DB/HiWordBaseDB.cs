@@ -57,10 +57,9 @@ namespace SelbeRix.Word.DB
                     //遍历表格中的数据 
                     for (int i = 2; i < wordContent.Length; i++)
                     {
-                        // RemoveEmptyEntries drops empty cells, so later columns move left when a
-                        // middle cell is blank. Split never returns null, so the check below
-                        // always passes.
-                        string[] wordInfo = wordContent[i].Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
+                        // Empty cells are kept, so every value stays in its column. Split never
+                        // returns null, so the check below always passes.
+                        string[] wordInfo = wordContent[i].Split(new char[] { ',' });
                         if (wordInfo != null)
                         {
                             lexiconInfo = new LexiconInfo(wordInfo);

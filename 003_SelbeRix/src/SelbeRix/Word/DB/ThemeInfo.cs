@@ -36,9 +36,9 @@ namespace SelbeRix.Word.DB {
                 // Blank or whitespace-only fields are skipped and go in neither list.
                 if (!string.IsNullOrEmpty(info[i].Trim()))
                 {
-                    // The lookup is by upper-cased word; a word missing from the base lexicon is
-                    // kept unchanged in InvalidWords.
-                    lexiconInfo = HiWordBaseDB.GetLexicon(info[i].ToUpper());
+                    // The lookup is by trimmed, upper-cased word; a word missing from the base
+                    // lexicon is kept unchanged in InvalidWords.
+                    lexiconInfo = HiWordBaseDB.GetLexicon(info[i].Trim().ToUpper());
                     if (lexiconInfo != null)
                     {
                         Words.Add(lexiconInfo);
