@@ -35,13 +35,18 @@ namespace SelbeRix.UI
 
         public void ZoomOut(int iterations = 15)
         {
+            this.iterations = iterations;
             StartCoroutine(AnimBlurIn());
         }
 
         public void CaptureTexture()
         {
             // Each capture builds a new material and new textures at the fixed 540x960 size,
-            // whatever the screen size is.
+            // whatever the screen size is. The previous capture's texture and material are freed.
+            if (m_OutputTexture != null)
+                m_OutputTexture.Release();
+            if (blurMaterial != null)
+                Destroy(blurMaterial);
             blurMaterial = new Material(m_BlurShader);
             m_OutputTexture = new RenderTexture((int)m_TextureSize.x, (int)m_TextureSize.y, 0, RenderTextureFormat.ARGB32);
             m_OutputTexture.autoGenerateMips = false;
@@ -64,6 +69,7 @@ namespace SelbeRix.UI
             m_CaptureCamera.targetTexture = null;
             enabled = true;
             // From here on, the blur passes read from and write back into the captured texture.
+            m_OutputTexture.Release();
             m_OutputTexture = m_SourceTexture;
             SetMaterialDirty();
         }
@@ -108,11 +114,21 @@ namespace SelbeRix.UI
                     Graphics.Blit(blurRT, m_OutputTexture, blurMaterial, 0);
                     blurRT.DiscardContents();
                     SetMaterialDirty();
-                    // Only one iteration runs per frame, so the blur visibly deepens over 15
-                    // frames.
+                    // Only one iteration runs per frame, so the blur visibly deepens over one
+                    // frame per iteration.
                     yield return null;
                 }
+                blurRT.Release();
             }
+        }
+
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            if (m_OutputTexture != null)
+                m_OutputTexture.Release();
+            if (blurMaterial != null)
+                Destroy(blurMaterial);
         }
 
         public override Texture mainTexture

@@ -69,17 +69,17 @@ namespace SelbeRix.UI
         }
 
         /// <summary>
-        /// Moves the position by the pivot change times the rect size. For example, going from
-        /// pivot x 0.5 to 1 on a 200-wide rect adds 100 to x.
+        /// Moves the position by the pivot change times the rect size, in the rect's own space, so
+        /// the rect stays in place. For example, going from pivot x 0.5 to 1 on an unscaled 200-wide
+        /// rect adds 100 to x.
         /// </summary>
         public static void MovePivot(this RectTransform transform, Vector2 newPivot)
         {
             var size = transform.rect;
 
             var pivotOffset = newPivot - transform.pivot;
-            var pos = transform.position;
-            transform.position = new Vector3(pos.x + (pivotOffset.x * size.width),
-                pos.y + (pivotOffset.y * size.height));
+            transform.position = transform.TransformPoint(new Vector3(pivotOffset.x * size.width,
+                pivotOffset.y * size.height));
             transform.pivot = newPivot;
         }
 

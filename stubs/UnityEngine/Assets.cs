@@ -41,7 +41,12 @@ namespace UnityEngine
         {
             this.width = width; this.height = height; this.format = format;
         }
-        public bool Create() { return true; }
+        /// <summary>Render textures created and not yet released, to show a leak.</summary>
+        public static int createdCount { get; private set; }
+        bool m_Created;
+        public bool Create() { if (!m_Created) { m_Created = true; createdCount++; } return true; }
+        public bool IsCreated() { return m_Created; }
+        public void Release() { if (m_Created) { m_Created = false; createdCount--; } }
         public void DiscardContents() { }
     }
 

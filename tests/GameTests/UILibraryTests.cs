@@ -3,7 +3,8 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
 
-/// <summary>Job 20, the SelbeRix.UI library: the loading bar's cancel rule and an EffectHelper transition.</summary>
+/// <summary>Job 20, the SelbeRix.UI library: the loading bar's cancel rule, an EffectHelper transition, the blur
+/// overlay's render textures and MovePivot.</summary>
 [Collection("engine")]
 public class UILibraryTests
 {
@@ -58,5 +59,40 @@ public class UILibraryTests
         EngineLoop.Run(0.5f);
         Assert.Equal(0f, view.localPosition.x);
         Assert.Equal(1, done);
+    }
+
+    [Fact]
+    public void BlurOverlay_KeepsOnlyTheShownTexture_AndReleasesItOnExit()
+    {
+        ViewManager mgr = NewUIRoot();
+        GameObject go = new GameObject("BlurModalOverlay");
+        go.transform.SetParent(mgr.GetLayer(LayerName.Popup), false);
+        BlurModalOverlay overlay = go.AddComponent<BlurModalOverlay>();
+        overlay.SetViewManager(mgr);
+        EngineLoop.Step();
+        int before = RenderTexture.createdCount;
+
+        overlay.Enter();
+        EngineLoop.Run(1f);
+        overlay.Enter();
+        EngineLoop.Run(1f);
+        Assert.Equal(before + 1, RenderTexture.createdCount);
+        overlay.Exit();
+        EngineLoop.Run(1f);
+        Assert.Equal(before, RenderTexture.createdCount);
+    }
+
+    [Fact]
+    public void MovePivot_KeepsTheRectInPlace_UnderAScaledParent()
+    {
+        RectTransform parent = new GameObject("Canvas").AddComponent<RectTransform>();
+        parent.localScale = new Vector3(2f, 2f, 1f);
+        RectTransform rect = new GameObject("Panel").AddComponent<RectTransform>();
+        rect.SetParent(parent, false);
+        rect.sizeDelta = new Vector2(200f, 100f);
+        rect.localPosition = new Vector3(10f, 20f, 5f);
+
+        rect.MovePivot(new Vector2(1f, 0f));
+        Assert.Equal(new Vector3(110f, -30f, 5f), rect.localPosition);
     }
 }
