@@ -45,7 +45,6 @@ namespace UnityEngine
         public static int createdCount { get; private set; }
         bool m_Created;
         public bool Create() { if (!m_Created) { m_Created = true; createdCount++; } return true; }
-        public bool IsCreated() { return m_Created; }
         public void Release() { if (m_Created) { m_Created = false; createdCount--; } }
         public void DiscardContents() { }
     }
