@@ -62,7 +62,7 @@ namespace SelbeRix.UI
                 // second, about 1.2 s per turn.
                 float delta = m_Speed * Time.deltaTime * 60f;
                 // CCW (value 0) adds to z and CW subtracts from it.
-                currAngle.z = (int)m_Orientation == 0 ? (currAngle.z + delta) : (currAngle.z - delta);
+                currAngle.z = m_Orientation == Orientation.CCW ? (currAngle.z + delta) : (currAngle.z - delta);
                 // A turn ends after a full revolution in either direction, and the angle snaps
                 // back to 0.
                 if (currAngle.z >= 360f || currAngle.z <= -360)
