@@ -39,7 +39,7 @@ namespace SelbeRix.UI
                 }
             }
 
-            if (etype.ToLower().Contains("custom"))
+            if (etype.Contains("custom"))
             {
                 return Ease.INTERNAL_Custom;
             }
