@@ -28,7 +28,7 @@ namespace SelbeRix.UI
         private Sprite m_Mask;
         public Sprite mask { get { return m_Mask; } }
 
-        const string BuildSettingsAssetName = "UISettings";
+        const string SettingsAssetName = "UISettings";
 
         static UISettings instance;
         public static UISettings Instance
@@ -39,7 +39,7 @@ namespace SelbeRix.UI
                 {
                     // Loaded on first access and then cached. Throws when no such asset exists
                     // under a Resources folder.
-                    instance = Resources.Load(BuildSettingsAssetName) as UISettings;
+                    instance = Resources.Load(SettingsAssetName) as UISettings;
 
                     if (instance == null)
                     {
