@@ -28,16 +28,16 @@ namespace SelbeRix.UI
             return t.gameObject.GetAddCanvasGroup();
         }
 
-        public static void SetLocalPosX(this Transform g, float PosX)
+        public static void SetLocalPosX(this Transform t, float PosX)
         {
-            Vector3 pos = g.localPosition;
-            g.localPosition = new Vector3(PosX, pos.y, pos.z);
+            Vector3 pos = t.localPosition;
+            t.localPosition = new Vector3(PosX, pos.y, pos.z);
         }
 
-        public static void SetLocalPosY(this Transform g, float PosY)
+        public static void SetLocalPosY(this Transform t, float PosY)
         {
-            Vector3 pos = g.localPosition;
-            g.localPosition = new Vector3(pos.x, PosY, pos.z);
+            Vector3 pos = t.localPosition;
+            t.localPosition = new Vector3(pos.x, PosY, pos.z);
         }
 
         public static void SetColorAlpha(this Image    img, float alpha)
