@@ -94,7 +94,7 @@ namespace SelbeRix.UI
                     float u = i * Mathf.PI / 4.0f / iterations;
                     Vector2 offsetUnit = new Vector2(Mathf.Sin(u), Mathf.Cos(u)) * offset;
 
-                    // Stretches the offset along the longer side. For 540x960 the scale is
+                    // Stretches the offset along the shorter side. For 540x960 the scale is
                     // (960/540, 1), about (1.78, 1).
                     Vector2 scale = m_TextureSize.x > m_TextureSize.y ? new Vector2(1.0f, 1.0f / m_TextureSize.y * m_TextureSize.x) : new Vector2(1.0f / m_TextureSize.x * m_TextureSize.y, 1);
 
