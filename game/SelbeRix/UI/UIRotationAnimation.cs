@@ -61,7 +61,7 @@ namespace SelbeRix.UI
                 // Speed is in degrees per frame at 60 fps. A speed of 5 gives 300 degrees per
                 // second, about 1.2 s per turn.
                 float delta = m_Speed * Time.deltaTime * 60f;
-                // CCW (value 0) adds to z and CW subtracts from it.
+                // CCW adds to z and CW subtracts from it.
                 currAngle.z = m_Orientation == Orientation.CCW ? (currAngle.z + delta) : (currAngle.z - delta);
                 // A turn ends after a full revolution in either direction, and the angle snaps
                 // back to 0.
