@@ -19,11 +19,11 @@ namespace JourneyBridge
 {
     /// <summary>
     /// Wraps a WordJourneyService. PlaceWords must run first; otherwise every other member
-    /// dereferences a null GetService.
+    /// dereferences a null Service.
     /// </summary>
     class JourneyFacade : IWordMapBuilder
     {
-        public WordJourneyService GetService { get; private set; }
+        public WordJourneyService Service { get; private set; }
         /// <summary>
         /// 根据MapInfo的参数初始化一个新的地图
         /// </summary>
@@ -44,11 +44,11 @@ namespace JourneyBridge
             // Each call replaces the service, which drops any history the previous one held.
             MapInfo mapInfo = new MapInfo(width, height, allKeyList, usedKeyList, contentInfos, owned_unit_ids,false);
 
-            this.GetService = new WordJourneyService(mapInfo);
+            this.Service = new WordJourneyService(mapInfo);
         }
 
         public void Clear() {
-            GetService.Clear();
+            Service.Clear();
         }
 
         /// <summary>
@@ -63,7 +63,7 @@ namespace JourneyBridge
             // With no hint groups this returns an empty list and does not call Hint.
             if (keyList != null && keyList.Count>0)
             { 
-                result= ExtendMapInfo.Hint(GetService.CurrentMapInfo, keyList);
+                result= ExtendMapInfo.Hint(Service.CurrentMapInfo, keyList);
             }
             return result;
         }
@@ -73,7 +73,7 @@ namespace JourneyBridge
         /// </summary>
         /// <returns></returns>
         public List<ContentInfo[]> GetContents() {
-            return ExtendMapInfo.Hint(GetService.CurrentMapInfo);
+            return ExtendMapInfo.Hint(Service.CurrentMapInfo);
         }
 
         /// <summary>
@@ -82,7 +82,7 @@ namespace JourneyBridge
         /// <param name="word"></param>
         /// <returns></returns>
         public List<ContentInfo[]> GetContents(string word) {
-            return ExtendMapInfo.Hint(GetService.CurrentMapInfo, word);
+            return ExtendMapInfo.Hint(Service.CurrentMapInfo, word);
         }
 
         /// <summary>
@@ -92,7 +92,7 @@ namespace JourneyBridge
         /// <param name="centerY"></param>
         /// <param name="total"></param>
         public void SetPosition(float centerX,float centerY,int total) {
-            GetService.ShuffleMap(centerX, centerY, total);
+            Service.ShuffleMap(centerX, centerY, total);
         }
         /// <summary>
         /// 绿灯： 
@@ -102,7 +102,7 @@ namespace JourneyBridge
         /// <returns></returns>
         public bool  CanPlaceWord( int[] path) {
             // The trim runs after every attempt, whether or not the key was accepted.
-            bool bResult = GetService.UseKey(path);
+            bool bResult = Service.UseKey(path);
             // 获得完整地图上点集
             trimMap();
             return bResult;
@@ -115,7 +115,7 @@ namespace JourneyBridge
         /// <returns></returns>
         public bool CanPlaceWord(TileInfo[] path)
         {
-            bool bResult = GetService.UseKey(path);
+            bool bResult = Service.UseKey(path);
             // 获得完整地图上点集
             trimMap();
             return bResult;
@@ -133,36 +133,36 @@ namespace JourneyBridge
         /// </summary>
         public bool ContainsWord(int[] path)
         {
-            return GetService.TryUseKey(path);
+            return Service.TryUseKey(path);
         }
         public bool ContainsWord(TileInfo[] path)
         {
             // Converts the tiles to unit ids on the current map before the check, so the result
             // depends on where the content sits right now.
-            int[] idArray= ExtendMapInfo.GetUnitIdArray(GetService.CurrentMapInfo, path);
-           return  GetService.TryUseKey(idArray);
+            int[] idArray= ExtendMapInfo.GetUnitIdArray(Service.CurrentMapInfo, path);
+           return  Service.TryUseKey(idArray);
             
         }
 
 
         public List<int[]> WordPlacements
         {
-            get { return GetService.CurrentMapInfo.AllKeyList; }
+            get { return Service.CurrentMapInfo.AllKeyList; }
         }
         public List<int[]> BlockedTiles
         {
-            get { return GetService.CurrentMapInfo.UsedKeyList; }
+            get { return Service.CurrentMapInfo.UsedKeyList; }
         }
         public List<int[]> UnusedKeyList
         {
-            get { return GetService.CurrentMapInfo.UnusedKeyList; }
+            get { return Service.CurrentMapInfo.UnusedKeyList; }
         }
         /// <summary>
         /// 获取TempMap的mapinfo
         /// </summary>
         public MapInfo Map
         {
-            get { return GetService.CurrentMapInfo; }
+            get { return Service.CurrentMapInfo; }
         }
 
         /// <summary>
@@ -171,14 +171,14 @@ namespace JourneyBridge
         /// <returns></returns>
         public string GetCurrentMapString2()
         {
-            return GetService.GetCurrentMapString();
+            return Service.GetCurrentMapString();
         }
         /// <summary>
         /// 回退操作
         /// </summary>
         /// <returns></returns>
         public bool IsComplete() {
-            return GetService.GoBack();
+            return Service.GoBack();
         }
 
         /// <summary>
@@ -191,9 +191,9 @@ namespace JourneyBridge
         public void AddContent(TileInfo firstTile,int[] unitIds,IAddContentPolicy insertPolicy,bool isReverse) {
             // An add that fails the CheckTileCanAdd check is skipped without any signal to the
             // caller.
-            if (GetService.CheckTileCanAdd(firstTile))
+            if (Service.CheckTileCanAdd(firstTile))
             {
-                GetService.AddKey(firstTile, unitIds, insertPolicy, isReverse);
+                Service.AddKey(firstTile, unitIds, insertPolicy, isReverse);
 
             }
         }
@@ -202,28 +202,28 @@ namespace JourneyBridge
         /// This returns CheckTileCanAdd directly, so true means the tile accepts content.
         /// </summary>
         public bool IsTileUsed(TileInfo firstTile) {
-            return GetService.CheckTileCanAdd(firstTile);
+            return Service.CheckTileCanAdd(firstTile);
         }
 
         /// <summary>
         /// 对地图进行Trim操作
         /// </summary>
         public void trimMap() {
-            ExtendMapInfo.MapTrim(GetService.CurrentMapInfo);
+            ExtendMapInfo.MapTrim(Service.CurrentMapInfo);
         }
         /// <summary>
         /// 获取当前地图的统计信息
         /// </summary>
         /// <returns></returns>
         public MapAnalyticsData GetAnalytics() {
-            return GetService.GetMapAnalytics(Map);
+            return Service.GetMapAnalytics(Map);
         }
         /// <summary>
         /// 拆词：字母词语的第一个TileInfo集合
         /// </summary>
         /// <returns></returns>
         public List<TileInfo> GetTiles() {
-            return GetService.GetFirstTile();
+            return Service.GetFirstTile();
         }
         /// <summary>
         /// RedLight 根据当前地图上的词汇，获取红点提示
@@ -231,7 +231,7 @@ namespace JourneyBridge
         /// <returns></returns>
         public List<List<int[]>> GetTileGroups()
         {
-            return GetService.GetMapHintKeysByCurrnetStep();
+            return Service.GetMapHintKeysByCurrnetStep();
         }
         /// <summary>
         /// 获取带步数提示的信息
@@ -241,7 +241,7 @@ namespace JourneyBridge
 
             // Returns the service's own list, not a copy, so changes by the caller affect the step
             // history.
-            return GetService.stepInfos;
+            return Service.stepInfos;
         }
     }
 }
