@@ -29,20 +29,20 @@ namespace JourneyBridge
         /// </summary>
         /// <param name="width"></param>
         /// <param name="height"></param>
-        /// <param name="clolrCount"></param>
-        /// <param name="difficultyLevel"></param>
-        /// <param name="mapString"></param>
+        /// <param name="levelId"></param>
+        /// <param name="themeId"></param>
+        /// <param name="themeName"></param>
         /// <param name="allKeyList"></param>
-        /// <param name="usedKeyList"></param>
+        /// <param name="unusedKeyList"></param>
         /// <param name="contentInfos"></param>
-        /// <param name="owned_unit_ids"></param>
-        public void PlaceWords(int width, int height, int clolrCount, int difficultyLevel, string mapString,
+        /// <param name="reverseIndex"></param>
+        public void PlaceWords(int width, int height, int levelId, int themeId, string themeName,
             List<int[]> allKeyList,
-            List<int[]> usedKeyList,
-           List<ContentInfo> contentInfos, List<int> owned_unit_ids) {
+            List<int[]> unusedKeyList,
+           List<ContentInfo> contentInfos, List<int> reverseIndex) {
 
             // Each call replaces the service, which drops any history the previous one held.
-            MapInfo mapInfo = new MapInfo(width, height, allKeyList, usedKeyList, contentInfos, owned_unit_ids,false);
+            MapInfo mapInfo = new MapInfo(width, height, allKeyList, unusedKeyList, contentInfos, reverseIndex,false);
 
             this.Service = new WordJourneyService(mapInfo);
         }

@@ -6,10 +6,10 @@ namespace SelbeRix.Word.Building
     internal interface IWordMapBuilder
     {
         /// <summary>
-        /// Takes the target word, its placements, blocked tiles and contents as parallel inputs,
-        /// and the grid size and origin that frame them.
+        /// Takes the board size, the level's id and theme, its keys, the keys still unused, the
+        /// board's cells and the indexes of the words placed reversed.
         /// </summary>
-        void PlaceWords(int columns, int rows, int originX, int originY, string word, List<int[]> placements, List<int[]> blockedTiles, List<ContentInfo> contents, List<int> wordIndices);
+        void PlaceWords(int mapX, int mapY, int levelId, int themeId, string themeName, List<int[]> allKeys, List<int[]> unusedKeys, List<ContentInfo> contents, List<int> reverseIndex);
 
         void SetPosition(float x, float y, int index);
 
