@@ -56,7 +56,7 @@ namespace JourneyBridge
         /// </summary>
         /// <returns></returns>
         public List<ContentInfo[]> GetAllContents() {
-            List<List<int[]>> keyList = GetTileGroups();
+            List<List<int[]>> keyList = GetClearancePaths();
 
             //父结点为词语集合，子结点为字母集合
             List<ContentInfo[]> result = new List<ContentInfo[]>();
@@ -88,11 +88,11 @@ namespace JourneyBridge
         /// <summary>
         /// 重置方法，带参数，打乱多少游戏字母
         /// </summary>
-        /// <param name="centerX"></param>
-        /// <param name="centerY"></param>
-        /// <param name="total"></param>
-        public void SetPosition(float centerX,float centerY,int total) {
-            Service.ShuffleMap(centerX, centerY, total);
+        /// <param name="minDeadRate"></param>
+        /// <param name="maxDeadRate"></param>
+        /// <param name="tries"></param>
+        public void Shuffle(float minDeadRate,float maxDeadRate,int tries) {
+            Service.ShuffleMap(minDeadRate, maxDeadRate, tries);
         }
         /// <summary>
         /// 绿灯： 
@@ -100,7 +100,7 @@ namespace JourneyBridge
         /// </summary>
         /// <param name="path"></param>
         /// <returns></returns>
-        public bool  CanPlaceWord( int[] path) {
+        public bool  UseKey( int[] path) {
             // The trim runs after every attempt, whether or not the key was accepted.
             bool bResult = Service.UseKey(path);
             // 获得完整地图上点集
@@ -113,18 +113,18 @@ namespace JourneyBridge
         /// </summary>
         /// <param name="path"></param>
         /// <returns></returns>
-        public bool CanPlaceWord(TileInfo[] path)
+        public bool UseKey(TileInfo[] path)
         {
             bool bResult = Service.UseKey(path);
             // 获得完整地图上点集
             trimMap();
             return bResult;
         }
-        public int GetWordIndex(string score)
+        public int GetWordIndex(string word)
         {
             return 0;
         }
-        public int GetWordLength(string score)
+        public int GetWordLength(string word)
         {
             return 0;
         }
@@ -145,11 +145,11 @@ namespace JourneyBridge
         }
 
 
-        public List<int[]> WordPlacements
+        public List<int[]> AllKeyList
         {
             get { return Service.CurrentMapInfo.AllKeyList; }
         }
-        public List<int[]> BlockedTiles
+        public List<int[]> UsedKeyList
         {
             get { return Service.CurrentMapInfo.UsedKeyList; }
         }
@@ -177,7 +177,7 @@ namespace JourneyBridge
         /// 回退操作
         /// </summary>
         /// <returns></returns>
-        public bool IsComplete() {
+        public bool GoBack() {
             return Service.GoBack();
         }
 
@@ -201,7 +201,7 @@ namespace JourneyBridge
         /// <summary>
         /// This returns CheckTileCanAdd directly, so true means the tile accepts content.
         /// </summary>
-        public bool IsTileUsed(TileInfo firstTile) {
+        public bool CheckTileCanAdd(TileInfo firstTile) {
             return Service.CheckTileCanAdd(firstTile);
         }
 
@@ -229,7 +229,7 @@ namespace JourneyBridge
         /// RedLight 根据当前地图上的词汇，获取红点提示
         /// </summary>
         /// <returns></returns>
-        public List<List<int[]>> GetTileGroups()
+        public List<List<int[]>> GetClearancePaths()
         {
             return Service.GetMapHintKeysByCurrnetStep();
         }

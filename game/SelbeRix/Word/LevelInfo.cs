@@ -89,7 +89,7 @@ namespace SelbeRix.Word
         {
             get
             {
-                return levelCore.WordPlacements;
+                return levelCore.AllKeyList;
             }
         }
 
@@ -100,7 +100,7 @@ namespace SelbeRix.Word
         {
             get
             {
-                return levelCore.BlockedTiles;
+                return levelCore.UsedKeyList;
             }
         }
 
@@ -195,8 +195,8 @@ namespace SelbeRix.Word
         /// <returns>使用成功，返回true；其他 返回false</returns>
         public bool UseKey(int[] unitIdList)
         {
-            // The result of levelCore.CanPlaceWord is passed straight back as the success value.
-            return levelCore.CanPlaceWord(unitIdList);
+            // The result of levelCore.UseKey is passed straight back as the success value.
+            return levelCore.UseKey(unitIdList);
         }
 
          
@@ -208,7 +208,7 @@ namespace SelbeRix.Word
         public bool UseKey(ContentInfo[] keyContent)
         {
             int[] unitIdList = WordJourneyTools.GetUnitIdArray(keyContent);
-            return levelCore.CanPlaceWord(unitIdList);
+            return levelCore.UseKey(unitIdList);
         }
 
 
@@ -219,7 +219,7 @@ namespace SelbeRix.Word
         /// <returns>使用成功，返回true；其他 返回false</returns>
         public bool UseKey(TileInfo[] tileInfos)
         {
-            return levelCore.CanPlaceWord(tileInfos);
+            return levelCore.UseKey(tileInfos);
         }
 
         /// <summary>
@@ -230,7 +230,7 @@ namespace SelbeRix.Word
         /// <param name="shuffleCount">Shuffle刷新计数</param>
         public void Shuffle(float shuffleNoKeyRateMin,float shuffleNoKeyRateMax,int shuffleCount)
         {
-            levelCore.SetPosition(shuffleNoKeyRateMin, shuffleNoKeyRateMax, shuffleCount);
+            levelCore.Shuffle(shuffleNoKeyRateMin, shuffleNoKeyRateMax, shuffleCount);
         }
 
 
@@ -269,7 +269,7 @@ namespace SelbeRix.Word
         /// <returns></returns>
         public List<List<int[]>> GetAllClearancePath()
         {
-            return levelCore.GetTileGroups();
+            return levelCore.GetClearancePaths();
         }
 
 
@@ -367,8 +367,8 @@ namespace SelbeRix.Word
         /// <returns></returns>
         public bool GoBack()
         {
-            // Returns whatever levelCore.IsComplete reports.
-            return levelCore.IsComplete();
+            // Returns whatever levelCore.GoBack reports.
+            return levelCore.GoBack();
         }
 
 

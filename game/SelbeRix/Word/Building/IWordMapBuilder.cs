@@ -11,22 +11,22 @@ namespace SelbeRix.Word.Building
         /// </summary>
         void PlaceWords(int mapX, int mapY, int levelId, int themeId, string themeName, List<int[]> allKeys, List<int[]> unusedKeys, List<ContentInfo> contents, List<int> reverseIndex);
 
-        void SetPosition(float x, float y, int index);
+        void Shuffle(float minDeadRate, float maxDeadRate, int tries);
 
-        List<int[]> WordPlacements { get; }
+        List<int[]> AllKeyList { get; }
 
-        List<int[]> BlockedTiles { get; }
+        List<int[]> UsedKeyList { get; }
 
         List<int[]> UnusedKeyList { get; }
 
         MapInfo Map { get; }
 
         /// <summary>
-        /// Checks a placement given as unit ids; the overload below checks one given as tiles.
+        /// Uses a key given as unit ids; the overload below takes one given as tiles.
         /// </summary>
-        bool CanPlaceWord(int[] unitIds);
+        bool UseKey(int[] unitIds);
 
-        bool CanPlaceWord(TileInfo[] tiles);
+        bool UseKey(TileInfo[] tiles);
 
         bool ContainsWord(int[] unitIds);
 
@@ -44,7 +44,7 @@ namespace SelbeRix.Word.Building
 
         void Clear();
 
-        bool IsComplete();
+        bool GoBack();
 
         List<TileInfo> GetTiles();
 
@@ -55,11 +55,11 @@ namespace SelbeRix.Word.Building
         /// </summary>
         void AddContent(TileInfo tile, int[] unitIds, IAddContentPolicy policy, bool isReverse);
 
-        bool IsTileUsed(TileInfo tile);
+        bool CheckTileCanAdd(TileInfo tile);
 
         MapAnalyticsData GetAnalytics();
 
-        List<List<int[]>> GetTileGroups();
+        List<List<int[]>> GetClearancePaths();
 
         List<StepInfo> GetSteps();
     }
