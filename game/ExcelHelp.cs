@@ -364,8 +364,7 @@ public class ExcelHelp
             tempLevelInfo.Init(levelBuilderInfo.MapX, levelBuilderInfo.MapY, levelBuilderInfo.Id, levelBuilderInfo.TheamId, levelBuilderInfo.ThemeName, randomResult, null, tempLevelInfo.ReverseIndex);
             // StalemateRatio is a percentage passed as a fraction, so 30 becomes 0.3.
             tempLevelInfo.Shuffle(0, levelBuilderInfo.StalemateRatio / 100f, 100);
-            LevelInfo resultLevelInfo = tempLevelInfo;
-            return resultLevelInfo.GetDataString();
+            return tempLevelInfo.GetDataString();
         }
         else
         {
@@ -458,13 +457,12 @@ public class ExcelHelp
         {
             if (levelBuilderInfoList != null && levelBuilderInfoList.Count > 0)
             {
-                List<LevelBuilderInfo> myLevelBuilderInfoList = levelBuilderInfoList;
-                for (int i = 0; i < myLevelBuilderInfoList.Count; i++)
+                for (int i = 0; i < levelBuilderInfoList.Count; i++)
                 {
                     ThemeInfo themeLexiconInfo = null;
                     for (int j = 0; j < themeLexiconInfoList.Count; j++)
                     {
-                        if (themeLexiconInfoList[j].Id == myLevelBuilderInfoList[i].Id)
+                        if (themeLexiconInfoList[j].Id == levelBuilderInfoList[i].Id)
                         {
                             themeLexiconInfo = themeLexiconInfoList[j];
                             break;

@@ -42,16 +42,13 @@ public class LexiconInfo
                     word = item;
                     break;
                 case 1:
-                    int len = TryParseInt(item);
-                    length = len;
+                    length = TryParseInt(item);
                     break;
                 case 2:
-                    int black = TryParseInt(item);
-                    inBlackWord = black;
+                    inBlackWord = TryParseInt(item);
                     break;
                 case 3:
-                    float coca = TryParseFloat(item);
-                    cocaInAll = coca;
+                    cocaInAll = TryParseFloat(item);
                     break;
             }
         }
@@ -138,16 +135,13 @@ public class LexiconItemInfo
                     word = item;
                     break;
                 case 1:
-                    int len = TryParseInt(item);
-                    length = len;
+                    length = TryParseInt(item);
                     break;
                 case 2:
-                    int black = TryParseInt(item);
-                    inBlackWord = black;
+                    inBlackWord = TryParseInt(item);
                     break;
                 case 3:
-                    float coca = TryParseFloat(item);
-                    cocaInAll = coca;
+                    cocaInAll = TryParseFloat(item);
                     break;
             }
         }

@@ -13,9 +13,7 @@ namespace SelbeRix.Word.WordJourney
         {
             for (int j = 0; j < unitIds.Length; j++)
             {
-                TileInfo tileInfo = null;
-
-                tileInfo = new TileInfo() { X = firstTile.X + j, Y = firstTile.Y };
+                TileInfo tileInfo = new TileInfo() { X = firstTile.X + j, Y = firstTile.Y };
 
 
                 ContentInfo contentInfo = new ContentInfo();

@@ -14,9 +14,7 @@ namespace SelbeRix.Word.WordJourney
         {
             for (int j = 0; j < unitIds.Length; j++)
             {
-                TileInfo tileInfo = null;
-
-                tileInfo = new TileInfo() { X = firstTile.X, Y = firstTile.Y + j };
+                TileInfo tileInfo = new TileInfo() { X = firstTile.X, Y = firstTile.Y + j };
 
 
                 ContentInfo contentInfo = new ContentInfo();
