@@ -572,17 +572,17 @@ public class ExcelHelp
                     {
                         index = random.Next(lexiconList.Count);
                         bool canAdd = true;
-                        int x = 0;
+                        int redraws = 0;
                         // Gives up on this slot after 11 redraws that all hit existing words.
                         while (resultWords.Contains(lexiconList[index].word))//单词已经在列表中则让循环持续
                         {
-                            if (x > 10)
+                            if (redraws > 10)
                             {
                                 canAdd = false;
                                 break;
                             }
                             index = random.Next(lexiconList.Count);
-                            x++;
+                            redraws++;
                         }
                         //最多进行10次查找，否则放弃添加
                         if (canAdd) resultWords.Add(lexiconList[index].word);

@@ -49,14 +49,14 @@ public class ThemeSubItem : MonoBehaviour
         compulsoryToggle.onValueChanged.RemoveListener(OnValueChanged_IsCompulsoryToggle);
     }
 
-    void OnValueChanged_IsReverseAction(bool arg0)
+    void OnValueChanged_IsReverseAction(bool isOn)
     {
-        gridItemInfo.isReverse = arg0;
+        gridItemInfo.isReverse = isOn;
         Debug.LogError("Check gridItemInfo: " + gridItemInfo);
     }
 
-    void OnValueChanged_IsCompulsoryToggle(bool arg0)
+    void OnValueChanged_IsCompulsoryToggle(bool isOn)
     {
-        gridItemInfo.isCompulsory = arg0;
+        gridItemInfo.isCompulsory = isOn;
     }
 }

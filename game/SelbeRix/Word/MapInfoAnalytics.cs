@@ -21,7 +21,7 @@ namespace SelbeRix.Word
         /// <returns></returns>
         public float GetNoKeyRateByStep(int step)
         {
-            int num = 0;
+            int noKeyCount = 0;
             if (UseKeyPathRecoderList != null && UseKeyPathRecoderList.Count > 0)
             {
                 for (int i = 0; i < UseKeyPathRecoderList.Count; i++)
@@ -30,12 +30,12 @@ namespace SelbeRix.Word
                     // clean or end later are not counted.
                     if (UseKeyPathRecoderList[i].step <= step && UseKeyPathRecoderList[i].isNokey)
                     {
-                        num++;
+                        noKeyCount++;
                     }
                 }
                 // The divisor is all recorded paths, not just those up to the step, so for example
                 // 3 early dead ends among 12 paths gives 0.25.
-                return (float)num / (float)UseKeyPathRecoderList.Count;
+                return (float)noKeyCount / (float)UseKeyPathRecoderList.Count;
             }
             else
             {
@@ -198,16 +198,16 @@ namespace SelbeRix.Word
         /// <summary>
         /// 根据提示更新地图
         /// </summary>
-        /// <param name="a"></param>
-        /// <param name="b"></param>
-        private void UseKeyInMapInfo(MapInfo a, ContentInfo[] b)
+        /// <param name="mapInfo"></param>
+        /// <param name="keyContents"></param>
+        private void UseKeyInMapInfo(MapInfo mapInfo, ContentInfo[] keyContents)
         {
             // Only the first matching unused key entry is moved to the used list.
-            int[] UseIDs = ExtendMapInfo.GetKeyInUnusedKeys(a, b)[0];
-            RemoveKeysInMapInfo(a, b);
-            a.UsedKeyList.Add(UseIDs);
-            a.UnusedKeyList.Remove(UseIDs);
-            a.Trim();
+            int[] usedKey = ExtendMapInfo.GetKeyInUnusedKeys(mapInfo, keyContents)[0];
+            RemoveKeysInMapInfo(mapInfo, keyContents);
+            mapInfo.UsedKeyList.Add(usedKey);
+            mapInfo.UnusedKeyList.Remove(usedKey);
+            mapInfo.Trim();
         }
 
         /// <summary>
