@@ -38,10 +38,10 @@ namespace SelbeRix.Word.WordJourney
 
         }
 
-        private void AddContent(MapInfo mapInfo, TileInfo firstTile, ContentInfo contentInfo)
+        private void AddContent(MapInfo mapInfo, TileInfo tile, ContentInfo contentInfo)
         {
             //判断内容放在中心点左右侧
-            if (firstTile.X <= mapInfo.Center)
+            if (tile.X <= mapInfo.Center)
             {
                 //是否有多余内容
                 if (mapInfo.CurrentMapContentList != null && mapInfo.CurrentMapContentList.Count > 0)
@@ -50,8 +50,8 @@ namespace SelbeRix.Word.WordJourney
                     {
                         // Left side: everything at this column or further left, and at or above
                         // the letter's Y, shifts left one column.
-                        if (mapInfo.CurrentMapContentList[i].X <= firstTile.X
-                            && firstTile.Y <= mapInfo.CurrentMapContentList[i].Y)
+                        if (mapInfo.CurrentMapContentList[i].X <= tile.X
+                            && tile.Y <= mapInfo.CurrentMapContentList[i].Y)
                         {
                             mapInfo.MoveContentInfo(mapInfo.CurrentMapContentList[i], Direction.Left, 1);
                         }
@@ -67,15 +67,15 @@ namespace SelbeRix.Word.WordJourney
                     {
                         // Right side: everything at this column or further right, and at or above
                         // the letter's Y, shifts right one column.
-                        if (firstTile.X <= mapInfo.CurrentMapContentList[i].X
-                            && firstTile.Y <= mapInfo.CurrentMapContentList[i].Y)
+                        if (tile.X <= mapInfo.CurrentMapContentList[i].X
+                            && tile.Y <= mapInfo.CurrentMapContentList[i].Y)
                         {
                             mapInfo.MoveContentInfo(mapInfo.CurrentMapContentList[i], Direction.Right, 1);
                         }
                     }
                 }
             }
-            ExtendMapInfo.AddContentToTileInfo(mapInfo, firstTile, contentInfo);
+            ExtendMapInfo.AddContentToTileInfo(mapInfo, tile, contentInfo);
 
         }
     }

@@ -36,7 +36,7 @@ namespace SelbeRix.Word.WordJourney
             }
         }
 
-        private void AddContent(MapInfo mapInfo, TileInfo firstTile, ContentInfo contentInfo) {
+        private void AddContent(MapInfo mapInfo, TileInfo tile, ContentInfo contentInfo) {
             if (mapInfo.CurrentMapContentList != null && mapInfo.CurrentMapContentList.Count > 0) {
 
                 for (int i = 0; i < mapInfo.CurrentMapContentList.Count; i++)
@@ -44,14 +44,14 @@ namespace SelbeRix.Word.WordJourney
                     // Before each letter is placed, every existing content in the same column at
                     // or above its Y is shifted up one, so the tile is free when the letter lands
                     // there.
-                    if (firstTile.X == mapInfo.CurrentMapContentList[i].X
-                        && firstTile.Y <= mapInfo.CurrentMapContentList[i].Y)
+                    if (tile.X == mapInfo.CurrentMapContentList[i].X
+                        && tile.Y <= mapInfo.CurrentMapContentList[i].Y)
                     {
                         mapInfo.MoveContentInfo(mapInfo.CurrentMapContentList[i], Direction.Up, 1);
                     }
                 }
             }
-            ExtendMapInfo.AddContentToTileInfo(mapInfo, firstTile, contentInfo);
+            ExtendMapInfo.AddContentToTileInfo(mapInfo, tile, contentInfo);
         }
     }
 }

@@ -35,7 +35,7 @@ namespace SelbeRix.Word.WordJourney
             }
         }
 
-        private void AddContent(MapInfo mapInfo, TileInfo firstTile, ContentInfo contentInfo)
+        private void AddContent(MapInfo mapInfo, TileInfo tile, ContentInfo contentInfo)
         {
             if (mapInfo.CurrentMapContentList != null && mapInfo.CurrentMapContentList.Count > 0)
             {
@@ -45,14 +45,14 @@ namespace SelbeRix.Word.WordJourney
                     // Every earlier content in this column at or above the new Y moves up one.
                     // This includes letters of the same word placed on earlier passes, which keeps
                     // the stack contiguous.
-                    if (firstTile.X == mapInfo.CurrentMapContentList[i].X
-                        && firstTile.Y <= mapInfo.CurrentMapContentList[i].Y)
+                    if (tile.X == mapInfo.CurrentMapContentList[i].X
+                        && tile.Y <= mapInfo.CurrentMapContentList[i].Y)
                     {
                         mapInfo.MoveContentInfo(mapInfo.CurrentMapContentList[i], Direction.Up, 1);
                     }
                 }
             }
-            ExtendMapInfo.AddContentToTileInfo(mapInfo, firstTile, contentInfo);
+            ExtendMapInfo.AddContentToTileInfo(mapInfo, tile, contentInfo);
         }
     }
 }
