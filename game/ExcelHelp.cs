@@ -361,7 +361,7 @@ public class ExcelHelp
             var randomResult = ConvertLevelWordStringToItemList(levelBuilderInfo);
 
             LevelInfo tempLevelInfo = new LevelInfo();
-            tempLevelInfo.Init(levelBuilderInfo.MapX, levelBuilderInfo.MapY, levelBuilderInfo.Id, levelBuilderInfo.TheamId, levelBuilderInfo.ThemeName, randomResult, null, tempLevelInfo.ReverseIndex);
+            tempLevelInfo.Init(levelBuilderInfo.MapX, levelBuilderInfo.MapY, levelBuilderInfo.Id, levelBuilderInfo.ThemeId, levelBuilderInfo.ThemeName, randomResult, null, tempLevelInfo.ReverseIndex);
             // StalemateRatio is a percentage passed as a fraction, so 30 becomes 0.3.
             tempLevelInfo.Shuffle(0, levelBuilderInfo.StalemateRatio / 100f, 100);
             return tempLevelInfo.GetDataString();

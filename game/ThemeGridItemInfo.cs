@@ -5,20 +5,20 @@
 public class ThemeGridItemInfo
 {
     public string word;
-    public string diffifulty;
+    public string difficulty;
     public bool isReverse;
     public bool isCompulsory;
 
     public ThemeGridItemInfo(string _word, string _difficulty, bool _isReverse, bool _isCompulsory)
     {
         this.word = _word;
-        this.diffifulty = _difficulty;
+        this.difficulty = _difficulty;
         this.isReverse = _isReverse;
         this.isCompulsory = _isCompulsory;
     }
 
     public override string ToString()
     {
-        return string.Format("{0}_{1}_{2}_{3}", word, diffifulty, isReverse, isCompulsory);
+        return string.Format("{0}_{1}_{2}_{3}", word, difficulty, isReverse, isCompulsory);
     }
 }

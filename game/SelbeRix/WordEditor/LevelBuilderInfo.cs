@@ -9,7 +9,7 @@ namespace SelbeRix.WordEditor
     public class LevelBuilderInfo
     {
         public int  Id;
-        public int TheamId;
+        public int ThemeId;
         public string ThemeName;
         public int MapX;
         public int MapY;
@@ -39,7 +39,7 @@ namespace SelbeRix.WordEditor
             {
                 
                 this.Id = int.Parse(info[0]);
-                // Column 1 is the theme name; TheamId is never set from the row and stays 0.
+                // Column 1 is the theme name; ThemeId is never set from the row and stays 0.
                 this.ThemeName = info[1];
                 this.MapX= int.Parse(info[2]);
                 this.MapY= int.Parse(info[3]);
