@@ -358,10 +358,10 @@ public class ExcelHelp
     {
         if (!string.IsNullOrEmpty(levelBuilderInfo.LevelAllWords))
         {
-            var randomResult = ConvertLevelWordStringToItemList(levelBuilderInfo);
+            var keys = ConvertLevelWordStringToItemList(levelBuilderInfo);
 
             LevelInfo tempLevelInfo = new LevelInfo();
-            tempLevelInfo.Init(levelBuilderInfo.MapX, levelBuilderInfo.MapY, levelBuilderInfo.Id, levelBuilderInfo.ThemeId, levelBuilderInfo.ThemeName, randomResult, null, tempLevelInfo.ReverseIndex);
+            tempLevelInfo.Init(levelBuilderInfo.MapX, levelBuilderInfo.MapY, levelBuilderInfo.Id, levelBuilderInfo.ThemeId, levelBuilderInfo.ThemeName, keys, null, tempLevelInfo.ReverseIndex);
             // StalemateRatio is a percentage passed as a fraction, so 30 becomes 0.3.
             tempLevelInfo.Shuffle(0, levelBuilderInfo.StalemateRatio / 100f, 100);
             return tempLevelInfo.GetDataString();
