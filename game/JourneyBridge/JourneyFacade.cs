@@ -169,7 +169,7 @@ namespace JourneyBridge
         /// 获取地图string形式
         /// </summary>
         /// <returns></returns>
-        public string GetCurrentMapString2()
+        public string GetCurrentMapString()
         {
             return Service.GetCurrentMapString();
         }
