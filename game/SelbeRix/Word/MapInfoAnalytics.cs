@@ -213,13 +213,13 @@ namespace SelbeRix.Word
         /// <summary>
         /// 根据使用后的key更新地图
         /// </summary>
-        private void RemoveKeysInMapInfo(MapInfo mapInfo, ContentInfo[] useIds)
+        private void RemoveKeysInMapInfo(MapInfo mapInfo, ContentInfo[] keyContents)
         {
-            for (int i = 0; i < useIds.Length; i++)
+            for (int i = 0; i < keyContents.Length; i++)
             {
                 for (int j = 0; j < mapInfo.CurrentMapContentList.Count; j++)
                 {
-                    if (useIds[i].X == mapInfo.CurrentMapContentList[j].X && useIds[i].Y == mapInfo.CurrentMapContentList[j].Y)
+                    if (keyContents[i].X == mapInfo.CurrentMapContentList[j].X && keyContents[i].Y == mapInfo.CurrentMapContentList[j].Y)
                     {
                         // Removing at index j shifts the next tile into j, and the loop then moves
                         // on, so a second tile directly after a match at the same coordinates is
