@@ -78,7 +78,7 @@ public class AutoSlideTip : MonoBehaviour, INotificationObserver
 		// Past 10 seconds of accumulated idle time the tip is tried every frame; tryStartSlideWord
 		// returns early while the player is pressing, so the timer keeps growing and the tip
 		// starts on the first frame the press ends.
-		if (_waitTime > 10)
+		if (_waitTime > GameConst.AutoTip_WaitTime)
 		{
 			tryStartSlideWord();
 		}
@@ -116,12 +116,12 @@ public class AutoSlideTip : MonoBehaviour, INotificationObserver
 		_inCorrectTimes ++;
 		// After 5 wrong answers in a row, adding 10 to the just-cleared timer makes the next
 		// Update exceed the threshold and show the tip right away, even if it had been cancelled.
-		if (_inCorrectTimes >= 5)
+		if (_inCorrectTimes >= GameConst.AutoTip_InCorrectAnswerCount)
 		{
 			_inCorrectTimes = 0;
 			_isAllowShowTip = true;
 			// 触发划词提示
-			_waitTime += 10;
+			_waitTime += GameConst.AutoTip_WaitTime;
 		}
 	}
 	/// <summary>
@@ -130,11 +130,11 @@ public class AutoSlideTip : MonoBehaviour, INotificationObserver
 	void _processOnLevelLoad()
 	{
 		//1级不开启
-		if (Singleton<LevelDataMgr>.Instance.CurrentLevelID == 1)
+		if (Singleton<LevelDataMgr>.Instance.CurrentLevelID == GameConst.LevelID_FirstLevel)
 		{
 			AutoSlideEnabled = false;
 		}
-		else if(Singleton<LevelDataMgr>.Instance.CurrentLevelID <= 5){
+		else if(Singleton<LevelDataMgr>.Instance.CurrentLevelID <= GameConst.AutoTip_MaxLevelID){
 			//5级内的开启
 			AutoSlideEnabled = true;
 			_enterNewCircle();

@@ -37,7 +37,7 @@ public class GameBg : MonoBehaviour, INotificationObserver
             if (level != null) {
                 pack = DictLevelMgr.GetDictPackByID(level.packId);
             }else{
-                pack = DictLevelMgr.GetDictPackByID(1);
+                pack = DictLevelMgr.GetDictPackByID(GameConst.PackID_FirstPack);
             }
         }
         string bgName = pack.bg;

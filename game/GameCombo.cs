@@ -77,7 +77,7 @@ public class GameCombo : MonoBehaviour, INotificationObserver
         OnBreakCombo();
 
         //in level one , cancel combo effect
-        if (Singleton<LevelDataMgr>.Instance.CurrentLevelID == 1)
+        if (Singleton<LevelDataMgr>.Instance.CurrentLevelID == GameConst.LevelID_FirstLevel)
         {
             // Combos are turned off on level 1.
             _isComboEnabledInThisLevel = false;

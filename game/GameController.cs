@@ -224,7 +224,7 @@ public class GameController : MonoBehaviour, INotificationObserver
         if (loadLevelResultType == LoadLevelResultType.Designed)
         {
             // 非第一关
-            if (Singleton<LevelDataMgr>.Instance.CurrentLevelID != 1 || !Singleton<LevelDataMgr>.Instance.IsTopLevel())
+            if (Singleton<LevelDataMgr>.Instance.CurrentLevelID != GameConst.LevelID_FirstLevel || !Singleton<LevelDataMgr>.Instance.IsTopLevel())
             {
                 AudioUtils.PlaySound(Audios.start_level.ToString());
                 NotificationMgr.Instance.SendNotification("msg_effect_level_start", null, string.Empty);
@@ -637,7 +637,7 @@ public class GameController : MonoBehaviour, INotificationObserver
                 // more are checked first as a level answer, then as a bonus word.
                 int pressedChar = strPressed.Length;
                 //大于等于3个字母 检查是否在单词集合内
-                if (pressedChar >= 3)
+                if (pressedChar >= GameConst.WordMinLength)
                 {
                     if (IsRightAnswer())
                     {
@@ -1236,7 +1236,7 @@ public class GameController : MonoBehaviour, INotificationObserver
             bool isAudio = i % GameTween.Instance.test_char_init_audio_interval == 0;
 
             Vec2 startCoordinate = new Vec2(usingCharButtonList[i].real_coordinate.x,
-                usingCharButtonList[i].real_coordinate.y + 20);
+                usingCharButtonList[i].real_coordinate.y + GameConst.CharButtonInitHeightOffset);
             usingCharButtonList[i].TweenOnInit(basicGrid.GetCell3DPositon(startCoordinate), basicGrid.GetCell3DPositon(usingCharButtonList[i].real_coordinate), 0f, isAudio);
             
             if (frame_interval == 1)
@@ -1268,7 +1268,7 @@ public class GameController : MonoBehaviour, INotificationObserver
             Vec2 coordinate = new Vec2(usingCharButtonList[i].real_coordinate.x, usingCharButtonList[i].real_coordinate.y);
             if (loadResultType == LoadLevelResultType.Designed)
                 coordinate = new Vec2(usingCharButtonList[i].real_coordinate.x,
-                                usingCharButtonList[i].real_coordinate.y + 20);
+                                usingCharButtonList[i].real_coordinate.y + GameConst.CharButtonInitHeightOffset);
 
             usingCharButtonList[i].transform.position = basicGrid.GetCell3DPositon(coordinate);
         }
@@ -1326,26 +1326,26 @@ public class GameController : MonoBehaviour, INotificationObserver
             //检查相关关卡
             switch (levelId)
             {
-                case 1:
+                case GameConst.LevelID_Teach_SlideWord:
                     //触发第一关教学
                     Singleton<GTADataMgr>.Instance.OnFinishedTeach(TeachStepID.ForceSlideLetters);
                     teachController.TeachingModeEntrance(0f);
                     break;
-                case 2:
+                case GameConst.LevelID_Teach_ForceClue:
                     if (Singleton<EventDataMgr>.Instance.IsTeachTriggeredForceClue == false)
                     {
                         yield return new WaitForSeconds(0.8f);
                         NotificationMgr.Instance.SendNotification("msg_teach_force_use_clue", null, string.Empty);
                     }
                     break;
-                case 3:
+                case GameConst.LevelID_Teach_HintAndShuffle:
                     if (Singleton<EventDataMgr>.Instance.IsTeachTriggeredHintAndShuffle == false)
                     {
                         yield return new WaitForSeconds(0.8f);
                         NotificationMgr.Instance.SendNotification("msg_teach_hint_and_shuffle", null, string.Empty);
                     }
                     break;
-                case 4:
+                case GameConst.LevelID_Teach_LevelGridReward:
                     if (Singleton<EventDataMgr>.Instance.IsTeachTriggeredLevelGridReward == false)
                     {
                         NotificationMgr.Instance.SendNotification("msg_teach_level_grid_reward", null, string.Empty);

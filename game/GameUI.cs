@@ -151,7 +151,7 @@ public class GameUI : MonoBehaviour, INotificationObserver
 	{
 		//根据不同的关卡、操作设置显示
 		//1.首次进入游戏场景
-		if (Singleton<LevelDataMgr>.Instance.CurrentLevelID == 1 && Singleton<LevelDataMgr>.Instance.IsTopLevel())
+		if (Singleton<LevelDataMgr>.Instance.CurrentLevelID == GameConst.LevelID_FirstLevel && Singleton<LevelDataMgr>.Instance.IsTopLevel())
 		{
 			//首次进入游戏
 			btnExtraCollection.gameObject.SetActive(false);
@@ -169,7 +169,7 @@ public class GameUI : MonoBehaviour, INotificationObserver
 				cgClueTip.alpha = 0f;
 			}
 		}
-		else if (Singleton<LevelDataMgr>.Instance.CurrentLevelID == 2 && Singleton<LevelDataMgr>.Instance.IsTopLevel())
+		else if (Singleton<LevelDataMgr>.Instance.CurrentLevelID == GameConst.LevelID_Teach_ForceClue && Singleton<LevelDataMgr>.Instance.IsTopLevel())
 		{
 			//第二关教学
 			if (Singleton<LevelDataMgr>.Instance.IsTopLevel() && Singleton<ExtraWordMgr>.Instance.CollectCountTotal > 0)
@@ -829,11 +829,11 @@ public class GameUI : MonoBehaviour, INotificationObserver
 	private void _processOnDropDownOver()
 	{
 		//根据不同的关卡、操作设置显示
-		if (Singleton<LevelDataMgr>.Instance.CurrentLevelID == 1 && Singleton<LevelDataMgr>.Instance.IsTopLevel())
+		if (Singleton<LevelDataMgr>.Instance.CurrentLevelID == GameConst.LevelID_FirstLevel && Singleton<LevelDataMgr>.Instance.IsTopLevel())
 		{
 			//首次进入游戏
 		}
-		else if (Singleton<LevelDataMgr>.Instance.CurrentLevelID == 2 && Singleton<LevelDataMgr>.Instance.IsTopLevel())
+		else if (Singleton<LevelDataMgr>.Instance.CurrentLevelID == GameConst.LevelID_Teach_ForceClue && Singleton<LevelDataMgr>.Instance.IsTopLevel())
 		{
 			//第二关教学
 			StartCoroutine(_showClueTip(true));

@@ -100,7 +100,7 @@ public class GameViewMgr : MonoBehaviour, INotificationObserver
 
         // A player whose top level is 1 skips the home screen and goes straight into play on level
         // 1.
-        if (Singleton<LevelDataMgr>.Instance.TopLevelID == 1)
+        if (Singleton<LevelDataMgr>.Instance.TopLevelID == GameConst.LevelID_FirstLevel)
         {
             AudioUtils.PlayMusic(Audios.bgm_pg.ToString(), true);
             Singleton<LevelDataMgr>.Instance.CurrentLevelID = Singleton<LevelDataMgr>.Instance.TopLevelID;

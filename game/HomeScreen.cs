@@ -93,7 +93,7 @@ public class HomeScreen : BaseView, INotificationObserver {
         Singleton<LevelDataMgr>.Instance.CurrentLevelID = Singleton<LevelDataMgr>.Instance.TopLevelID;
 
         if (Singleton<LevelDataMgr>.Instance.CurrentLevelID > DictGameConstMgr.GetTotalLevelCount()) {
-            Singleton<LevelDataMgr>.Instance.CurrentLevelID = 1;
+            Singleton<LevelDataMgr>.Instance.CurrentLevelID = GameConst.LevelID_FirstLevel;
         }
 
         GameViewMgr.Instance.GotoScreenByName("PlayGroundScreen");
