@@ -24,7 +24,7 @@ public class BgScaleItem : MonoBehaviour {
 
             var finalScale = 0f;
             if (GameApp.Instance.IsScreenMoreThinThanDesign()) {
-                finalScale = Screen.height * 1080f / (Screen.width * 1920f);
+                finalScale = Screen.height * GameConst.DesiginResolution_Width / (Screen.width * GameConst.DesiginResolution_Height);
                 //  方案1 切边=按长端放大，重叠会重叠部分，想要切吧背景的长端填满屏幕，然后按比例绽放短边，以达到切边效果，需要知道背景宽高
                 bgLayer.localScale = finalScale * Vector3.one;
             }

@@ -84,7 +84,7 @@ public class ButtonWithCountAndCostItem : MonoBehaviour
     /// </summary>
     public void SetDiscount(int discountPercentage)
     {
-        string discountContent = "-" + (100 - discountPercentage).ToString() + "%";
+        string discountContent = "-" + (GameConst.PercentageFull - discountPercentage).ToString() + "%";
         textDiscount.text = discountContent;
 
     }

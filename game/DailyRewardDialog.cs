@@ -218,7 +218,7 @@ public class DailyRewardDialog : BaseView
             
             Singleton<ItemDataMgr>.Instance.AddItemByID(numResult, ItemSourceType.FromDailyReward);
             // The param is the price share kept, so a param of 70 shows "30%" off.
-            discountText.text = string.Format("{0}%\n{1}", 100 - (int)float.Parse(DictItemMgr.GetItemByID(numResult).param), DictLocalizationMgr.GetText("daily_reward_discount"));
+            discountText.text = string.Format("{0}%\n{1}", GameConst.PercentageFull - (int)float.Parse(DictItemMgr.GetItemByID(numResult).param), DictLocalizationMgr.GetText("daily_reward_discount"));
             countDown.SetLeftTime(System.TimeSpan.FromSeconds(DictGameConstMgr.GetValueByKey<int>("discountDuration")));
         }
 

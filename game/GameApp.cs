@@ -159,7 +159,7 @@ public class GameApp : MonoBehaviour
         if (IsScreenMoreThinThanDesign()) {
             // Used only for screens narrower than 9:16, so the value is above 1. For example
             // 1080x2340 gives 2340*1080/(1080*1920) ≈ 1.22.
-            scaleInHeight = Screen.height * 1080f / (Screen.width * 1920f);
+            scaleInHeight = Screen.height * GameConst.DesiginResolution_Width / (Screen.width * GameConst.DesiginResolution_Height);
         }
         return scaleInHeight;
     }
@@ -169,7 +169,7 @@ public class GameApp : MonoBehaviour
         if (IsScreenMoreFatThanDesign()) {
             // Used only for screens wider than 9:16, so the value is above 1. For example
             // 1536x2048 gives 1536*1920/(2048*1080) ≈ 1.33.
-            scaleInWidth = Screen.width * 1920f / (Screen.height * 1080f);
+            scaleInWidth = Screen.width * GameConst.DesiginResolution_Height / (Screen.height * GameConst.DesiginResolution_Width);
         }
         return scaleInWidth;
     }

@@ -322,7 +322,7 @@ public class ItemDataMgr : Singleton<ItemDataMgr>
 		{
 			// The percentage is the share that remains to be paid: cost 30 at 75 gives floor(22.5)
 			// = 22. Decimal arithmetic avoids float rounding errors.
-			cost = (int)Math.Floor(1.0m * cost * _itemData.discountPercentageForHint / 100);
+			cost = (int)Math.Floor(1.0m * cost * _itemData.discountPercentageForHint / GameConst.PercentageFull);
 		}
 		return cost;
 	}
@@ -341,7 +341,7 @@ public class ItemDataMgr : Singleton<ItemDataMgr>
 		int cost = DictGameConstMgr.GetShuffleCost();
 		if (IsDiscountAvailableForShuffle())
 		{
-			cost = (int)Math.Floor(1.0m * cost * _itemData.discountPercentageForShuffle / 100);
+			cost = (int)Math.Floor(1.0m * cost * _itemData.discountPercentageForShuffle / GameConst.PercentageFull);
 		}
 		return cost;
 	}
@@ -360,7 +360,7 @@ public class ItemDataMgr : Singleton<ItemDataMgr>
 		int cost = DictGameConstMgr.GetClueCost();
 		if (IsDiscountAvailableForClue())
 		{
-			cost = (int)Math.Floor(1.0m * cost * _itemData.discountPercentageForClue / 100);
+			cost = (int)Math.Floor(1.0m * cost * _itemData.discountPercentageForClue / GameConst.PercentageFull);
 		}
 		return cost;
 	}
