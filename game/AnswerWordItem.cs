@@ -51,7 +51,7 @@ public class AnswerWordItem : MonoBehaviour {
     }
 
     IEnumerator AdjustItemSize() {
-        yield return new WaitForSeconds(0.015f);
+        yield return new WaitForSeconds(GameConst.TimeDuration_Tiny);
 
         textContent.SetNativeSize();
 

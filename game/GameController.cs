@@ -210,7 +210,7 @@ public class GameController : MonoBehaviour, INotificationObserver
         // 立刻设置键盘位置，避免屏幕滑动
         SetAllCharButtonInitPosBeforeLevelStart(loadLevelResultType);
 
-        yield return new WaitForSeconds(0.015f);
+        yield return new WaitForSeconds(GameConst.TimeDuration_Tiny);
 
         // 屏蔽界面滑动
         GameViewMgr.Instance.CurrentScreen.AddFocusBlock();

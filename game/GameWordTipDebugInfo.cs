@@ -99,7 +99,7 @@ public class GameWordTipDebugInfo : MonoBehaviour, INotificationObserver
             m_cgContent.gameObject.SetActive(true);
             // The text is filled after a short wait rather than within the notification call
             // itself.
-            yield return new WaitForSeconds(0.015f);
+            yield return new WaitForSeconds(GameConst.TimeDuration_Tiny);
             m_textTips.text = _getHintWordsWithColor(Singleton<LevelDataMgr>.Instance.CurLevelInfo.UsedKeys);
         }
         else
