@@ -85,8 +85,7 @@ public class CoinManager : MonoBehaviour, INotificationObserver
 
     public void handleNotification(Notification notification)
     {
-        String curMsgName = notification.Name;
-        switch (curMsgName)
+        switch (notification.Name)
         {
             case "msg_goldcoin_count_changed":
                 coinText.text = Singleton<ItemDataMgr>.Instance.Coin.ToString();

@@ -56,7 +56,7 @@ public class GameApp : MonoBehaviour
                 if (s_instance == null)
                 {
                     GameObject prefab = Singleton<PrefabMgr>.Instance.loadItemPrefab("GameApp", false);
-                    GameObject go = GameObject.Instantiate(prefab) as GameObject;
+                    GameObject go = GameObject.Instantiate(prefab);
                     go.name = "GameApp";
                     s_instance = go.GetComponent<GameApp>();
                     DontDestroyOnLoad(go);

@@ -1141,7 +1141,7 @@ public class GameController : MonoBehaviour, INotificationObserver
             {
                 answerItems[i].enabled = true;
             }
-            table.Add("obj", (object)answersObj);
+            table.Add("obj", answersObj);
             GameViewMgr.Instance.PopupDialogByDef("LevelSummaryDialog", table, LevelSummaryCallBack);
             // The level is marked passed after the popup is opened. Going to the next level adds
             // one to the current ID and loads normally.

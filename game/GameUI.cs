@@ -626,7 +626,7 @@ public class GameUI : MonoBehaviour, INotificationObserver
 		
 		Hashtable table = new Hashtable();
 		table.Add("content", DictLocalizationMgr.GetText("teach_content_step_4"));
-		var extraWordTeachDialog = GameViewMgr.Instance.PopupDialogByDef("TitleAndContentDialog",table, 
+		GameViewMgr.Instance.PopupDialogByDef("TitleAndContentDialog",table, 
 			(hashTable) =>
 			{
 				Singleton<GTADataMgr>.Instance.OnNewbieProgress(NewbieStep.showTeachEnjoyTheGame);

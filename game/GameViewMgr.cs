@@ -226,9 +226,7 @@ public class GameViewMgr : MonoBehaviour, INotificationObserver
         if (_dialogList.Count > 0)
         {
             int index = _dialogList.Count - 1;
-            BaseView currentopview = _dialogList[index];
-
-            return currentopview;
+            return _dialogList[index];
         }
 
         return null;

@@ -239,8 +239,7 @@ public class HintController : MonoBehaviour, INotificationObserver
 
     public void handleNotification(Notification notification)
     {
-        String notiName = notification.Name;
-        switch (notiName)
+        switch (notification.Name)
         {
             case GameEventType.Msg_LevelOnLoad:
                 OnReloadInit();
