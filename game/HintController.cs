@@ -18,9 +18,9 @@ public class HintController : MonoBehaviour, INotificationObserver
     public Text hintCountText;
     public ButtonWithCountAndCostItem btnWithCountAndCost;
 
-    private Vec2Path _hitWordPath;
+    private Vec2Path _hintWordPath;
     /// <summary>
-    /// Count of letters already revealed along _hitWordPath, which is also the index of the next
+    /// Count of letters already revealed along _hintWordPath, which is also the index of the next
     /// one to reveal.
     /// </summary>
     private int _nextHintedIndex;
@@ -29,7 +29,7 @@ public class HintController : MonoBehaviour, INotificationObserver
     private List<CharButton> _hintedCharButtonList = new List<CharButton>();
     public Vec2Path HintWordPath
     {
-        get {return _hitWordPath;}
+        get {return _hintWordPath;}
     }
 
     #region UnityCallbacks
@@ -90,7 +90,7 @@ public class HintController : MonoBehaviour, INotificationObserver
     private void GetNextWordPath()
     {
         _curWord = string.Empty;
-        _hitWordPath = null;
+        _hintWordPath = null;
         if (gameController.IsWin())
         {
             return;
@@ -118,7 +118,7 @@ public class HintController : MonoBehaviour, INotificationObserver
             }
             Vec2 _startCell = new Vec2(rawHint[0].X, rawHint[0].Y);
             Vec2 _endCell = new Vec2(rawHint[rawHint.Length - 1].X, rawHint[rawHint.Length - 1].Y);
-            _hitWordPath = new Vec2Path(_startCell, _endCell);
+            _hintWordPath = new Vec2Path(_startCell, _endCell);
         }
         else
         {
@@ -148,7 +148,7 @@ public class HintController : MonoBehaviour, INotificationObserver
             return;
         }
         // Nothing to reveal once every letter of the current word has been hinted.
-        if (_hitWordPath == null || String.IsNullOrEmpty(_curWord) || _nextHintedIndex >= _curWord.Length)
+        if (_hintWordPath == null || String.IsNullOrEmpty(_curWord) || _nextHintedIndex >= _curWord.Length)
         {
             return;
         }
@@ -186,12 +186,12 @@ public class HintController : MonoBehaviour, INotificationObserver
         AudioUtils.PlaySound(Audios.hint.ToString());
         // The post-increment reveals the letter at the current index and then advances, so
         // repeated calls walk from the first letter to the last.
-        var _hitCharacter = gameController.GetCharacterButton(_hitWordPath.GetMidVecByIndex(_nextHintedIndex++));
-        ExcuteHintEffect(_hitCharacter);
+        var _hintCharacter = gameController.GetCharacterButton(_hintWordPath.GetMidVecByIndex(_nextHintedIndex++));
+        ExcuteHintEffect(_hintCharacter);
 
-        StartCoroutine(GameEffect.Instance.PlayEffectHint(_hitCharacter.effectLayer, _hitCharacter.GetInnerScale()));
+        StartCoroutine(GameEffect.Instance.PlayEffectHint(_hintCharacter.effectLayer, _hintCharacter.GetInnerScale()));
 
-        _hintedCharButtonList.Add(_hitCharacter);
+        _hintedCharButtonList.Add(_hintCharacter);
 
         HintButtonUpdate();
     }
