@@ -122,20 +122,20 @@ public class GameUI : MonoBehaviour, INotificationObserver
 		
 		// Prices are set here, but the count and cost layers stay hidden until UpdateButtonState
 		// runs when a level loads.
-		int shuffleCount = Singleton<ItemDataMgr>.Instance.ShuffleCostAfterDiscount();
-		_buttonWithCountAndCostShuffle.SetCostCount(shuffleCount);
+		int shuffleCost = Singleton<ItemDataMgr>.Instance.ShuffleCostAfterDiscount();
+		_buttonWithCountAndCostShuffle.SetCostCount(shuffleCost);
 		_buttonWithCountAndCostShuffle.ShowCountLayer(false);
 		_buttonWithCountAndCostShuffle.ShowCostLayer(false);
 		_transIconForShuffle = btnShuffle.transform.Find("ImageIcon");
 		
-		int clueCount = Singleton<ItemDataMgr>.Instance.ClueCostAfterDiscount();
-		_buttonWithCountAndCostClue.SetCostCount(clueCount);
+		int clueCost = Singleton<ItemDataMgr>.Instance.ClueCostAfterDiscount();
+		_buttonWithCountAndCostClue.SetCostCount(clueCost);
 		_buttonWithCountAndCostClue.ShowCountLayer(false);
 		_buttonWithCountAndCostClue.ShowCostLayer(false);
 		_transIconForClue = btnShowClue.transform.Find("ImageIcon");
 		
-		int hintCount = Singleton<ItemDataMgr>.Instance.HintCostAfterDiscount();
-		_buttonWithCountAndCostHint.SetCostCount(hintCount);
+		int hintCost = Singleton<ItemDataMgr>.Instance.HintCostAfterDiscount();
+		_buttonWithCountAndCostHint.SetCostCount(hintCost);
 		_buttonWithCountAndCostHint.ShowCountLayer(false);
 		_buttonWithCountAndCostHint.ShowCostLayer(false);
 
@@ -665,8 +665,8 @@ public class GameUI : MonoBehaviour, INotificationObserver
 
 	private void OnTriggerTeachHintAndShuffle()
 	{
-		int discountNum = DictGameConstMgr.GetValueByKey<int>("shuffleNumFromTutorial");
-		Singleton<ItemDataMgr>.Instance.AddItem(ItemType.shuffle,discountNum,ItemSourceType.FromTeach);
+		int shuffleNum = DictGameConstMgr.GetValueByKey<int>("shuffleNumFromTutorial");
+		Singleton<ItemDataMgr>.Instance.AddItem(ItemType.shuffle,shuffleNum,ItemSourceType.FromTeach);
 		
 		int num = DictGameConstMgr.GetValueByKey<int>("coinNumFromTutorial");
 		Singleton<ItemDataMgr>.Instance.AddItem(ItemType.coin,num,ItemSourceType.FromTeach);
