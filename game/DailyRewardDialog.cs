@@ -41,7 +41,7 @@ public class DailyRewardDialog : BaseView
     /// <summary>
     /// True when this roll grants a discount item instead of coins; set once in GiveGift.
     /// </summary>
-    bool isProReward = false;
+    bool isPropReward = false;
     bool isGiftSelected = false;
 
     void Start()
@@ -65,7 +65,7 @@ public class DailyRewardDialog : BaseView
 
 
         //文本
-        if (!isProReward)
+        if (!isPropReward)
         {
             giftNum.text = "+" + numResult;
             giftImg.sprite = coinSprite;
@@ -87,7 +87,7 @@ public class DailyRewardDialog : BaseView
         // Waits one frame so the layout enabled above is applied before the icon positions are
         // read as tween targets.
         yield return null;
-        GameObject giftIcon = isProReward?propGiftIcon:coinGiftIcon;
+        GameObject giftIcon = isPropReward?propGiftIcon:coinGiftIcon;
 
         for (int i = 0; i < selections.Count; i++)
         {
@@ -115,12 +115,12 @@ public class DailyRewardDialog : BaseView
         yield return new WaitForSeconds(0.5f);
         AudioUtils.PlaySound(Audios.shuffle1.ToString());
         yield return new WaitForSeconds(0.5f);
-        CanvasGroup cvg1 = anims[index].GetComponent<CanvasGroup>();
-        if (cvg1 == null)
+        CanvasGroup animCvg = anims[index].GetComponent<CanvasGroup>();
+        if (animCvg == null)
         {
-            cvg1 = anims[index].AddComponent<CanvasGroup>();
+            animCvg = anims[index].AddComponent<CanvasGroup>();
         }
-        cvg1.DOFade(0, 0.5f).OnComplete(() => {
+        animCvg.DOFade(0, 0.5f).OnComplete(() => {
             anims[index].gameObject.SetActive(false);
         });
 
@@ -143,7 +143,7 @@ public class DailyRewardDialog : BaseView
         // Blocks input at once so a second tap cannot start another claim while the coins fly.
         AddFocusBlock();
         //检测当时是coin奖励还是道具奖励
-        if (!isProReward)
+        if (!isPropReward)
         {
             ParticlesMngr.instance.PlayFlyCoinAnim(claimBtn.transform, CoinManager.Current.coinIcon.transform,
                 6,
@@ -191,8 +191,8 @@ public class DailyRewardDialog : BaseView
     {
         // Every third claim (0, 3, 6, ...) gives a discount item, but only once the top level is
         // past the discount_show_level threshold.
-        isProReward =  Singleton<EventDataMgr>.Instance.DailyRewardTimes %3==0 && Singleton<LevelDataMgr>.Instance.TopLevelID > DictGameConstMgr.GetValueByKey<int>("discount_show_level");
-        if (!isProReward)
+        isPropReward =  Singleton<EventDataMgr>.Instance.DailyRewardTimes %3==0 && Singleton<LevelDataMgr>.Instance.TopLevelID > DictGameConstMgr.GetValueByKey<int>("discount_show_level");
+        if (!isPropReward)
         {
             List<int> resultkeys = new List<int>();
             List<int> resultValues = new List<int>();
@@ -225,7 +225,7 @@ public class DailyRewardDialog : BaseView
 
 
         EventDataMgr.TriggerEvent("" + System.DateTime.Now.ToString("yyyy-MM-dd") + "/got");
-        // Incremented after the pro check above, so that check sees the count before this claim.
+        // Incremented after the prop check above, so that check sees the count before this claim.
         Singleton<EventDataMgr>.Instance.DailyRewardTimes += 1;
 
 
@@ -253,19 +253,19 @@ public class DailyRewardDialog : BaseView
         // 获取本次需要生成的奖励数量的范围，例如2,4
         string str = DictGameConstMgr.GetValueByKey<string>("dailyReward");
 
-        string[] instrs = str.Split(new char[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries);
+        string[] entries = str.Split(new char[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries);
 
-        for (int count = 0; count < instrs.Length; count++)
+        for (int i = 0; i < entries.Length; i++)
         {
-            string[] instrs2 = instrs[count].Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
+            string[] pair = entries[i].Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
 
-            int num1 = 0, num2 = 0;
-            if (instrs2.Length >= 2 && 
-                int.TryParse(instrs2[0].ToString(), out num1) &&
-                int.TryParse(instrs2[1].ToString(), out num2))
+            int weight = 0, itemId = 0;
+            if (pair.Length >= 2 && 
+                int.TryParse(pair[0].ToString(), out weight) &&
+                int.TryParse(pair[1].ToString(), out itemId))
             {
-                resultkeys.Add(num1);
-                resultValues.Add(num2);
+                resultkeys.Add(weight);
+                resultValues.Add(itemId);
             }
         }
     }
@@ -284,19 +284,19 @@ public class DailyRewardDialog : BaseView
         // 获取本次需要生成的礼包 
         string str = DictGameConstMgr.GetValueByKey<string>("railyRewardForTheRich");
 
-        string[] instrs = str.Split(new char[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries);
+        string[] entries = str.Split(new char[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries);
 
-        for (int count = 0; count < instrs.Length; count++)
+        for (int i = 0; i < entries.Length; i++)
         {
-            string[] instrs2 = instrs[count].Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
+            string[] pair = entries[i].Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
 
-            int num1 = 0, num2 = 0;
-            if (instrs2.Length >= 2 &&
-                int.TryParse(instrs2[0].ToString(), out num1) &&
-                int.TryParse(instrs2[1].ToString(), out num2))
+            int weight = 0, itemId = 0;
+            if (pair.Length >= 2 &&
+                int.TryParse(pair[0].ToString(), out weight) &&
+                int.TryParse(pair[1].ToString(), out itemId))
             {
-                resultkeys.Add(num1);
-                resultValues.Add(num2);
+                resultkeys.Add(weight);
+                resultValues.Add(itemId);
             }
         }
     }
