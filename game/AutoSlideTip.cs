@@ -186,9 +186,9 @@ public class AutoSlideTip : MonoBehaviour, INotificationObserver
 		// word waits 0.2s after each cell.
 		for (int i = 0; i <= path.Distance(); i++)
 		{
-			CharButton temp = gameController.GetCharacterButton(path.GetMidVecByIndex(i));
+			CharButton button = gameController.GetCharacterButton(path.GetMidVecByIndex(i));
 
-			gameController.AutoOnCharacterButtonPointerEnter(temp);
+			gameController.AutoOnCharacterButtonPointerEnter(button);
 
 			yield return new WaitForSeconds(total_tween_time / path.Distance());
 		}

@@ -35,7 +35,7 @@ public class CharButton : MonoRecyclableObject
 		EliminateTween
 	}
 	
-	private RectTransform _rectRransform;
+	private RectTransform _rectTransform;
 	private State _state = State.Free;
 	private bool hinted = false;
 	private int _buttonID =0;
@@ -66,9 +66,9 @@ public class CharButton : MonoRecyclableObject
 	{
 		get
 		{
-			if (!_rectRransform)
-				_rectRransform = GetComponent<RectTransform>();
-			return _rectRransform;
+			if (!_rectTransform)
+				_rectTransform = GetComponent<RectTransform>();
+			return _rectTransform;
 		}
 	}
 

@@ -95,15 +95,15 @@ public class CoinManager : MonoBehaviour, INotificationObserver
                 // The label must hold an integer for int.Parse.
                 var curInt = int.Parse(coinText.text);
                 var amount = Singleton<ItemDataMgr>.Instance.Coin - curInt;
-                var iter = (int)notification.Body;
+                var stepsLeft = (int)notification.Body;
                 // A body of 0 or less counts as 1, so the label jumps straight to the balance.
-                iter = (iter <= 0 ? 1 : iter);
+                stepsLeft = (stepsLeft <= 0 ? 1 : stepsLeft);
                 // Integer division, with the remainder caught up on later steps. From 100 to 150
                 // in 3 steps: 116, then 133, then 150.
-                var step = amount / iter;
-                var readyRes = int.Parse(coinText.text)+ step;
+                var step = amount / stepsLeft;
+                var shownCoin = int.Parse(coinText.text)+ step;
                 // A negative result is shown as 0.
-                coinText.text = ( readyRes <= 0 ? 0 : readyRes ).ToString();
+                coinText.text = ( shownCoin <= 0 ? 0 : shownCoin ).ToString();
                 break;
             default:
                 break;

@@ -1129,19 +1129,19 @@ public class GameController : MonoBehaviour, INotificationObserver
             {
                 answerItems[i].enabled = false;
             }
-            GameObject answersObj = Instantiate(answerObj, answerObj.transform.parent); 
-            var answerItemsClone = answersObj.GetComponentsInChildren<AnswerWordItem>(true);
+            GameObject answersClone = Instantiate(answerObj, answerObj.transform.parent); 
+            var answerItemsClone = answersClone.GetComponentsInChildren<AnswerWordItem>(true);
             for (var i = 0; i < answerItemsClone.Length; i++)
             {
                 Destroy(answerItemsClone[i]);
             }
-            answersObj.SetActive(false);
+            answersClone.SetActive(false);
 
             for (var i = 0; i < answerItems.Length; i++)
             {
                 answerItems[i].enabled = true;
             }
-            table.Add("obj", answersObj);
+            table.Add("obj", answersClone);
             GameViewMgr.Instance.PopupDialogByDef("LevelSummaryDialog", table, LevelSummaryCallBack);
             // The level is marked passed after the popup is opened. Going to the next level adds
             // one to the current ID and loads normally.
@@ -1235,9 +1235,9 @@ public class GameController : MonoBehaviour, INotificationObserver
             // setting.
             bool isAudio = i % GameTween.Instance.test_char_init_audio_interval == 0;
 
-            Vec2 startCoordinate = new Vec2(usingCharButtonList[i].real_coordinate.x,
+            Vec2 dropStartCoordinate = new Vec2(usingCharButtonList[i].real_coordinate.x,
                 usingCharButtonList[i].real_coordinate.y + GameConst.CharButtonInitHeightOffset);
-            usingCharButtonList[i].TweenOnInit(basicGrid.GetCell3DPositon(startCoordinate), basicGrid.GetCell3DPositon(usingCharButtonList[i].real_coordinate), 0f, isAudio);
+            usingCharButtonList[i].TweenOnInit(basicGrid.GetCell3DPositon(dropStartCoordinate), basicGrid.GetCell3DPositon(usingCharButtonList[i].real_coordinate), 0f, isAudio);
             
             if (frame_interval == 1)
                 yield return null;

@@ -193,11 +193,11 @@ public class GameViewMgr : MonoBehaviour, INotificationObserver
 
         newDialogView.RunAnimationOnEnter();
 
-        IDialogAnim isdialog = newDialogView.GetComponent<IDialogAnim>();
+        IDialogAnim dialogAnim = newDialogView.GetComponent<IDialogAnim>();
         AudioUtils.PlaySound(Audios.tanchuang.ToString());
-        if (isdialog != null)
+        if (dialogAnim != null)
         {
-            isdialog.Enter();
+            dialogAnim.Enter();
         }
         // Added to the stack only after entering, so GetTopDialog above still returned the
         // previous top.
