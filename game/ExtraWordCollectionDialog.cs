@@ -52,7 +52,7 @@ public class ExtraWordCollectionDialog : BaseView
         // Only the width scales with progress, so a progress of 0.5 fills half of the inner width.
         _progressBarRectTransform.sizeDelta = new Vector2(progress * _progressBarFullSize.x, _progressBarFullSize.y);
         //领取按钮的状态
-        if (Singleton<ExtraWordMgr>.Instance.CheckNoWordRewardFull())
+        if (Singleton<ExtraWordMgr>.Instance.CheckWordRewardFull())
         {
             btnGetReward.gameObject.SetActive(true);
         }

@@ -26,7 +26,7 @@ public class ExtraWordCollectionTeachDialog : BaseView
         }
     }
 
-    public string StrExaWord
+    public string StrExtraWord
     {
         set
         {

@@ -108,7 +108,7 @@ public class ExtraWordMgr : Singleton<ExtraWordMgr>
     /// <summary>
     /// True when the bar is full and the reward can be collected.
     /// </summary>
-    public bool CheckNoWordRewardFull()
+    public bool CheckWordRewardFull()
     {
         return _extraWordData.rewardWordCount >= DictGameConstMgr.GetValueByKey<int>("extraWordCountForReward");
     }
@@ -123,7 +123,7 @@ public class ExtraWordMgr : Singleton<ExtraWordMgr>
     /// </summary>
     public void CollectExtrWordReward()
     {
-        if (!CheckNoWordRewardFull())
+        if (!CheckWordRewardFull())
         {
             return;
         }

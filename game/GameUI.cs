@@ -617,7 +617,7 @@ public class GameUI : MonoBehaviour, INotificationObserver
 		// word it should point at.
 		var extraWordTeachDialog = GameViewMgr.Instance.PopupDialogByDef("ExtraWordCollectionTeachDialog");
 		extraWordTeachDialog.GetComponent<ExtraWordCollectionTeachDialog>().ExtraWordDialog = extraWordDialog;
-		extraWordTeachDialog.GetComponent<ExtraWordCollectionTeachDialog>().StrExaWord = strExtraWord;
+		extraWordTeachDialog.GetComponent<ExtraWordCollectionTeachDialog>().StrExtraWord = strExtraWord;
 	}
 
 	private IEnumerator OnTriggerWelcomeAndEnjoy()
@@ -819,7 +819,7 @@ public class GameUI : MonoBehaviour, INotificationObserver
 	/// </summary>
 	private void CheckExtraWordFull()
 	{
-		if (Singleton<ExtraWordMgr>.Instance.CheckNoWordRewardFull())
+		if (Singleton<ExtraWordMgr>.Instance.CheckWordRewardFull())
 		{
 			StartCoroutine(_extraWordIconStartShake());
 		}
