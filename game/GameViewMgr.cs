@@ -55,7 +55,7 @@ public class GameViewMgr : MonoBehaviour, INotificationObserver
     /// </summary>
     private List<BaseView> _dialogList = new List<BaseView>() ;
 
-    public string PreViewScreenName
+    public string PreviousScreenName
     {
         get { return _previousScreenName; }
     }

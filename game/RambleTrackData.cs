@@ -33,7 +33,7 @@ public class RambleTrackData : IGameTrackData
     }
     public string PreviousScreen
     {
-        get { return GameViewMgr.Instance.PreViewScreenName; }
+        get { return GameViewMgr.Instance.PreviousScreenName; }
     }
 
     public string ViewFrom
