@@ -10,21 +10,21 @@ public static class GameUtils {
     /// Both helpers run on GameApp.Instance's coroutine, so the callback is lost if that object is
     /// disabled or destroyed first. A null callback is allowed.
     /// </summary>
-    public static void WaitForFramesDo(int frameCount = 1, Action fuc = null) {
-        GameApp.Instance.StartCoroutine(GameUtils.ToWaitForFramesDo(frameCount, fuc));
+    public static void WaitForFramesDo(int frameCount = 1, Action callback = null) {
+        GameApp.Instance.StartCoroutine(GameUtils.ToWaitForFramesDo(frameCount, callback));
     }
 
-    public static void WaitForSecondsDo(float seconds = 1f, Action fuc = null) {
-        GameApp.Instance.StartCoroutine(GameUtils.ToWaitForSecondsDo(seconds, fuc));
+    public static void WaitForSecondsDo(float seconds = 1f, Action callback = null) {
+        GameApp.Instance.StartCoroutine(GameUtils.ToWaitForSecondsDo(seconds, callback));
     }
 
     /// <summary>
     /// WaitForSeconds uses scaled time, so this stalls while Time.timeScale is 0.
     /// </summary>
-    static IEnumerator ToWaitForSecondsDo(float seconds, Action fuc) {
+    static IEnumerator ToWaitForSecondsDo(float seconds, Action callback) {
         yield return new WaitForSeconds(seconds);
-        if (fuc != null) {
-            fuc();
+        if (callback != null) {
+            callback();
         }
         yield return true;
     }
@@ -33,12 +33,12 @@ public static class GameUtils {
     /// With frameCount of zero or less the callback runs before WaitForFramesDo returns; 1 means
     /// the next frame.
     /// </summary>
-    static IEnumerator ToWaitForFramesDo(int frameCount, Action fuc) {
+    static IEnumerator ToWaitForFramesDo(int frameCount, Action callback) {
         while (frameCount-- > 0) {
             yield return null;
         }
-        if (fuc != null) {
-            fuc();
+        if (callback != null) {
+            callback();
         }
         yield return true;
     }
