@@ -95,7 +95,7 @@ internal class PersistentData
     /// newData.
     /// </summary>
     [OnDeserializing]
-    private void SetCountryRegionDefault(StreamingContext sc)
+    private void SetNewDataDefault(StreamingContext sc)
     {
         newData = 0.3f;
     }

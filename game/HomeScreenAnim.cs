@@ -19,16 +19,16 @@ public class HomeScreenAnim : MonoBehaviour {
     }
 
     #region public functions
-    public void PlayAnimalByName(string p_strName) {
+    public void PlayAnimByName(string p_strName) {
 
     }
     #endregion
 
     #region private functions
-    void PlayAnimalOnExit() {
+    void PlayAnimOnExit() {
     }
 
-    void PlayAnimalOnEnter() {
+    void PlayAnimOnEnter() {
 
     }
 
