@@ -208,8 +208,8 @@ public class CurveManager : MonoBehaviour
         instance = this;
     }
 
-    public static CurveFlyConfig GetAClonedCurve(CurveFlyConfig tamplet) 
+    public static CurveFlyConfig GetAClonedCurve(CurveFlyConfig template) 
     {
-        return tamplet.GetMyRandomClonedOne();
+        return template.GetMyRandomClonedOne();
     }
 }

@@ -635,9 +635,9 @@ public class GameController : MonoBehaviour, INotificationObserver
 
                 // One or two letters are never checked against the word lists. Three letters or
                 // more are checked first as a level answer, then as a bonus word.
-                int pressedChar = strPressed.Length;
+                int pressedCharCount = strPressed.Length;
                 //大于等于3个字母 检查是否在单词集合内
-                if (pressedChar >= GameConst.WordMinLength)
+                if (pressedCharCount >= GameConst.WordMinLength)
                 {
                     if (IsRightAnswer())
                     {
@@ -652,9 +652,9 @@ public class GameController : MonoBehaviour, INotificationObserver
                 }
                 else
                 {
-                    if (pressedChar == 1)
+                    if (pressedCharCount == 1)
                         enErrorType = AnswerResult.OneLetter;
-                    else if (pressedChar == 2)
+                    else if (pressedCharCount == 2)
                         enErrorType = AnswerResult.TwoLetter;
                     else
                         enErrorType = AnswerResult.EmptyString;

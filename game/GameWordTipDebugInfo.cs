@@ -244,10 +244,10 @@ public class GameWordTipDebugInfo : MonoBehaviour, INotificationObserver
         Hashtable hs = new Hashtable();
         // Range(0, 9) drops between 0 and 8 leading digits because the int upper bound is
         // exclusive. The result is a varying numeric string.
-        string tmpStr = System.Math.Abs(System.DateTime.Now.Ticks).ToString().Substring(UnityEngine.Random.Range(0, 9));
-        hs["pressed_word"] = tmpStr;
+        string fakeWord = System.Math.Abs(System.DateTime.Now.Ticks).ToString().Substring(UnityEngine.Random.Range(0, 9));
+        hs["pressed_word"] = fakeWord;
 
-        Singleton<ExtraWordMgr>.Instance.AddNewExtraWord(tmpStr);
+        Singleton<ExtraWordMgr>.Instance.AddNewExtraWord(fakeWord);
         NotificationMgr.Instance.SendNotification(GameEventType.Msg_OnAnswerCorrect, hs);
     }
 
@@ -258,10 +258,10 @@ public class GameWordTipDebugInfo : MonoBehaviour, INotificationObserver
             Hashtable hs = new Hashtable();
             // Iterations in quick succession can read the same Ticks, so the ten strings may
             // repeat.
-            string tmpStr = System.Math.Abs(System.DateTime.Now.Ticks).ToString().Substring(UnityEngine.Random.Range(0, 9));
-            hs["pressed_word"] = tmpStr;
+            string fakeWord = System.Math.Abs(System.DateTime.Now.Ticks).ToString().Substring(UnityEngine.Random.Range(0, 9));
+            hs["pressed_word"] = fakeWord;
 
-            Singleton<ExtraWordMgr>.Instance.AddNewExtraWord(tmpStr);
+            Singleton<ExtraWordMgr>.Instance.AddNewExtraWord(fakeWord);
         }
     }
 
@@ -351,7 +351,7 @@ public class GameWordTipDebugInfo : MonoBehaviour, INotificationObserver
     private void TestParamFile()
     {
         // Reads 0 when the parameter was never stored.
-        int harderLevelTmp = DataStorage.GetInt(AppService.CATEG_APPPARAMS, "harderLevel", 0);
-        Debugger.LogD("parameter<harderLevel>: " + harderLevelTmp);
+        int harderLevel = DataStorage.GetInt(AppService.CATEG_APPPARAMS, "harderLevel", 0);
+        Debugger.LogD("parameter<harderLevel>: " + harderLevel);
     }
 }

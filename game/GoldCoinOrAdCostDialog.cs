@@ -113,9 +113,9 @@ public class GoldCoinOrAdCostDialog : BaseView
         // was opened.
         if (RambleAdsManager.IsRewardVideoAvailable(_adsTag))
         {
-            RambleAdsManager.ShowRewardVideo(_adsTag, (obj) =>
+            RambleAdsManager.ShowRewardVideo(_adsTag, (status) =>
                 {
-                    if (obj == RewardVideoStatus.Success)
+                    if (status == RewardVideoStatus.Success)
                     {
                         // Hashtable.Add throws on a key that already exists, so each dialog can
                         // record only one result.
