@@ -16,7 +16,7 @@ public class BaseView : MonoBehaviour
     /// </summary>
     public TransmitVO TranmitData { get; set; }
 
-    public int FocusBlolkCount
+    public int FocusBlockCount
     {
         get { return _focusBlockCount; }
     }

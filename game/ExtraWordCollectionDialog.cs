@@ -91,7 +91,7 @@ public class ExtraWordCollectionDialog : BaseView
     public void On_ButtonReward_Click(GameObject go)
     {
         //通知逻辑层领取单词奖励
-        Singleton<ExtraWordMgr>.Instance.CollectExtrWordReward();
+        Singleton<ExtraWordMgr>.Instance.CollectExtraWordReward();
         //领取奖励的动画
         ParticlesMngr.instance.PlayFlyCoinAnim(imageCoinIcon.transform, CoinManager.Current.coinIcon.transform,
             6, CurveManager.instance.coinFly, null, 50, 0.2f);

@@ -121,7 +121,7 @@ public class ExtraWordMgr : Singleton<ExtraWordMgr>
     /// <summary>
     /// Pays the coins and starts the next round; words found past a full bar count toward it.
     /// </summary>
-    public void CollectExtrWordReward()
+    public void CollectExtraWordReward()
     {
         if (!CheckWordRewardFull())
         {

@@ -43,7 +43,7 @@ public class GameSprites : Singleton<GameSprites>
         return LoadThemed(theme, "btn_clue");
     }
 
-    public Sprite GetBtnForExtraWrod(ColorThemeType theme)
+    public Sprite GetBtnForExtraWord(ColorThemeType theme)
     {
         return LoadThemed(theme, "btn_extra_word");
     }

@@ -309,7 +309,7 @@ public class GameUI : MonoBehaviour, INotificationObserver
 		btnHint.image.sprite = GameSprites.Instance.GetBtnCircleBg(theme);
 		btnShowClue.image.sprite = GameSprites.Instance.GetBtnForClue(theme);
 		btnShuffle.image.sprite = GameSprites.Instance.GetBtnCircleBg(theme);
-		btnExtraCollection.image.sprite = GameSprites.Instance.GetBtnForExtraWrod(theme);
+		btnExtraCollection.image.sprite = GameSprites.Instance.GetBtnForExtraWord(theme);
 		btnSetting.image.sprite = GameSprites.Instance.GetBtnCircleSmallBg(theme);
 		btnMore.image.sprite = GameSprites.Instance.GetBtnCircleSmallBg(theme);
 	}

@@ -179,7 +179,7 @@ public class PlayGround : BaseView, INotificationObserver {
         if (base.RemoveFocusBlock() && this.gameController != null && this.gameController.MainUI != null) {
             this.gameController.MainUI.GetFocus();
         }
-        Debugger.LogD("playgroud blockcount: " + FocusBlolkCount);
+        Debugger.LogD("playgroud blockcount: " + FocusBlockCount);
 
         return this.IsFocused;
     }
@@ -190,7 +190,7 @@ public class PlayGround : BaseView, INotificationObserver {
             // Every added block takes focus away from the main game UI.
             this.gameController.MainUI.LoseFocus();
         }
-        Debugger.LogD("playgroud blockcount: " + FocusBlolkCount);
+        Debugger.LogD("playgroud blockcount: " + FocusBlockCount);
     }
     public override void RunAnimationOnEnter() {
         base.RunAnimationOnEnter();

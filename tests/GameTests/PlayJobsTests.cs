@@ -99,7 +99,7 @@ public class PlayJobsTests
         Assert.Equal(Letters(before), Letters(after));
         Assert.Equal(4, Singleton<LevelDataMgr>.Instance.CurLevelInfo.UnusedKeys.Count);
         game.Run("wait 1");
-        Assert.Equal(0, GameViewMgr.Instance.CurrentScreen.FocusBlolkCount);
+        Assert.Equal(0, GameViewMgr.Instance.CurrentScreen.FocusBlockCount);
 
         // Level 1 replayed with HORSE first leaves TIGER and BEAR unplayable.
         string stuck = game.Run("click btn_More", "wait 3", "click Level1", "wait 4", "swipe 6,1 5,1 4,1 3,1 2,1", "wait 3", "show");

@@ -49,13 +49,13 @@ public class ViewTests
         Assert.False(view.IsFocused);
 
         Assert.False(view.RemoveFocusBlock());
-        Assert.Equal(1, view.FocusBlolkCount);
+        Assert.Equal(1, view.FocusBlockCount);
         Assert.True(view.RemoveFocusBlock());
         Assert.True(view.IsFocused);
 
         // A removal with no block left keeps the count at zero, so the next block still counts.
         view.RemoveFocusBlock();
-        Assert.Equal(0, view.FocusBlolkCount);
+        Assert.Equal(0, view.FocusBlockCount);
         view.AddFocusBlock();
         Assert.False(view.IsFocused);
     }
