@@ -1190,7 +1190,7 @@ public class GameController : MonoBehaviour, INotificationObserver
         List<TileInfo> boxList = new List<TileInfo>();
         for (int i = 0; i < pressedButtonList.Count; i++)
         {
-            TileInfo content = Singleton<LevelDataMgr>.Instance.GetContentInfoByVec2(pressedButtonList[i].real_coordinate);
+            TileInfo content = Singleton<LevelDataMgr>.Instance.GetTileInfoByVec2(pressedButtonList[i].real_coordinate);
             boxList.Add(content);
         }
         return boxList;

@@ -625,7 +625,7 @@ public class LevelDataMgr : Singleton<LevelDataMgr>
 
 	public char GetCharValueByCoordinate(Vec2 coordinate)
 	{
-		ContentInfo content = GetContentInfoInfoByVec2(coordinate);
+		ContentInfo content = GetContentInfoByVec2(coordinate);
 		if (content != null)
 		{
 			return WordHelper.GetCharByUnitId(content.UnitId);
@@ -635,7 +635,7 @@ public class LevelDataMgr : Singleton<LevelDataMgr>
 		return '-';
 	}
 
-	public SelbeRix.Word.ContentInfo GetContentInfoInfoByVec2(Vec2 coordinate)
+	public SelbeRix.Word.ContentInfo GetContentInfoByVec2(Vec2 coordinate)
 	{
 		foreach (SelbeRix.Word.ContentInfo cell in CurLevelInfo.Maps)
 		{
@@ -648,7 +648,7 @@ public class LevelDataMgr : Singleton<LevelDataMgr>
 		return null;
 	}
 
-	public SelbeRix.Word.TileInfo GetContentInfoByVec2(Vec2 coordinate)
+	public SelbeRix.Word.TileInfo GetTileInfoByVec2(Vec2 coordinate)
 	{
 		foreach (SelbeRix.Word.ContentInfo cell in CurLevelInfo.Maps)
 		{
@@ -764,7 +764,7 @@ public class LevelDataMgr : Singleton<LevelDataMgr>
 		// thread until it completes.
 		Task task = Task.Run(() =>
 		{
-			moveLoop();
+			shuffleBoard();
 		});
 		await task;
 	}
@@ -864,8 +864,8 @@ public class LevelDataMgr : Singleton<LevelDataMgr>
 				if (cellLastStep.Y != cellNow.Y || cellLastStep.X != cellNow.X)
 				{
 					Vec2 start = new Vec2(cellLastStep.X, cellLastStep.Y);
-					Vec2 mid = new Vec2(cellNow.X, cellNow.Y);
-					Vec2Path vPath = new Vec2Path(start, mid);
+					Vec2 end = new Vec2(cellNow.X, cellNow.Y);
+					Vec2Path vPath = new Vec2Path(start, end);
 					vPath.moveCellID = cellNow.id;
 					movePathList.Add(vPath);
 				}
@@ -882,7 +882,7 @@ public class LevelDataMgr : Singleton<LevelDataMgr>
 	}
 
 	#region isOld
-	private void moveLoop()
+	private void shuffleBoard()
 	{
 		CurLevelInfo.Shuffle(0, 0.2f, 2);
 	}
