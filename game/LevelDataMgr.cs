@@ -469,8 +469,7 @@ public class LevelDataMgr : Singleton<LevelDataMgr>
 
 	public void SaveLevelProgress()
 	{
-		string recordDataStr = Utility.classToJson(_recordLevelData);
-		DataStorage.SetString(RECORD_FILE_LEVEDATA, "data", recordDataStr, true);
+		DataStorage.SetString(RECORD_FILE_LEVEDATA, "data", Utility.classToJson(_recordLevelData), true);
 	}
 
 	public void ResetTopLevelData()
@@ -591,8 +590,7 @@ public class LevelDataMgr : Singleton<LevelDataMgr>
 		ClearLevelFoundWord();
 		if (IsTopLevel() && loadType == LoadLevelType.Normal)
 		{
-			int rewardCount = CurDictLevel.reward;
-			GenerateLevelReward(rewardCount);
+			GenerateLevelReward(CurDictLevel.reward);
 		}
 
 		if (IsTopLevel())
@@ -751,10 +749,9 @@ public class LevelDataMgr : Singleton<LevelDataMgr>
 		GameApp.Instance.ShowTimeStamp("shuffle end");
 		if (IsTopLevel())
 		{
-			int leftReward = CurrentLevelRewardLeft();
 			// Rewards are rerolled over the shuffled board with the same remaining count, so
 			// reward cell ids change.
-			GenerateLevelReward(leftReward);
+			GenerateLevelReward(CurrentLevelRewardLeft());
 		}
 	}
 
@@ -762,20 +759,18 @@ public class LevelDataMgr : Singleton<LevelDataMgr>
 	{
 		// Shuffling runs on a worker thread; the board must not be read or changed from the main
 		// thread until it completes.
-		Task task = Task.Run(() =>
+		await Task.Run(() =>
 		{
 			shuffleBoard();
 		});
-		await task;
 	}
 
 	public async Task GetSuperHint(List<ContentInfo[]> hintList)
 	{
-		Task task = Task.Run(() =>
+		await Task.Run(() =>
 		{
 			hintList.AddRange(CurLevelInfo.SuperHint());
 		});
-		await task;
 	}
 
 	/// <summary>
