@@ -60,7 +60,7 @@ public class LevelStatistic
             }
             packs.Add(packTmp);
 
-            for (int j = 1; j <= 5; j++)
+            for (int j = 1; j <= themeNumPerPack; j++)
             {
                 string themeTmp = string.Format("{0}_theme{1}", packTmp, j); 
                 packsAndThemes[packIndex].Add(themeTmp);
@@ -69,7 +69,7 @@ public class LevelStatistic
                     themeAndLevels.Add(themeTmp, new List<int>());
                 }
                 themes.Add(themeTmp);
-                for (int levelIndex=1; levelIndex <= 5; levelIndex ++)
+                for (int levelIndex=1; levelIndex <= levelNumPerTheme; levelIndex ++)
                 {
                     // Level numbers run on across themes. For example, pack3_theme2 holds levels
                     // 56–60, after 2×25 + 5 earlier levels.
@@ -85,7 +85,7 @@ public class LevelStatistic
 
     public string GetStartPackByTopLevel(int topLevel, out int packIndex)
     {
-        int levelPerPack = 5 * 5;
+        int levelPerPack = themeNumPerPack * levelNumPerTheme;
         // Zero-based pack of a one-based level, computed as ceil(topLevel/25) - 1. Level 25 gives
         // 0 (pack1) and level 26 gives 1 (pack2). packsAndThemes keys are one-based instead.
         int packsIndex = topLevel / levelPerPack + (topLevel % levelPerPack == 0 ? 0 : 1) - 1;

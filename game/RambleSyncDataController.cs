@@ -41,7 +41,7 @@ public class RambleSyncDataController : HiSyncDataController
         if (field == topLevelKey)
         {
             int serverIntVal = int.Parse(serverVal);
-            GameApp.Instance.gtaService.LogEvent("fb_conn_end", new Dictionary<ParamKey, string> {{(ParamKey)1, (serverIntVal - LevelDataMgr.Instance.TopLevelID).ToString()}});
+            GameApp.Instance.gtaService.LogEvent("fb_conn_end", new Dictionary<ParamKey, string> {{ParamKey.param1, (serverIntVal - LevelDataMgr.Instance.TopLevelID).ToString()}});
             return LevelDataMgr.Instance.TopLevelID > serverIntVal ? -1 : (LevelDataMgr.Instance.TopLevelID < serverIntVal ? 1:0);
         }
         return 0;
