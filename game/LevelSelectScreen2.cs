@@ -81,7 +81,7 @@ public class LevelSelectScreen2 : BaseView, INotificationObserver {
         bool finishGame = levelDataMgr.CheckPassWholeGame();
 
         for (int i = 0; i < data.Count; i++) {
-            GameObject go = (GameObject)Instantiate(packPrefab);
+            GameObject go = Instantiate(packPrefab);
             go.name = data[i].name;
             LevelSelectBoard board = go.GetComponent<LevelSelectBoard>();
             board.owner = this;

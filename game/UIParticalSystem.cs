@@ -35,7 +35,7 @@ public class UIParticalSystem : MonoSingleton<UIParticalSystem> {
 
 
             if (GUILayout.Button ("test brust")) {
-                Brust (transform.position, (int)single_point_count, 0, init_speed, rotate_speed, acc_speed, life_time, 70, 90, delay_range);
+                Brust (transform.position, single_point_count, 0, init_speed, rotate_speed, acc_speed, life_time, 70, 90, delay_range);
             }
 
             if (GUILayout.Button ("test emit start")) {
