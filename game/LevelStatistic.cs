@@ -121,7 +121,7 @@ public class LevelStatistic
     /// <summary>
     /// theme is zero-based. Theme 3 yields levels 16–20.
     /// </summary>
-    public bool GetLevelssByTheme(int theme, ref List<int> result)
+    public bool GetLevelsByTheme(int theme, ref List<int> result)
     {
         if (result == null)
             return false;
@@ -142,6 +142,6 @@ public class LevelStatistic
         levels.Clear();
         // An unknown name gives IndexOf -1, which leads to a negative index, and the list indexer
         // throws.
-        return GetLevelssByTheme(instance.themes.IndexOf(themeName), ref levels);
+        return GetLevelsByTheme(instance.themes.IndexOf(themeName), ref levels);
     }
 }

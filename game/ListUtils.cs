@@ -8,7 +8,7 @@ public static class ListUtils
     /// Shuffles in place by swapping each position with a random one anywhere in the list; rep may
     /// equal i.
     /// </summary>
-    public static void ChaoList<T>(ref List<T> l)
+    public static void ShuffleList<T>(ref List<T> l)
     {
 
         int rep = 0;

@@ -37,10 +37,10 @@ public class P_ScrollCenterOnItem : ScrollRect
         pageIconG = Icons.PageIconOff;
         pageIconW = Icons.PageIconOn;
         GetCenterInfo();
-        SrollReset();
+        ScrollReset();
     }
 
-    public void SrollReset()
+    public void ScrollReset()
     {
         // Starts on page 0 with the first dot lit and the "A1"/"B1" texts.
         content.localPosition = new Vector3(CenterPosition[0], content.localPosition.y);

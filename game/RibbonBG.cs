@@ -17,7 +17,7 @@ public class RibbonBG : MonoSingleton<RibbonBG> {
     /// be assigned or this throws.
     /// </summary>
     void Awake () {
-        SetBaiscBg (false);
+        SetBasicBg (false);
         LoadRibbons ();
         SetFullScreen ();
     }
@@ -51,7 +51,7 @@ public class RibbonBG : MonoSingleton<RibbonBG> {
         }
     }
 
-    public void SetBaiscBg (bool active) {
+    public void SetBasicBg (bool active) {
         basic_bg.gameObject.SetActive (active);
     }
 

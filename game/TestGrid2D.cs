@@ -51,10 +51,10 @@ public class TestGrid2D : MonoBehaviour {
             for (int i = 0; i < grid1.XCount; i++) {
                 // Row-major index: cell (i, j) takes child j*XCount + i. Extra cells with no child
                 // are skipped.
-                int chlidIndex = j * grid1.XCount + i;
+                int childIndex = j * grid1.XCount + i;
 
-                if (chlidIndex < children1.Count) {
-                    Tween2DPosition tween = children1[chlidIndex].GetComponent<Tween2DPosition>();
+                if (childIndex < children1.Count) {
+                    Tween2DPosition tween = children1[childIndex].GetComponent<Tween2DPosition>();
                     tween.to = grid1.GetCellPositionSimply(new Vec2(i, j));
                     tween.duration = 1f;
                     // Each sort restarts the tween from its start so repeated presses replay the

@@ -35,7 +35,7 @@ public class UIParticalSystem : MonoSingleton<UIParticalSystem> {
 
 
             if (GUILayout.Button ("test brust")) {
-                Brust (transform.position, single_point_count, 0, init_speed, rotate_speed, acc_speed, life_time, 70, 90, delay_range);
+                Burst (transform.position, single_point_count, 0, init_speed, rotate_speed, acc_speed, life_time, 70, 90, delay_range);
             }
 
             if (GUILayout.Button ("test emit start")) {
@@ -73,7 +73,7 @@ public class UIParticalSystem : MonoSingleton<UIParticalSystem> {
     }
 
     //爆发粒子
-    public void Brust(Vector3 basic_position, int count, float min_init_speed, float max_init_speed, int rotate_speed, float acc_speed, float life_time, int size_min, int size_max, float delay_range, float slow_down_time = 0 ,bool scale_half = false, Vector2 area = default(Vector2)){
+    public void Burst(Vector3 basic_position, int count, float min_init_speed, float max_init_speed, int rotate_speed, float acc_speed, float life_time, int size_min, int size_max, float delay_range, float slow_down_time = 0 ,bool scale_half = false, Vector2 area = default(Vector2)){
 
         for (int i = 0; i < count; i++) {
             Vector3 position = basic_position;
@@ -91,7 +91,7 @@ public class UIParticalSystem : MonoSingleton<UIParticalSystem> {
     /// Missing keys fall back to defaults; position has none and must be present. Values are
     /// unboxed directly, so an int stored under initspeed throws.
     /// </summary>
-    public void Brust(Hashtable args){
+    public void Burst(Hashtable args){
         int count = args ["count"] != null ? (int)args ["count"] : 1;
         Vector3 position = (Vector3)args ["position"];
         Vector3 area = args ["area"] != null ? (Vector3)args ["area"] : Vector3.zero;
