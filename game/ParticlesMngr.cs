@@ -91,7 +91,7 @@ public class ParticlesMngr : MonoBehaviour
         }
     }
 
-    public GameObject PlayParticleAt(Vector3 wordPosition, ParticleType type, float delayHideTime)
+    public GameObject PlayParticleAt(Vector3 worldPosition, ParticleType type, float delayHideTime)
     {
         GameObject particle = particlePools[type].Get();
         AddParticleChild(particle, type);
@@ -99,7 +99,7 @@ public class ParticlesMngr : MonoBehaviour
         particle.transform.SetParent(particleLayer, false);
         //如果GameObject的名字和type对应的名字不符，很可能是由于“OnReleaseParticel”函数中对物体的修改。
         particle.name = type.ToString();
-        particle.transform.position = wordPosition;
+        particle.transform.position = worldPosition;
         particle.SetActive(true);
 
         if (delayHideTime > 0)
@@ -114,7 +114,7 @@ public class ParticlesMngr : MonoBehaviour
         return particle;
     }
 
-    public GameObject PlayParticleAt(Vector3 wordPosition, ParticleType type, Transform parent, bool addInPool, string path = DYNAMIC_PARTICLE_PATH)
+    public GameObject PlayParticleAt(Vector3 worldPosition, ParticleType type, Transform parent, bool addInPool, string path = DYNAMIC_PARTICLE_PATH)
     {
         GameObject particle = null;
         if (addInPool)
@@ -134,7 +134,7 @@ public class ParticlesMngr : MonoBehaviour
         }
         //如果GameObject的名字和type对应的名字不符，很可能是由于“OnReleaseParticel”函数中对物体的修改。
         particle.name = type.ToString();
-        particle.transform.position = wordPosition;
+        particle.transform.position = worldPosition;
 
         return particle;
     }
@@ -173,23 +173,23 @@ public class ParticlesMngr : MonoBehaviour
         target.transform.GetChild(0).localPosition = Vector3.zero;  //失活粒子的时候,因为曲线追踪的关系，localpos已经变了,所以要清零。oops
     }
 
-    public void PlayFollowFlyParticle(Vector3 startWordPos, ParticleType type, Vector3 wordPos, Action<UnityEngine.Object> callBack, UnityEngine.Object target, CurveFlyConfig config = null, bool matchCanvasZ = false)
+    public void PlayFollowFlyParticle(Vector3 startWorldPos, ParticleType type, Vector3 worldPos, Action<UnityEngine.Object> callBack, UnityEngine.Object target, CurveFlyConfig config = null, bool matchCanvasZ = false)
     {
         Vector3 realStartPos;
         Vector3 realEndPos;
         if (matchCanvasZ)
         {
-            Vector3 screenStartPos = canvas.worldCamera.WorldToScreenPoint(startWordPos);
+            Vector3 screenStartPos = canvas.worldCamera.WorldToScreenPoint(startWorldPos);
             screenStartPos.z += layer3DDeltaDis;
-            Vector3 sceenEndPos = canvas.worldCamera.WorldToScreenPoint(wordPos);
-            sceenEndPos.z += layer3DDeltaDis;
+            Vector3 screenEndPos = canvas.worldCamera.WorldToScreenPoint(worldPos);
+            screenEndPos.z += layer3DDeltaDis;
             realStartPos = canvas.worldCamera.ScreenToWorldPoint(screenStartPos);
-            realEndPos = canvas.worldCamera.ScreenToWorldPoint(sceenEndPos);
+            realEndPos = canvas.worldCamera.ScreenToWorldPoint(screenEndPos);
         }
         else
         {
-            realStartPos = startWordPos;
-            realEndPos = wordPos;
+            realStartPos = startWorldPos;
+            realEndPos = worldPos;
         }
 
         GameObject go = particlePools[type].Get();
@@ -240,7 +240,7 @@ public class ParticlesMngr : MonoBehaviour
         });
     }
 
-    public void PlayFlyCoinAnim(Transform startPos, Transform endPos, int coinNum, CurveFlyConfig config, Action callBack = null, int increment = 50, float internalTime = 0.2f)
+    public void PlayFlyCoinAnim(Transform startPos, Transform endPos, int coinNum, CurveFlyConfig config, Action callBack = null, int increment = 50, float intervalTime = 0.2f)
     {
         Vector3 from;
         if (startPos != null)
@@ -254,7 +254,7 @@ public class ParticlesMngr : MonoBehaviour
         if (endPos != null)
         {
             Vector3 to = endPos.position;
-            StartCoroutine(Fly(from, to, coinNum, config, callBack, increment, internalTime));
+            StartCoroutine(Fly(from, to, coinNum, config, callBack, increment, intervalTime));
         }
         else
         {
@@ -267,11 +267,11 @@ public class ParticlesMngr : MonoBehaviour
                 {
                     callBack();
                 }
-            }, increment, internalTime));
+            }, increment, intervalTime));
         }
     }
 
-    private IEnumerator Fly(Vector3 startPos, Vector3 endPos, int coinNum, CurveFlyConfig config, Action callBack, int increment = 50, float internalTime = 0.2f)
+    private IEnumerator Fly(Vector3 startPos, Vector3 endPos, int coinNum, CurveFlyConfig config, Action callBack, int increment = 50, float intervalTime = 0.2f)
     {
         GameViewMgr.Instance.TopViewLoseFocus();
         yield return null;
@@ -286,15 +286,15 @@ public class ParticlesMngr : MonoBehaviour
         for (int i = 0; i < coinNum; i++)
         {
             CurveFlyConfig randomConfig = config.GetMyRandomClonedOne();//将样板粒子化为随机系数的新粒子
-            bool changeDictionary = i % 2 == 0 ? true : false;              //为了模拟有些上下交错的粒子，在正反x方向上产生随机系数的位移
-            randomConfig.startXOffsetRange = new Vector2((i + 1) * increment, (i + 1) * increment) * (changeDictionary ? -1 : 1);
+            bool changeDirection = i % 2 == 0;              //为了模拟有些上下交错的粒子，在正反x方向上产生随机系数的位移
+            randomConfig.startXOffsetRange = new Vector2((i + 1) * increment, (i + 1) * increment) * (changeDirection ? -1 : 1);
             instance.PlayFollowFlyParticle(startPos, ParticleType.fx_jinbi_trail, endPos, (obj) =>
             {
                 instance.PlayParticleAt(endPos, ParticleType.fx_jinbi_hit, 1);
                 NotificationMgr.Instance.SendNotification("msg_update_coin_text", --num);
                 AudioUtils.PlaySound(Audios.jinbi.ToString());
             }, null, randomConfig);
-            yield return new WaitForSeconds(internalTime);
+            yield return new WaitForSeconds(intervalTime);
         }
         yield return new WaitForSeconds(CurveManager.instance.coinFly.positionTime);
         NotificationMgr.Instance.SendNotification("msg_goldcoin_count_changed");
