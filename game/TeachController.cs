@@ -81,7 +81,7 @@ public class TeachController : MonoBehaviour, INotificationObserver
     public IEnumerator StartTeachingMode(float delay)
     {
         // The solution must exist before IsTeaching turns on, because Update then reads it.
-        TextGameSolution();
+        InitStandardSolution();
         Init();
         gameController.SetGameCanvasEnabled(false);
         Debugger.LogD("EnterTeachingMode!!!");
@@ -163,10 +163,10 @@ public class TeachController : MonoBehaviour, INotificationObserver
         // every 0.1 s and keeps its world position.
         for (int i = 0; i <= path.Distance(); ++i)
         {
-            CharButton temp = gameController.GetCharacterButton(path.GetMidVecByIndex(i));
+            CharButton btn = gameController.GetCharacterButton(path.GetMidVecByIndex(i));
 
             yield return new WaitForSeconds(0.1f);
-            temp.transform.SetParent(teachUpperLayer, true);
+            btn.transform.SetParent(teachUpperLayer, true);
         }
         _allowSimulatePlay = true;
         yield return true;
@@ -249,9 +249,9 @@ public class TeachController : MonoBehaviour, INotificationObserver
         textTeachContent.text = showText;
     }
 
-    private void _showTeachContent(bool isShow, bool withAnimal)
+    private void _showTeachContent(bool isShow, bool withAnimation)
     {
-        if (withAnimal)
+        if (withAnimation)
         {
             if (isShow)
             {
@@ -293,7 +293,7 @@ public class TeachController : MonoBehaviour, INotificationObserver
     /**
      * 提供教学关卡的标准解法
      */
-    public void TextGameSolution()
+    public void InitStandardSolution()
     {
         // Fixed three-word solution for the tutorial level. Each path runs from first to last
         // letter, e.g. (1,2) to (4,2) covers four cells of one row.
