@@ -91,15 +91,13 @@ public class NotificationMgr {
       if (m_observerMap.ContainsKey(notification.Name)) {
         // The list is copied under the lock and handlers run outside it. A handler can then
         // register or remove observers without altering the list being walked.
-        IList<INotificationObserver> temp = m_observerMap[notification.Name];
-        observers = new List<INotificationObserver>(temp);
+        observers = new List<INotificationObserver>(m_observerMap[notification.Name]);
       }
     }
     // A name with no observers is ignored.
     if (observers != null) {
       for (int i = 0; i < observers.Count; i++) {
-        INotificationObserver observer = observers[i];
-        observer.handleNotification(notification);
+        observers[i].handleNotification(notification);
       }
     }
   }

@@ -48,20 +48,17 @@ public class PrefabMgr : Singleton<PrefabMgr>
     /// </summary>
     public GameObject loadScreenPrefab(string prefabName, bool needAddToPool = false)
     {
-        string str = FolderPrefabs_Screen + prefabName;
-        return loadPrefab(str, needAddToPool);
+        return loadPrefab(FolderPrefabs_Screen + prefabName, needAddToPool);
     }
 
     public GameObject loadDialogPrefab(string p_prefabName, bool needAddToPool = false)
     {
-        string str = FolderPrefabs_Dialog + p_prefabName;
-        return loadPrefab(str, needAddToPool);
+        return loadPrefab(FolderPrefabs_Dialog + p_prefabName, needAddToPool);
     }
 
     public GameObject loadItemPrefab(string p_prefabName, bool needAddToPool = false)
     {
-        string str = FolderPrefabs_Item + p_prefabName;
-        return loadPrefab(str, needAddToPool);
+        return loadPrefab(FolderPrefabs_Item + p_prefabName, needAddToPool);
     }
 
     public GameObject loadLevelPrefab(string p_prefabName)

@@ -65,8 +65,7 @@ public class RambleSyncDataController : HiSyncDataController
 
             if (syncKV.Count > 0)
             {
-                string UID = FacebookService.GetUserId();
-                FacebookService.SetUserFBDataLarge(UID, syncKV, (result) =>
+                FacebookService.SetUserFBDataLarge(FacebookService.GetUserId(), syncKV, (result) =>
                 {
                     if (result)
                     {

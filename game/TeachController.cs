@@ -245,8 +245,7 @@ public class TeachController : MonoBehaviour, INotificationObserver
         // _curTeachWordIndex 从 0 开始
         int step = _curTeachWordIndex+1;
         string textKey = string.Format("teach_content_step_{0}", step);
-        var showText = DictLocalizationMgr.GetText(textKey);
-        textTeachContent.text = showText;
+        textTeachContent.text = DictLocalizationMgr.GetText(textKey);
     }
 
     private void _showTeachContent(bool isShow, bool withAnimation)
@@ -279,8 +278,7 @@ public class TeachController : MonoBehaviour, INotificationObserver
 
     public void handleNotification(Notification notification)
     {
-        String notiName = notification.Name;
-        switch (notiName)
+        switch (notification.Name)
         {
             case GameEventType.Msg_OnAnswerCorrect:
                 _showTeachContent(false, false);

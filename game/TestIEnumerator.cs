@@ -10,8 +10,7 @@ public class TestIEnumerator : MonoBehaviour {
 	IEnumerator fuck(){
 		// Count is taken before the first yield, so the value logged a second later is the one
 		// held at start: three quick presses log 0, 1 and 2.
-		int tmp = count ++;
-		int other = tmp;
+		int other = count ++;
 		yield return new WaitForSeconds(1);
 		Debug.Log("this is IEnumerator : " +other);
 
@@ -79,8 +78,7 @@ public class TestIEnumerator : MonoBehaviour {
 public class TestOtherIEnumerator {
 	int count;
 	public IEnumerator fuck(){
-		int tmp = count ++;
-		int other = tmp;
+		int other = count ++;
 		yield return new WaitForSeconds(1);
 		Debug.Log("this is Other's IEnumerator : " +other);
 	}

@@ -32,8 +32,7 @@ public class TestTime : MonoBehaviour {
 		// Round-tripping through short-date text drops the time of day before subtracting.
 		DateTime start = Convert.ToDateTime(dateStart.ToShortDateString());
 		DateTime end = Convert.ToDateTime(dateEnd.ToShortDateString());
-		TimeSpan sp = end.Subtract(start);
-		return sp.Days;
+		return end.Subtract(start).Days;
 
 	}
 
