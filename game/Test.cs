@@ -16,7 +16,7 @@ public class Test : MonoBehaviour
             // The tween lasts 6 seconds, so the coroutine started with it logs halfway through, at
             // 3.
             m_Target.DOLocalMoveX(200, 6.0f).OnComplete(() => { Debug.Log("complete"); });
-            StartCoroutine(T());
+            StartCoroutine(LogLater());
         }
 
         if (GUILayout.Button("+++"))
@@ -34,7 +34,7 @@ public class Test : MonoBehaviour
         }
     }
 
-    IEnumerator T()
+    IEnumerator LogLater()
     {
         yield return new WaitForSeconds(3);
         Debug.Log("after 3 senconds.");

@@ -7,7 +7,7 @@ public class TestIEnumerator : MonoBehaviour {
 	int count;
 	TestOtherIEnumerator Other;
 	IEnumerator running2;
-	IEnumerator fuck(){
+	IEnumerator LogCountLater(){
 		// Count is taken before the first yield, so the value logged a second later is the one
 		// held at start: three quick presses log 0, 1 and 2.
 		int other = count ++;
@@ -17,7 +17,7 @@ public class TestIEnumerator : MonoBehaviour {
 	}
 
 
-	IEnumerator fuck2(int a){
+	IEnumerator LogValueLater(int a){
 	
 		yield return new WaitForSeconds(1);
 		Debug.Log("this is int IEnumerator : " +a);
@@ -30,11 +30,11 @@ public class TestIEnumerator : MonoBehaviour {
 	void OnGUI(){
 		if (ifShow) {
 			if (GUILayout.Button("StartCoroutine")) {
-				StartCoroutine (fuck());
+				StartCoroutine (LogCountLater());
 			}
 
 			if (GUILayout.Button("StopCoroutine")) {
-				StopCoroutine (fuck ());
+				StopCoroutine (LogCountLater ());
 			}
 
 			if (GUILayout.Button("StopAllCoroutines")) {
@@ -43,11 +43,11 @@ public class TestIEnumerator : MonoBehaviour {
 
 
 			if (GUILayout.Button("StartCoroutine2")) {
-				StartCoroutine (running2 = fuck2 (2));
+				StartCoroutine (running2 = LogValueLater (2));
 			}
 
 			if (GUILayout.Button("StopCoroutine2Error")) {
-				StopCoroutine (fuck2 (1));
+				StopCoroutine (LogValueLater (1));
 			}
 
 			if (GUILayout.Button("StopCoroutine2Right")) {
@@ -56,17 +56,17 @@ public class TestIEnumerator : MonoBehaviour {
 
 			if (GUILayout.Button("StartCoroutine and StopAllCoroutines")) {
 				// The coroutine runs up to its first yield before being stopped.
-				StartCoroutine (fuck());
+				StartCoroutine (LogCountLater());
 				StopAllCoroutines ();
 			}
 
 			if (GUILayout.Button("StartOtherCoroutine")) {
 				// Started on this behaviour, so this object's StopAllCoroutines halts it too.
-				StartCoroutine (Other.fuck());
+				StartCoroutine (Other.LogCountLater());
 			}
 
 			if (GUILayout.Button("StartOtherCoroutine and StopAllCoroutines")) {
-				StartCoroutine (Other.fuck());
+				StartCoroutine (Other.LogCountLater());
 				StopAllCoroutines ();
 			}
 
@@ -77,7 +77,7 @@ public class TestIEnumerator : MonoBehaviour {
 
 public class TestOtherIEnumerator {
 	int count;
-	public IEnumerator fuck(){
+	public IEnumerator LogCountLater(){
 		int other = count ++;
 		yield return new WaitForSeconds(1);
 		Debug.Log("this is Other's IEnumerator : " +other);
