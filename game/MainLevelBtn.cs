@@ -49,7 +49,7 @@ public class MainLevelBtn : MonoBehaviour {
     }
 
     public void UpdateInfo(int mainLevel, Sprite mSprite) {
-        SetPrivateField(mainLevel);
+        SetMainLevel(mainLevel);
         InitSprite(mSprite);
         SetButtonState(); 
         UpdateText();
@@ -106,7 +106,7 @@ public class MainLevelBtn : MonoBehaviour {
         mCanvasGroup.blocksRaycasts = false;
     }
 
-    void SetPrivateField(int mainLevel) {
+    void SetMainLevel(int mainLevel) {
         MainLevel = mainLevel;
     }
 

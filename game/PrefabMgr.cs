@@ -98,7 +98,7 @@ public class PrefabMgr : Singleton<PrefabMgr>
     /// The name must be the exact key given to loadPrefab, folder included. Unloading runs even
     /// when nothing was removed.
     /// </summary>
-    public void cleanMaterial(string name)
+    public void cleanPrefab(string name)
     {
         if(prefabPool.ContainsKey(name))
         {

@@ -138,10 +138,10 @@ public class RambleSettingController : BaseView,INotificationObserver
     /// </summary>
     public void OBtnHomeClick()
     {
-        PlayGround isPlay = GameViewMgr.Instance.CurrentScreen as PlayGround;
-        LevelSelectScreen2 isLevel = GameViewMgr.Instance.CurrentScreen as LevelSelectScreen2;
+        PlayGround playGround = GameViewMgr.Instance.CurrentScreen as PlayGround;
+        LevelSelectScreen2 levelSelect = GameViewMgr.Instance.CurrentScreen as LevelSelectScreen2;
 
-        if (isPlay != null || isLevel != null)
+        if (playGround != null || levelSelect != null)
         {
             // Created on demand so the key can be set even when the panel was opened with no data.
             if (TranmitData == null)

@@ -17,10 +17,10 @@ public class SolutionStruct : IDisposable{
     /// New lists holding the same elements, so adding or removing on one copy leaves the other
     /// alone.
     /// </summary>
-    public SolutionStruct(SolutionStruct tmp) {
-        this.wordIndexSequence = new List<int>(tmp.wordIndexSequence);
-        this.wordSequence = new List<string>(tmp.wordSequence);
-        this.wordSolutionList = new List<Vec2Path>(tmp.wordSolutionList);
+    public SolutionStruct(SolutionStruct other) {
+        this.wordIndexSequence = new List<int>(other.wordIndexSequence);
+        this.wordSequence = new List<string>(other.wordSequence);
+        this.wordSolutionList = new List<Vec2Path>(other.wordSolutionList);
     }
 
     public void Dispose() {

@@ -37,7 +37,7 @@ public class SubLevelBtn : MonoBehaviour {
         // Non-positive values keep the inspector-set subLevel. The text and open state are still
         // refreshed.
         if (subLevel > 0) {
-            SetPrivateField(subLevel);
+            SetSubLevel(subLevel);
         }
         SetConstText();
         SetTextInfo();
@@ -54,7 +54,7 @@ public class SubLevelBtn : MonoBehaviour {
     static void InitButton(SubLevelBtn b) {
     }
 
-    void SetPrivateField(int subLevel) {
+    void SetSubLevel(int subLevel) {
         this.subLevel = subLevel;
     }
 
