@@ -124,7 +124,7 @@ public class LevelSummaryDialog : BaseView
                     null, (obj) =>
                     {
                         RunAnimationOnExit();
-                    }); ;
+                    });
             });
         }
         else
